@@ -1,0 +1,118 @@
+namespace IQ
+{
+    partial class FormIQSY03
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormIQSY03));
+            this.efGroupBox2 = new EF.EFGroupBox(this.components);
+            this.efLabelText1 = new EF.EFLabelText();
+            this.efGroupBox1 = new EF.EFGroupBox(this.components);
+            this.efGrid1 = new EF.EFGrid(this.components);
+            this.efGroupBox2.SuspendLayout();
+            this.efGroupBox1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.efGrid1)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // efGroupBox2
+            // 
+            this.efGroupBox2.BackColor = System.Drawing.SystemColors.Control;
+            this.efGroupBox2.Controls.Add(this.efLabelText1);
+            this.efGroupBox2.Location = new System.Drawing.Point(28, 66);
+            this.efGroupBox2.Name = "efGroupBox2";
+            this.efGroupBox2.Padding = new System.Windows.Forms.Padding(2, 22, 2, 2);
+            this.efGroupBox2.Size = new System.Drawing.Size(964, 83);
+            this.efGroupBox2.TabIndex = 9;
+            this.efGroupBox2.Text = "查询条件区";
+            // 
+            // efLabelText1
+            // 
+            this.efLabelText1.BackColor = System.Drawing.Color.Transparent;
+            this.efLabelText1.EFArrange = EF.ArrangeMode.Horizontal;
+            this.efLabelText1.EFCname = "统计日期";
+            this.efLabelText1.EFEname = null;
+            this.efLabelText1.EFEnterText = "";
+            this.efLabelText1.EFLeaveExpression = ".*";
+            this.efLabelText1.EFLen = 32767;
+            this.efLabelText1.EFType = EF.ValueType.String;
+            this.efLabelText1.EFUpperCase = false;
+            this.efLabelText1.Location = new System.Drawing.Point(18, 37);
+            this.efLabelText1.Name = "efLabelText1";
+            this.efLabelText1.Size = new System.Drawing.Size(169, 21);
+            this.efLabelText1.TabIndex = 0;
+            // 
+            // efGroupBox1
+            // 
+            this.efGroupBox1.BackColor = System.Drawing.SystemColors.Control;
+            this.efGroupBox1.Controls.Add(this.efGrid1);
+            this.efGroupBox1.Location = new System.Drawing.Point(30, 150);
+            this.efGroupBox1.Name = "efGroupBox1";
+            this.efGroupBox1.Padding = new System.Windows.Forms.Padding(2, 22, 2, 2);
+            this.efGroupBox1.Size = new System.Drawing.Size(964, 468);
+            this.efGroupBox1.TabIndex = 10;
+            this.efGroupBox1.Text = "多记录区";
+            // 
+            // efGrid1
+            // 
+            this.efGrid1.ColumnInfo = resources.GetString("efGrid1.ColumnInfo");
+            this.efGrid1.DrawMode = C1.Win.C1FlexGrid.DrawModeEnum.OwnerDraw;
+            this.efGrid1.EFAllowMenu = true;
+            this.efGrid1.EFAllowMenuChoice = true;
+            this.efGrid1.EFAllowMenuChoiceAll = true;
+            this.efGrid1.EFAllowMenuNew = true;
+            this.efGrid1.EFAllowMenuSaveAs = true;
+            this.efGrid1.EFChoiceCount = 0;
+            this.efGrid1.EFCols = 11;
+            this.efGrid1.EFRows = 2;
+            this.efGrid1.EFUserCols = 10;
+            this.efGrid1.EFUserRows = 1;
+            this.efGrid1.Location = new System.Drawing.Point(0, 25);
+            this.efGrid1.Name = "efGrid1";
+            this.efGrid1.Rows.Count = 2;
+            this.efGrid1.Rows.DefaultSize = 18;
+            this.efGrid1.ShowCursor = true;
+            this.efGrid1.Size = new System.Drawing.Size(959, 443);
+            this.efGrid1.TabIndex = 6;
+            // 
+            // FormIQSY03
+            // 
+            this.ClientSize = new System.Drawing.Size(1024, 768);
+            this.Controls.Add(this.efGroupBox1);
+            this.Controls.Add(this.efGroupBox2);
+            this.Name = "FormIQSY03";
+            this.EF_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY03_EF_DO_F5);
+            this.EF_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY03_EF_DO_F3);
+            this.EF_PRE_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY03_EF_PRE_DO_F5);
+            this.EF_PRE_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY03_EF_PRE_DO_F3);
+            this.EF_CANCEL_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY03_EF_CANCEL_DO_F5);
+            this.EF_CANCEL_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY03_EF_CANCEL_DO_F3);
+            this.EF_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY03_EF_DO_F4);
+            this.EF_PRE_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY03_EF_PRE_DO_F4);
+            this.EF_CANCEL_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY03_EF_CANCEL_DO_F4);
+            this.EF_DO_F2 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY03_EF_DO_F2);
+            this.Controls.SetChildIndex(this.efGroupBox2, 0);
+            this.Controls.SetChildIndex(this.efGroupBox1, 0);
+            this.efGroupBox2.ResumeLayout(false);
+            this.efGroupBox1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.efGrid1)).EndInit();
+            this.ResumeLayout(false);
+        }
+
+        private EF.EFGroupBox efGroupBox2;
+        private EF.EFLabelText efLabelText1;
+        private EF.EFGroupBox efGroupBox1;
+        private EF.EFGrid efGrid1;
+    }
+}

@@ -1,0 +1,385 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms; 
+using EF;
+using EI;
+
+namespace IQ
+{
+	/// <summary>
+	/// FormIQSY02
+	/// </summary>
+	public class FormIQSY02 :  EFForm
+	{
+		private EF.EFGrid efGrid1;
+		private EF.EFGroupBox efGroupBox1;
+		private EF.EFGroupBox efGroupBox2;
+		private EF.EFLabelText efLabelText1;
+	
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing && (components != null) )
+			{
+				components.Dispose();
+			}
+			base.Dispose( disposing );
+		}
+
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FormIQSY02));
+			this.efGrid1 = new EF.EFGrid(this.components);
+			this.efGroupBox1 = new EF.EFGroupBox(this.components);
+			this.efGroupBox2 = new EF.EFGroupBox(this.components);
+			this.efLabelText1 = new EF.EFLabelText();
+			((System.ComponentModel.ISupportInitialize)(this.efGrid1)).BeginInit();
+			this.efGroupBox1.SuspendLayout();
+			this.efGroupBox2.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// efGrid1
+			// 
+			this.efGrid1.ColumnInfo = ((string)(resources.GetObject("efGrid1.ColumnInfo")));
+			this.efGrid1.DrawMode = C1.Win.C1FlexGrid.DrawModeEnum.OwnerDraw;
+			this.efGrid1.EFAllowMenu = true;
+			this.efGrid1.EFAllowMenuChoice = true;
+			this.efGrid1.EFAllowMenuChoiceAll = true;
+			this.efGrid1.EFAllowMenuNew = true;
+			this.efGrid1.EFAllowMenuSaveAs = true;
+			this.efGrid1.EFChoiceCount = 0;
+			this.efGrid1.EFCols = 4;
+			this.efGrid1.EFRows = 2;
+			this.efGrid1.EFUserCols = 3;
+			this.efGrid1.EFUserRows = 1;
+			this.efGrid1.Location = new System.Drawing.Point(0, 25);
+			this.efGrid1.Name = "efGrid1";
+			this.efGrid1.Rows.Count = 2;
+			this.efGrid1.Rows.DefaultSize = 18;
+			this.efGrid1.ShowCursor = true;
+			this.efGrid1.Size = new System.Drawing.Size(959, 443);
+			this.efGrid1.TabIndex = 6;
+			// 
+			// efGroupBox1
+			// 
+			this.efGroupBox1.BackColor = System.Drawing.SystemColors.Control;
+			this.efGroupBox1.Controls.Add(this.efGrid1);
+			this.efGroupBox1.Location = new System.Drawing.Point(28, 145);
+			this.efGroupBox1.Name = "efGroupBox1";
+			this.efGroupBox1.Padding = new System.Windows.Forms.Padding(2, 22, 2, 2);
+			this.efGroupBox1.Size = new System.Drawing.Size(964, 468);
+			this.efGroupBox1.TabIndex = 7;
+			this.efGroupBox1.Text = "多记录区";
+			// 
+			// efGroupBox2
+			// 
+			this.efGroupBox2.BackColor = System.Drawing.SystemColors.Control;
+			this.efGroupBox2.Controls.Add(this.efLabelText1);
+			this.efGroupBox2.Location = new System.Drawing.Point(28, 56);
+			this.efGroupBox2.Name = "efGroupBox2";
+			this.efGroupBox2.Padding = new System.Windows.Forms.Padding(2, 22, 2, 2);
+			this.efGroupBox2.Size = new System.Drawing.Size(964, 83);
+			this.efGroupBox2.TabIndex = 8;
+			this.efGroupBox2.Text = "查询条件区";
+			// 
+			// efLabelText1
+			// 
+			this.efLabelText1.BackColor = System.Drawing.Color.Transparent;
+			this.efLabelText1.EFArrange = EF.ArrangeMode.Horizontal;
+			this.efLabelText1.EFCname = "统计月份";
+			this.efLabelText1.EFEname = null;
+			this.efLabelText1.EFEnterText = "";
+			this.efLabelText1.EFLeaveExpression = ".*";
+			this.efLabelText1.EFLen = 32767;
+			this.efLabelText1.EFType = EF.ValueType.General;
+			this.efLabelText1.EFUpperCase = false;
+			this.efLabelText1.Location = new System.Drawing.Point(18, 37);
+			this.efLabelText1.Name = "efLabelText1";
+			this.efLabelText1.Size = new System.Drawing.Size(169, 21);
+			this.efLabelText1.TabIndex = 0;
+			// 
+			// FormIQSY02
+			// 
+			this.ClientSize = new System.Drawing.Size(1024, 768);
+			this.Controls.Add(this.efGroupBox2);
+			this.Controls.Add(this.efGroupBox1);
+			this.Name = "FormIQSY02";
+			this.EF_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY02_EF_DO_F5);
+			this.EF_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY02_EF_DO_F3);
+			this.EF_PRE_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY02_EF_PRE_DO_F5);
+			this.EF_PRE_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY02_EF_PRE_DO_F3);
+			this.EF_CANCEL_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY02_EF_CANCEL_DO_F5);
+			this.EF_CANCEL_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY02_EF_CANCEL_DO_F3);
+			this.EF_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY02_EF_DO_F4);
+			this.EF_PRE_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY02_EF_PRE_DO_F4);
+			this.EF_CANCEL_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY02_EF_CANCEL_DO_F4);
+			this.EF_DO_F2 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQSY02_EF_DO_F2);
+			this.Controls.SetChildIndex(this.efGroupBox1, 0);
+			this.Controls.SetChildIndex(this.efGroupBox2, 0);
+			((System.ComponentModel.ISupportInitialize)(this.efGrid1)).EndInit();
+			this.efGroupBox1.ResumeLayout(false);
+			this.efGroupBox2.ResumeLayout(false);
+			this.ResumeLayout(false);
+		}
+		#endregion
+
+		private System.ComponentModel.IContainer components = null;
+		public FormIQSY02()
+		{	
+			
+			InitializeComponent();	
+			this.efGrid1.Rows.Count = 1;
+			this.efLabelText1.EFLen = 6;
+
+			
+		}
+
+
+		public void query( String queryString )
+		{
+			
+			EIInfo inInfo = new EIInfo();
+			inInfo.SetColName(1,"stat_mon");
+			inInfo.SetColVal(1,1,queryString);			
+			
+			EIInfo outInfo ;
+			outInfo = EI.EITuxedo.CallService("iqsy02_inq",inInfo);
+			
+			if(outInfo.sys_info.sqlcode != 0)
+				{
+				EFMsgInfo = outInfo.sys_info.msg;
+				this.efGrid1.Rows.Count = 1;
+				}
+			else
+			{
+			
+				if (outInfo.blk_info[0].Row == 0)
+				{
+					EFMsgInfo = "查询成功,没有查询到记录！";
+					this.efGrid1.Rows.Count = 1;
+				}			
+				else
+				{
+					outInfo.GetBlockVal(this.efGrid1);
+
+					this.efGrid1.AutoSizeCols();
+				}
+			}
+				
+			
+					
+		}
+
+		
+
+		private void FormIQSY02_EF_DO_F2(object sender, EF.EF_Args e)
+		{			
+			if (efLabelText1.EFEnterText.Trim().Length==0)
+			{
+				MessageBox.Show("请输入查询条件!格式如 200609","提示信息");
+			
+			}
+			else
+				query(efLabelText1.EFEnterText.Trim());
+				
+		}
+
+		private void FormIQSY02_EF_PRE_DO_F3(object sender, EF.EF_Args e)
+		{
+			this.efGrid1.Rows.Add();
+			
+			this.efGrid1[this.efGrid1.EFUserRows,"check_option"]=true;
+			this.efGrid1.Enabled = true;
+
+			String mon ;
+			mon =System.DateTime.Now.Month.ToString();
+			if(mon.Length == 1)
+			mon = '0' + mon ;
+			String yearmon;
+			 yearmon = System.DateTime.Now.Year.ToString() + mon;
+
+			this.efGrid1[this.efGrid1.EFUserRows,"stat_mon"]=yearmon;
+			this.efGrid1.Cols["stat_mon"].AllowEditing = true;
+
+			
+		}
+
+		private void FormIQSY02_EF_CANCEL_DO_F3(object sender, EF.EF_Args e)
+		{
+			
+			this.efGrid1.Rows.Remove(this.efGrid1.Rows.Count-1);
+			this.efGrid1.Enabled = true;
+		}
+
+		private void FormIQSY02_EF_DO_F3(object sender, EF.EF_Args e)
+		{
+			
+			
+
+			EIInfo inInfo = new EIInfo();
+			inInfo.SetBlockVal(this.efGrid1);
+
+			if (this.efGrid1.GetDataDisplay(this.efGrid1.EFUserRows,
+				"stat_mon").Trim().Length == 0)
+			{
+				EFMsgInfo = "统计月份不能为空" ;
+				ef_args.buttonStatusHold = true;
+				return;
+				
+			}
+			if (inInfo.GetColVal(1,"stat_mon").ToString().Length!=6)
+			{
+				EFMsgInfo = "统计月份应为六位！";
+				ef_args.buttonStatusHold = true;
+				return;
+			}
+		
+			EIInfo outInfo = EI.EITuxedo.CallService("iqsy02_ins",
+				inInfo);
+			if (outInfo.sys_info.sqlcode == 0)
+			{
+				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
+				EFMsgInfo = "新增成功！";
+				
+			}
+			else if (outInfo.sys_info.sqlcode == -1)
+			{
+				EFMsgInfo = "新增失败！违反唯一性原则！";
+				ef_args.buttonStatusHold = true;
+				return;
+			}
+			else
+			{
+				EFMsgInfo = "新增失败！";
+				ef_args.buttonStatusHold = true;
+				return;
+			}
+			
+			     
+			ef_args.buttonStatusHold = false;
+			this.efGrid1.Enabled = true;
+		
+		
+		}
+		
+		private void FormIQSY02_EF_PRE_DO_F4(object sender, EF.EF_Args e)
+		{
+			this.efGrid1.AllowEditing=true;
+			for(int i= 0;i<this.efGrid1.Cols.Count;i++)
+			{
+				if(this.efGrid1.Cols[i].Name == "stat_mon"	)
+					this.efGrid1.Cols[i].AllowEditing=false;
+				else
+					this.efGrid1.Cols[i].AllowEditing=true;
+			}
+
+		}
+
+		private void FormIQSY02_EF_CANCEL_DO_F4(object sender, EF.EF_Args e)
+		{
+			
+			this.efGrid1.Enabled = true;
+		
+			query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
+		
+		}
+
+		private void FormIQSY02_EF_DO_F4(object sender, EF.EF_Args e)
+		{
+			
+			EIInfo inInfo = new EIInfo();
+			
+			EFMsgInfo = "" ;
+			if (this.efGrid1.EFChoiceCount ==0) 
+			{
+				EFMsgInfo = "操作前请先选择记录！";
+				ef_args.buttonStatusHold = true;
+				return;
+			}
+		
+			inInfo.SetBlockVal(this.efGrid1);
+			EIInfo outInfo = EI.EITuxedo.CallService("iqsy02_upd",inInfo);
+			if(outInfo.sys_info.sqlcode==0)
+			{
+				EFMsgInfo = "修改成功！";
+				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
+			}
+			else
+				if(outInfo.sys_info.sqlcode == -1)
+			{
+				EFMsgInfo = "修改失败！";
+				EFMsgInfo =outInfo.sys_info.msg;
+				
+				return;
+			}
+		
+			
+		
+		}
+
+		private void FormIQSY02_EF_PRE_DO_F5(object sender, EF.EF_Args e)
+		{
+			this.efGrid1.AllowEditing=true;
+			for(int i= 0;i<this.efGrid1.Cols.Count;i++)
+			{
+				if(this.efGrid1.Cols[i].Caption == "选择")
+					this.efGrid1.Cols[i].AllowEditing=true;
+				else
+					this.efGrid1.Cols[i].AllowEditing=false;
+			}
+		
+		}
+
+		private void FormIQSY02_EF_CANCEL_DO_F5(object sender, EF.EF_Args e)
+		{
+			for(int i=0;i<this.efGrid1.Cols.Count;i++)
+			{
+				this.efGrid1.Cols[i].AllowEditing=true;
+				
+			}
+			
+			query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
+
+			EFMsgInfo = " 你取消了删除！";
+		}
+
+		private void FormIQSY02_EF_DO_F5(object sender, EF.EF_Args e)
+		{
+			EFMsgInfo = "" ;
+			if (this.efGrid1.EFChoiceCount ==0) 
+			{
+				EFMsgInfo = "操作前请先选择记录！";
+				ef_args.buttonStatusHold = true;
+				return;
+			}
+		
+			EIInfo inInfo = new EIInfo();
+
+			inInfo.SetBlockVal(this.efGrid1);
+			EIInfo outInfo = 
+				EI.EITuxedo.CallService("iqsy02_del",inInfo);
+			if(outInfo.sys_info.sqlcode == 0)
+			{		
+				EFMsgInfo = "删除成功！";
+				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
+			}
+			else
+			{
+				EFMsgInfo = "删除失败！";
+				EFMsgInfo =outInfo.sys_info.msg;
+			}
+			
+			for(int i=0;i<this.efGrid1.Cols.Count;i++)
+			{
+				this.efGrid1.Cols[i].AllowEditing=true;
+			}
+		}
+
+			
+	}
+}
