@@ -502,7 +502,7 @@ namespace IQ
 
 						}
 						ef_args.buttonStatusHold=false;
-						this.efGrid2.AllowEditing=true;
+						this.efGrid2.AllowEditing=false;
 					}
 
 				}
@@ -687,7 +687,6 @@ namespace IQ
 						base.EFMsgInfo=EI_OUTPUT.sys_info.msg;
 					}
 				}
-				base.EFMsgInfo=EI_OUTPUT.sys_info.msg;
 				this.efGrid1.AllowEditing=false;
 			}
 			if(this.efTabControl1.SelectedTab==this.tabPage2) //标签2
@@ -958,8 +957,9 @@ namespace IQ
 			}
 
 			ef_args.buttonStatusHold=false;
-			(this.efGrid1 as Control).Enabled=true;
-			this.efGrid1.AllowEditing=false;
+			EFGrid efgrid=this.efTabControl1.SelectedIndex == 0 ? this.efGrid1 : this.efGrid2;
+			(efgrid as Control).Enabled=true;
+			efgrid.AllowEditing=false;
 		}
 
 		/** 

@@ -83,6 +83,7 @@ namespace IQ
 
         private void FormIQSA05B_EF_CANCEL_DO_F3(object sender, EF_Args e)
         {
+            this.efGrid1.Rows.Remove(this.efGrid1.Rows.Count - 1);
             this.efGrid1.AllowEditing = false;
         }
         /// <summary>
@@ -346,6 +347,7 @@ namespace IQ
                 if (ei_infoR1.sys_info.sqlcode != 0)
                 {
                     MessageBox.Show(ei_infoR1.sys_info.msg.ToString(), "提示信息!");
+                    return;
                 }
                 if (ei_infoR1.blk_info[0].Row == 0)
                 {
@@ -375,6 +377,7 @@ namespace IQ
                 if (ei_infoR1.sys_info.sqlcode != 0)
                 {
                     MessageBox.Show(ei_infoR1.sys_info.msg.ToString(), "提示信息!");
+                    return;
                 }
                 if (ei_infoR1.blk_info[0].Row == 0)
                 {
@@ -412,6 +415,7 @@ namespace IQ
             if (ei_infoR1.sys_info.sqlcode != 0)
             {
                 MessageBox.Show(ei_infoR1.sys_info.msg.ToString(), "提示信息!");
+                return;
             }
             if (ei_infoR1.blk_info[0].Row == 0)
             {

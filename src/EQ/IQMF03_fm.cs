@@ -461,19 +461,19 @@ namespace IQ
         {
             if(this.efTabControl1.SelectedTab==this.tabPage1)
             {
-                this.efGrid1.AllowEditing = true; 		
+                this.efGrid1.AllowEditing = false; 		
                 query("iqmf03_inq",efGrid1,this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
                 this.EFMsgInfo = " 你取消了删除！";
             }
             if(this.efTabControl1.SelectedTab==this.tabPage2)
             {
-                this.efGrid2.AllowEditing = true; 		
+                this.efGrid2.AllowEditing = false; 		
                 query("iqmf20_inq",efGrid2,this.efGrid2.GetDataDisplay(this.efGrid2.Row,2));
                 this.EFMsgInfo = " 你取消了删除！";
             }
             if(this.efTabControl1.SelectedTab==this.tabPage3)
             {
-                this.efGrid3.AllowEditing = true; 		
+                this.efGrid3.AllowEditing = false; 		
                 query("iqmf21_inq",efGrid3,this.efGrid3.GetDataDisplay(this.efGrid3.Row,2));
                 this.EFMsgInfo = " 你取消了删除！";
             }
@@ -720,7 +720,7 @@ namespace IQ
                     e.Cancel = false;
                     break;
                 case 3://按F3
-                    if (Convert.ToInt32(this.efGrid1.Cols[e.Col].UserData) != 2)
+                    if (Convert.ToInt32(this.efGrid2.Cols[e.Col].UserData) != 2)
                     {
                         e.Cancel = false;
                     }
@@ -731,7 +731,7 @@ namespace IQ
                     }
                     break;
                 case 4://按F4
-                    if (this.efGrid1.Cols[e.Col].Name == "check_option")
+                    if (this.efGrid2.Cols[e.Col].Name == "check_option")
                     {
                         e.Cancel = false;
                     }
@@ -758,7 +758,7 @@ namespace IQ
                     e.Cancel = false;
                     break;
                 case 3://按F3
-                    if (Convert.ToInt32(this.efGrid1.Cols[e.Col].UserData) != 2)
+                    if (Convert.ToInt32(this.efGrid3.Cols[e.Col].UserData) != 2)
                     {
                         e.Cancel = false;
                     }
@@ -769,7 +769,7 @@ namespace IQ
                     }
                     break;
                 case 4://按F4
-                    if (this.efGrid1.Cols[e.Col].Name == "check_option")
+                    if (this.efGrid3.Cols[e.Col].Name == "check_option")
                     {
                         e.Cancel = false;
                     }
@@ -817,7 +817,7 @@ namespace IQ
         {
             EIInfo mye = new EIInfo();
             mye.SetBlockVal(this.efGrid1); 
-            for (int i = this.efGrid1.EFUserRows - mye.blk_info[0].Row + 1; i < this.efGrid1.EFUserRows; i++)
+            for (int i = this.efGrid1.EFUserRows - mye.blk_info[0].Row + 1; i <= this.efGrid1.EFUserRows; i++)
             {
                 if (this.efGrid1.GetDataDisplay(i, "inv_name").Trim().Length == 0)
                 {
@@ -930,7 +930,7 @@ namespace IQ
             this.efLabelText1.EFEnterText = "";
             this.efLabelText1.EFLeaveExpression = ".*";
             this.efLabelText1.EFLen = 32767;
-            this.efLabelText1.EFType = EF.ValueType.None;
+            this.efLabelText1.EFType = EF.ValueType.String;
             this.efLabelText1.EFUpperCase = false;
             this.efLabelText1.Location = new System.Drawing.Point(18, 37);
             this.efLabelText1.Name = "efLabelText1";
@@ -963,7 +963,7 @@ namespace IQ
             // 
             this.efGrid1.ColumnInfo = resources.GetString("efGrid1.ColumnInfo");
             this.efGrid1.Cursor = System.Windows.Forms.Cursors.Default;
-            this.efGrid1.DrawMode = C1.Win.C1FlexGrid.DrawModeEnum.Highlight;
+            this.efGrid1.DrawMode = C1.Win.C1FlexGrid.DrawModeEnum.OwnerDraw;
             this.efGrid1.EFAllowMenu = true;
             this.efGrid1.EFAllowMenuChoice = true;
             this.efGrid1.EFAllowMenuChoiceAll = true;
@@ -999,7 +999,7 @@ namespace IQ
             // 
             this.efGrid2.ColumnInfo = resources.GetString("efGrid2.ColumnInfo");
             this.efGrid2.Cursor = System.Windows.Forms.Cursors.Default;
-            this.efGrid2.DrawMode = C1.Win.C1FlexGrid.DrawModeEnum.Highlight;
+            this.efGrid2.DrawMode = C1.Win.C1FlexGrid.DrawModeEnum.OwnerDraw;
             this.efGrid2.EFAllowMenu = true;
             this.efGrid2.EFAllowMenuChoice = true;
             this.efGrid2.EFAllowMenuChoiceAll = true;
@@ -1035,7 +1035,7 @@ namespace IQ
             // 
             this.efGrid3.ColumnInfo = resources.GetString("efGrid3.ColumnInfo");
             this.efGrid3.Cursor = System.Windows.Forms.Cursors.Default;
-            this.efGrid3.DrawMode = C1.Win.C1FlexGrid.DrawModeEnum.Highlight;
+            this.efGrid3.DrawMode = C1.Win.C1FlexGrid.DrawModeEnum.OwnerDraw;
             this.efGrid3.EFAllowMenu = true;
             this.efGrid3.EFAllowMenuChoice = true;
             this.efGrid3.EFAllowMenuChoiceAll = true;

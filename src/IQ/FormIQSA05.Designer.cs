@@ -160,6 +160,7 @@ namespace IQ
         //取消新增一行,回到查询状态
         private void FormIQSA05_EF_CANCEL_DO_F3(object sender, EF.EF_Args e)
         {
+            efGrid1.Rows.Remove(efGrid1.Rows.Count - 1);
             efGrid1.AllowEditing = false;
         }
         //确认新增
@@ -194,42 +195,42 @@ namespace IQ
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen1"))).Success == true)
                 {
                     MessageBox.Show("预测价格1勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen1"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen2"))).Success == true)
                 {
                     MessageBox.Show("预测价格2勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen2"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen3"))).Success == true)
                 {
                     MessageBox.Show("预测价格3勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen3"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen4"))).Success == true)
                 {
                     MessageBox.Show("预测价格4勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen4"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen5"))).Success == true)
                 {
                     MessageBox.Show("预测价格5勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen5"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen6"))).Success == true)
                 {
                     MessageBox.Show("预测价格6勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen6"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
@@ -347,17 +348,16 @@ namespace IQ
                 if (iOut.sys_info.sqlcode == 0)
                 {
                     this.EFMsgInfo = "删除成功！";
+                    for (int row = efGrid1.EFUserRows; row >= 1; row --)
+                    {
+                        if (efGrid1.GetDataDisplay(row, "check_option") == "True")
+                            efGrid1.Rows.Remove(row);
+                    }
                 }
                 else
                 {
                     this.EFMsgInfo = "删除失败！";
                     this.EFMsgInfo = iOut.sys_info.msg;
-                }
-
-                for (int row = efGrid1.EFUserRows; row >= 1; row --)
-                {
-                    if (efGrid1.GetDataDisplay(row, "check_option") == "True")
-                        efGrid1.Rows.Remove(row);
                 }
                 efGrid1.AllowEditing = false;
 
@@ -427,6 +427,7 @@ namespace IQ
 
         private void FormIQSA05_EF_CANCEL_DO_F9(object sender, EF.EF_Args e)
         {
+            efGrid1.Rows.Remove(efGrid1.Rows.Count - 1);
             efGrid1.AllowEditing = false;            
         }
 
@@ -461,42 +462,42 @@ namespace IQ
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen1"))).Success == true)
                 {
                     MessageBox.Show("预测价格1勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen1"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen2"))).Success == true)
                 {
                     MessageBox.Show("预测价格2勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen2"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen3"))).Success == true)
                 {
                     MessageBox.Show("预测价格3勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen3"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen4"))).Success == true)
                 {
                     MessageBox.Show("预测价格4勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen4"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen5"))).Success == true)
                 {
                     MessageBox.Show("预测价格5勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen5"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
                 else if ((ma = regex.Match(efGrid1.GetDataDisplay(i, "pricen6"))).Success == true)
                 {
                     MessageBox.Show("预测价格6勿填写中文!", "提示信息");
-                    efGrid1.Select(i, 5, true);
+                    efGrid1.Select(i, efGrid1.Cols["pricen6"].Index, true);
                     ef_args.buttonStatusHold = true;
                     return;//执行return表示按销后不回复到查询状态仍然停留在新增状态
                 }
@@ -539,6 +540,7 @@ namespace IQ
                 if (iOut.sys_info.sqlcode != 0)
                     {
                         MessageBox.Show(iOut.sys_info.msg.ToString(), "提示信息!");
+                        return;
                     }
                 if (iOut.blk_info[0].Row == 0)
                 {

@@ -481,7 +481,7 @@ namespace IQ
             inInfo.SetBlockVal(this.efGrid1);
 
             int count = this.efGrid1.EFUserRows - inInfo.blk_info[0].Row + 1;
-            for (; count < efGrid1.EFUserRows; count++)
+            for (; count <= efGrid1.EFUserRows; count++)
             {
                 //项目名称不能为空
                 if (efGrid1.GetDataDisplay(count, "project_name").Trim().Length == 0)

@@ -419,7 +419,16 @@ namespace IQ
 
 		private void FormIQMF14_EF_CANCEL_DO_F4(object sender, EF_Args e)
 		{
-		
+			if(efTabControl1.SelectedTab == tabPage1)
+			{
+				efGrid1.Enabled = true;
+				query("iqmf14_inq",efGrid1,efGrid1.GetDataDisplay(efGrid1.Row,2));
+			}
+			if(efTabControl1.SelectedTab == tabPage2)
+			{
+				efGrid2.Enabled = true;
+				query("iqmf23_inq",efGrid2,efGrid2.GetDataDisplay(efGrid2.Row,2));
+			}
 		}
 
 		private void FormIQMF14_EF_DO_F4(object sender, EF_Args e)
@@ -586,9 +595,10 @@ namespace IQ
 				
 			}
 			
-			for(i = 0; i < efGrid1.Cols.Count; i++)
+			EFGrid grid = (efTabControl1.SelectedTab == tabPage2) ? efGrid2 : efGrid1;
+			for(i = 0; i < grid.Cols.Count; i++)
 			{
-				efGrid1.Cols[i].AllowEditing=true;
+				grid.Cols[i].AllowEditing=true;
 			}
 			
 		}

@@ -73,7 +73,7 @@ namespace IQ
 			string tempTime=System.DateTime.Now.Year.ToString()+cmp; 
 			this.efGrid1[this.efGrid1.EFUserRows,"stat_mon"]=tempTime;
 			this.efGrid1.Cols["stat_mon"].AllowEditing=true;
-			this.efGrid1.Cols["FACTORY_CODE"].AllowEditing=true;
+			this.efGrid1.Cols["dept_l1_name"].AllowEditing=true;
 		}
 
 		private void FormIQSY06_EF_CANCEL_DO_F3(object sender, EF.EF_Args e)
@@ -272,7 +272,7 @@ namespace IQ
 			info.SetBlockVal(this.efGrid1);
 			EI.EIInfo inInfo;
 			int i=this.efGrid1.EFUserRows-info.blk_info[0].Row+1;
-			while(i<this.efGrid1.EFUserRows)
+			while(i<=this.efGrid1.EFUserRows)
 			{
 				if(this.efGrid1.GetDataDisplay(i,"dept_l1_name").Trim().Length==0)
 				{

@@ -51,10 +51,10 @@ namespace IQ
             this.efGrid1.EFAllowMenuNew = true;
             this.efGrid1.EFAllowMenuSaveAs = true;
             this.efGrid1.EFChoiceCount = 0;
-            this.efGrid1.EFCols = ((long)(13));
-            this.efGrid1.EFRows = ((long)(2));
-            this.efGrid1.EFUserCols = ((long)(12));
-            this.efGrid1.EFUserRows = ((long)(1));
+            this.efGrid1.EFCols = 13;
+            this.efGrid1.EFRows = 2;
+            this.efGrid1.EFUserCols = 12;
+            this.efGrid1.EFUserRows = 1;
             this.efGrid1.Location = new System.Drawing.Point(0, 20);
             this.efGrid1.Name = "efGrid1";
             this.efGrid1.Rows.Count = 2;
@@ -94,7 +94,7 @@ namespace IQ
             this.efLabelText1.EFEnterText = "";
             this.efLabelText1.EFLeaveExpression = ".*";
             this.efLabelText1.EFLen = 32767;
-            this.efLabelText1.EFType = EF.ValueType.All;
+            this.efLabelText1.EFType = EF.ValueType.String;
             this.efLabelText1.EFUpperCase = false;
             this.efLabelText1.Location = new System.Drawing.Point(18, 37);
             this.efLabelText1.Name = "efLabelText1";

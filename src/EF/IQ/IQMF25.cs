@@ -79,7 +79,7 @@ namespace IQ
             info.SetBlockVal(this.efGrid1);
             if (this.efGrid1.GetDataDisplay(this.efGrid1.EFUserRows, "ECONOMIC_INDI").Trim().Length == 0)
             {
-                base.EFMsgInfo = "技术经济指标代码";
+                base.EFMsgInfo = "技术经济指标代码不能为空";
                 ef_args.buttonStatusHold = true;
             }
             else

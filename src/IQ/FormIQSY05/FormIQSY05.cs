@@ -331,7 +331,7 @@ namespace IQ
             this.groupBox_inq.TabIndex = 9;
             this.groupBox_inq.Text = "查询条件区";
             this.statmonth.BackColor = Color.Transparent;
-            this.statmonth.EFArrange = ArrangeMode.Disable;
+            this.statmonth.EFArrange = ArrangeMode.Horizontal;
             this.statmonth.EFCname = "统计月份";
             this.statmonth.EFEname = null;
             this.statmonth.EFEnterText = "";

@@ -77,7 +77,7 @@ namespace IQ {
 			this.efLabelText1.EFEnterText = "";
 			this.efLabelText1.EFLeaveExpression = ".*";
 			this.efLabelText1.EFLen = 32767;
-			this.efLabelText1.EFType = EF.ValueType.Normal;
+			this.efLabelText1.EFType = EF.ValueType.String;
 			this.efLabelText1.EFUpperCase = false;
 			this.efLabelText1.Location = new System.Drawing.Point(18, 37);
 			this.efLabelText1.Name = "efLabelText1";
@@ -236,7 +236,7 @@ namespace IQ {
 
 		private void FormIQMF04_EF_CANCEL_DO_F4(object sender, EF.EF_Args e)
 		{
-			efGrid1.Enabled = false;
+			efGrid1.Enabled = true;
 			query();
 		}
 

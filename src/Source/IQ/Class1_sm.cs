@@ -24,10 +24,10 @@ namespace IQ
             inBlock.SetColName(1, "code_class");
             inBlock.SetColVal(1, "code_class", code_class);
             EI.EIInfo outBlock1 = EI.EITuxedo.CallService("ep02_inq", inBlock);
-            if (outBlock1.blk_info[0].row > 0)
+            if (outBlock1.blk_info[0].Row > 0)
             {
                 Hashtable T1 = new Hashtable();
-                for (int icnt = 1; icnt <= outBlock1.blk_info[0].row; icnt++)
+                for (int icnt = 1; icnt <= outBlock1.blk_info[0].Row; icnt++)
                 {
                     T1.Add(outBlock1.GetColVal(icnt, "code"), outBlock1.GetColVal(icnt, "code_desc_1_content"));
                 }
@@ -42,10 +42,10 @@ namespace IQ
             inBlock.SetColName(1, "code_class");
             inBlock.SetColVal(1, "code_class", code_class);
             EI.EIInfo outBlock1 = EI.EITuxedo.CallService("sm_acdynsql", inBlock);
-            if (outBlock1.blk_info[0].row > 0)
+            if (outBlock1.blk_info[0].Row > 0)
             {
                 Hashtable T1 = new Hashtable();
-                for (int icnt = 1; icnt <= outBlock1.blk_info[0].row; icnt++)
+                for (int icnt = 1; icnt <= outBlock1.blk_info[0].Row; icnt++)
                 {
                     T1.Add(outBlock1.GetColVal(icnt, 1), outBlock1.GetColVal(icnt, 2));
                 }
@@ -61,7 +61,7 @@ namespace IQ
             inBlock.SetColName(1, "code_class");
             inBlock.SetColVal(1, "code_class", code_class);
             EI.EIInfo outBlock = EI.EITuxedo.CallService("sm_acdynsql", inBlock);
-            if (outBlock.blk_info[0].row > 0)
+            if (outBlock.blk_info[0].Row > 0)
             {
                 Remarks = outBlock.GetColVal(1, 1);
             }
@@ -73,10 +73,12 @@ namespace IQ
             inBlock.SetColName(1, "code_class");
             inBlock.SetColVal(1, "code_class", code_class);
             EI.EIInfo outBlock = EI.EITuxedo.CallService("sm_acdynsql", inBlock);
-            if (outBlock.blk_info[0].row > 0)
+            if (outBlock.blk_info[0].Row > 0)
             {
                 outBlock.GetBlockVal((EFGrid)grid);
             }
+            else
+                grid.Rows.Count = 1;
             return ;
         }
 
@@ -94,14 +96,14 @@ namespace IQ
 
 			EIInfo outBlock = EITuxedo.CallService ( "sm_acdynsql" , inBlock) ;
 
-			if(outBlock.blk_info[0].row  >= 1 )
+			if(outBlock.blk_info[0].Row  >= 1 )
 			{
 				for(irow = 1 ; irow <= grid.EFUserRows ; irow ++ )
 				{
-					for(iqn = 1 ; iqn <= outBlock.blk_info[0].row  ; iqn ++ )
+					for(iqn = 1 ; iqn <= outBlock.blk_info[0].Row  ; iqn ++ )
 					{
 
-						for(ippn = 1 ; ippn <= outBlock1.blk_info[0].row  ; ippn ++ )
+						for(ippn = 1 ; ippn <= outBlock1.blk_info[0].Row  ; ippn ++ )
 						{
 
 							if ( outBlock1.GetColVal(ippn,colname).CompareTo(outBlock.GetColVal(iqn,1))==0)

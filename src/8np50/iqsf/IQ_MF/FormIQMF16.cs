@@ -340,7 +340,7 @@ namespace IQ
 			// efLabelText1
 			// 
 			this.efLabelText1.BackColor = System.Drawing.Color.Transparent;
-			this.efLabelText1.EFArrange = EF.ArrangeMode.Horizon;
+			this.efLabelText1.EFArrange = EF.ArrangeMode.Horizontal;
 			this.efLabelText1.EFCname = "统计月份";
 			this.efLabelText1.EFEname = null;
 			this.efLabelText1.EFEnterText = "";

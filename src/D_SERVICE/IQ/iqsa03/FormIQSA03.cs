@@ -72,6 +72,7 @@ namespace IQ
 
 			//设置checkbox为选中状态
 			efGrid1[efGrid1.EFUserRows, "check_option"] = true;
+			efGrid1.Cols["FNUC_CODE"].AllowEditing = true;
 			
 			//设置EFGrid可操作
 			this.efGrid1.Enabled = true;

@@ -139,9 +139,9 @@ namespace IQ
             for (int i = 0; i < efGrid1.Cols.Count; i++)
             {
                 if (efGrid1.Cols[i].Name == "stat_data" || efGrid1.Cols[i].Name == "disobey_name" || efGrid1.Cols[i].Name == "inspect_date")
-                    efGrid1.Cols[i].AllowEditing = true;
-                else
                     efGrid1.Cols[i].AllowEditing = false;
+                else
+                    efGrid1.Cols[i].AllowEditing = true;
             }
             efGrid1.Enabled = true;
         }

@@ -130,7 +130,7 @@ namespace IQ
 		private void FormIQMF26_EF_CANCEL_DO_F4(object sender, EF.EF_Args e)
 		{
 			//设定不可编辑
-			efGrid1.Enabled = false;
+			efGrid1.AllowEditing = false;
 			query();
 		}
 
@@ -281,13 +281,13 @@ namespace IQ
 			// efLabelText1
 			// 
 			this.efLabelText1.BackColor = System.Drawing.Color.Transparent;
-			this.efLabelText1.EFArrange = EF.ArrangeMode.Top;
+			this.efLabelText1.EFArrange = EF.ArrangeMode.Vertical;
 			this.efLabelText1.EFCname = "序列号";
 			this.efLabelText1.EFEname = null;
 			this.efLabelText1.EFEnterText = "";
 			this.efLabelText1.EFLeaveExpression = ".*";
 			this.efLabelText1.EFLen = 32767;
-			this.efLabelText1.EFType = EF.ValueType.All;
+			this.efLabelText1.EFType = EF.ValueType.String;
 			this.efLabelText1.EFUpperCase = false;
 			this.efLabelText1.Location = new System.Drawing.Point(18, 37);
 			this.efLabelText1.Name = "efLabelText1";

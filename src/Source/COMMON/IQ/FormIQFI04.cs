@@ -166,6 +166,7 @@ namespace IQ
 
         private void FormIQFI04_EF_CANCEL_DO_F5(object sender, EF_Args e)
         {
+            this.efGrid1.AllowEditing = false;
             query();
             EFMsgInfo = " 你取消了删除！";
         }

@@ -57,13 +57,13 @@ namespace IQ
             // efLabelText1
             // 
             this.efLabelText1.BackColor = System.Drawing.Color.Transparent;
-            this.efLabelText1.EFArrange = EF.ArrangeMode.LanderToCeter;
+            this.efLabelText1.EFArrange = EF.ArrangeMode.Horizontal;
             this.efLabelText1.EFCname = "统计月份";
             this.efLabelText1.EFEname = null;
             this.efLabelText1.EFEnterText = "";
             this.efLabelText1.EFLeaveExpression = ".*";
             this.efLabelText1.EFLen = 32767;
-            this.efLabelText1.EFType = EF.ValueType.All;
+            this.efLabelText1.EFType = EF.ValueType.String;
             this.efLabelText1.EFUpperCase = false;
             this.efLabelText1.Location = new System.Drawing.Point(24, 36);
             this.efLabelText1.Name = "efLabelText1";
@@ -361,7 +361,7 @@ namespace IQ
 
                 EIInfo eo_in = new EIInfo();
                 eo_in.SetColName(1, "order_no");
-                eo_in.SetColVal(1, 1, efGrid1[e.Row, e.Col - 1]);
+                eo_in.SetColVal(1, 1, efGrid1.GetDataDisplay(e.Row, "order_no"));
                 EIInfo eo_out = EITuxedo.CallService("iqsa06_e_inq", eo_in);
                 if (eo_out.sys_info.flag < 0)
                 {

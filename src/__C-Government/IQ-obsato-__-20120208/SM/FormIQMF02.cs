@@ -95,13 +95,13 @@ namespace IQ
       // efLabelText1
       // 
       this.efLabelText1.BackColor = System.Drawing.Color.Transparent;
-      this.efLabelText1.EFArrange = EF.ArrangeMode.topDown;
+      this.efLabelText1.EFArrange = EF.ArrangeMode.Vertical;
       this.efLabelText1.EFCname = "统计日期";
       this.efLabelText1.EFEname = null;
       this.efLabelText1.EFEnterText = "";
       this.efLabelText1.EFLeaveExpression = ".*";
       this.efLabelText1.EFLen = 32767;
-      this.efLabelText1.EFType = EF.ValueType.isString;
+      this.efLabelText1.EFType = EF.ValueType.String;
       this.efLabelText1.EFUpperCase = false;
       this.efLabelText1.Location = new System.Drawing.Point(18, 37);
       this.efLabelText1.Name = "efLabelText1";
@@ -589,7 +589,7 @@ namespace IQ
     {
       EIInfo eiInfo1 = new EIInfo();
       eiInfo1.SetBlockVal(this.efGrid1);
-      for(int i=this.efGrid1.EFUserRows-eiInfo1.blk_info[0].Row+1;i<this.efGrid1.EFUserRows;i++)
+      for(int i=this.efGrid1.EFUserRows-eiInfo1.blk_info[0].Row+1;i<=this.efGrid1.EFUserRows;i++)
       {
         if(this.efGrid1.GetDataDisplay(i,"eco_indi_name").Trim().Length==0)
         {

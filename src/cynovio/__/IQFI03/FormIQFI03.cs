@@ -495,7 +495,7 @@ namespace IQ
             EI.EIInfo myEI = new EI.EIInfo();
             myEI.SetBlockVal(this.efGrid1);
 
-            for (int i = (this.efGrid1.EFUserRows - myEI.blk_info[0].Row + 1); i < this.efGrid1.EFUserRows; i++)
+            for (int i = (this.efGrid1.EFUserRows - myEI.blk_info[0].Row + 1); i <= this.efGrid1.EFUserRows; i++)
             {
                 if (this.efGrid1.GetDataDisplay(i, "project_name").Trim().Length == 0)
                 {

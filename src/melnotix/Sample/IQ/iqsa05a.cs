@@ -150,6 +150,7 @@ namespace IQ
 
 		private void FormIQSA05A_EF_CANCEL_DO_F3(object sender, EF.EF_Args e)
 		{
+			this.efGrid1.Rows.Remove(this.efGrid1.Rows.Count - 1);
 			this.efGrid1.AllowEditing = false;
 		
 		}

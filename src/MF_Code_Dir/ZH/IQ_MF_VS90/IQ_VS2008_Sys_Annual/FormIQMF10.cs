@@ -169,7 +169,7 @@ namespace IQ
                 mf_info_ins.SetBlockVal(efGrid2);
                 if (efGrid2.GetDataDisplay(efGrid2.EFUserRows, "project_name").Trim().Length == 0)
                 {
-                    EFMsgInfo = ("部门名称不能为空");
+                    EFMsgInfo = ("项目名称不能为空");
                     ef_args.buttonStatusHold = true;
                     return;
                 }

@@ -340,13 +340,13 @@ namespace IQ
 			ins_args.SetBlockVal(efGrid1);
 
 			EIInfo funcRes;
-			for (int i =efGrid1.EFUserRows-ins_args.blk_info[0].Row+1;i<efGrid1.EFUserRows;i++)
+			for (int i =efGrid1.EFUserRows-ins_args.blk_info[0].Row+1;i<=efGrid1.EFUserRows;i++)
 			{
 
 				//**************必须进行的检查************************//
 				if(this.efGrid1.GetDataDisplay(i,"project_name").Trim().Length==0)
 				{
-					EFMsgInfo = "一级部门名称不能为空";
+					EFMsgInfo = "异议统计项目名称不能为空";
 					
 					ef_args.buttonStatusHold=true;
 					return;

@@ -41,6 +41,7 @@ namespace IQ
         {
             this.efGrid1.Rows.Add();
             this.efGrid1[this.efGrid1.EFUserRows, "check_option"] = true;
+            this.efGrid1.Cols["AREA_CODE"].AllowEditing = true;
             this.efGrid1.Enabled = true;
         }
 

@@ -389,7 +389,7 @@ namespace IQ
 			si = new EIInfo();
 			si.SetBlockVal(this.efGrid1);
 
-			for(i=this.efGrid1.EFUserRows - si.blk_info[0].Row+1;i<this.efGrid1.EFUserRows; i++)
+			for(i=this.efGrid1.EFUserRows - si.blk_info[0].Row+1;i<=this.efGrid1.EFUserRows; i++)
 			{
 				if(this.efGrid1.GetDataDisplay(i,"project_name").Trim().Length == 0)
 				{

@@ -266,7 +266,7 @@ namespace IQ
 			this.efLabelText1.EFEnterText = "";
 			this.efLabelText1.EFLeaveExpression = ".*";
 			this.efLabelText1.EFLen = 32767;
-			this.efLabelText1.EFType = EF.ValueType.Mixed;
+			this.efLabelText1.EFType = EF.ValueType.String;
 			this.efLabelText1.EFUpperCase = false;
 			this.efLabelText1.Location = new System.Drawing.Point(18, 37);
 			this.efLabelText1.Name = "efLabelText1";
