@@ -26,6 +26,7 @@ namespace C1.Win.C1FlexGrid
     {
         public bool AllowEditing { get; set; } = true;
         public object UserData { get; set; }
+        public string ComboList { get; set; }
     }
 
     public class Row : RowCol
@@ -39,7 +40,6 @@ namespace C1.Win.C1FlexGrid
         internal bool IsCheck;
         internal int Width = 90;
         public string Name { get; set; }
-        public string ComboList { get; set; }
         public IDictionary DataMap { get; set; }
         public int Index => Grid.Cols.IndexOf(this);
         public string Caption
