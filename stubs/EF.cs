@@ -220,7 +220,8 @@ namespace EF
         public string GetDataDisplay(int row, string col) => DisplayText(row, Cols[col].Index);
     }
 
-    /// <summary>A caption (EFCname) and an entry box (EFEnterText, at most EFLen characters).</summary>
+    /// <summary>A caption (EFCname) and an entry box (EFEnterText, at most EFLen characters), side by side, or the
+    /// caption above where EFArrange is Vertical and the control is tall enough.</summary>
     public class EFLabelText : UserControl
     {
         readonly Label label = new Label { AutoSize = true };
@@ -246,7 +247,7 @@ namespace EF
         {
             base.OnLayout(e);
             label.Visible = arrange != ArrangeMode.None;
-            if (arrange == ArrangeMode.Vertical)
+            if (arrange == ArrangeMode.Vertical && Height >= label.Height + box.PreferredHeight)
             {
                 label.Location = new Point(0, 0);
                 box.Bounds = new Rectangle(0, label.Height, Width, Math.Max(box.Height, Height - label.Height));
