@@ -702,6 +702,9 @@ namespace IQ
                         e.Cancel = true;
                     }
                     break;
+                case 5://按F5
+                    e.Cancel = false;
+                    break;
                 default:
                     if (!(ef_args.buttonNow >= 0 && ef_args.buttonNow <= 11)) ef_args.buttonNow = 1;
                     e.Cancel = true;
@@ -777,9 +780,6 @@ namespace IQ
                     {
                         e.Cancel = true;
                     }
-                    break;
-                case 5://按F5
-                    e.Cancel = false;
                     break;
                 default:
                     if (!(ef_args.buttonNow >= 0 && ef_args.buttonNow <= 11)) ef_args.buttonNow = 1;
