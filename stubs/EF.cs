@@ -251,7 +251,6 @@ namespace EF
             {
                 label.Location = new Point(0, 0);
                 box.Bounds = new Rectangle(0, label.Height, Width, Math.Max(box.Height, Height - label.Height));
-                Height = Math.Max(Height, label.Height + box.Height);
             }
             else
             {
