@@ -333,8 +333,6 @@ namespace IQ.Tests
         [Fact]
         public void SY05F8OpensTheDepartmentCodes() => Ui(() =>
         {
-            // IQFI08 is brought into the build by issue 3; until then there is no screen to open.
-            if (typeof(Program).Assembly.GetType("IQ.FormIQFI08") == null) return;
             EFForm form = Open("IQSY05");
             Press(form, "F8");
             Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.Name == "FormIQFI08" && f.Visible);

@@ -406,7 +406,6 @@ namespace IQ.Tests
         [Fact]
         public void IQMF07F8OpensTheItemCodeScreen() => Ui(() =>
         {
-            if (typeof(Program).Assembly.GetType("IQ.FormIQMF24") == null) return; // IQMF24 comes into the build with issue 5
             EFForm form = Open("IQMF07");
             Press(form, "F8");
             Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.Name == "FormIQMF24" && f.Visible);

@@ -59,10 +59,9 @@ namespace IQ.Tests
             Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 4, cell.Top + 4, 0));
         }
 
-        /// <summary>Asserts that the key opened the screen of that name, once that screen is in the build.</summary>
+        /// <summary>Asserts that the key opened the screen of that name.</summary>
         static void OpensScreen(EFForm form, string key, string screen)
         {
-            if (form.GetType().Assembly.GetType("IQ.Form" + screen) == null) return;
             Press(form, key);
             Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "Form" + screen && f.Visible);
         }
