@@ -112,6 +112,8 @@ namespace EF
             int n = e.KeyCode - System.Windows.Forms.Keys.F1 + 1;
             if (n >= 2 && n <= 12 && bar.Controls.ContainsKey(Keys[n - 2])) Press(Keys[n - 2]);
             else if (e.KeyCode == System.Windows.Forms.Keys.Escape && open != null) Cancel();
+            else return;
+            e.Handled = true;
         }
 
         void Press(string key)
