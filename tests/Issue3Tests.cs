@@ -19,19 +19,7 @@ namespace IQ.Tests
 
         static EFGrid Grid(Form form, string name = "efGrid1") => Find<EFGrid>(form, name);
 
-        static string[] Column(EFGrid grid, string col) => Enumerable.Range(1, grid.EFUserRows).Select(r => grid.GetDataDisplay(r, col)).ToArray();
-
         static int RowOf(EFGrid grid, string col, string value) => Array.IndexOf(Column(grid, col), value) + 1;
-
-        static bool Button(Form form, string key) => Find<Button>(form, key).Enabled;
-
-        /// <summary>Clicks the button at the right of a cell, as the user does.</summary>
-        static void ClickCellButton(EFGrid grid, int row, string col)
-        {
-            Rectangle cell = grid.RectangleToClient(EFFunction.EFGetRectangle(grid, row, grid.Cols[col].Index));
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 4, cell.Top + 4, 0) });
-        }
 
         /// <summary>Types a key into a cell, as the user does; answers whether an editor opened.</summary>
         static bool TypeIntoCell(EFGrid grid, int row, string col)
@@ -89,7 +77,7 @@ namespace IQ.Tests
             grid[2, "project_name"] = "烧结矿";
             Press(form, "F3");
             Assert.Equal("新增失败！违反唯一性原则！统计月份，项目名称为联合主键！", form.EFMsgInfo);
-            Assert.False(Button(form, "F2"));
+            Assert.False(Enabled(form, "F2"));
         });
 
         [Fact]

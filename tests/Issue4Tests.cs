@@ -11,8 +11,6 @@ namespace IQ.Tests
     {
         static EFGrid Grid(EFForm form) => Find<EFGrid>(form, "efGrid1");
 
-        static string[] Column(EFGrid grid, string name) => Enumerable.Range(1, grid.EFUserRows).Select(r => grid.GetDataDisplay(r, name)).ToArray();
-
         static EFForm Query(string screen, string condition)
         {
             EFForm form = Open(screen);
@@ -20,10 +18,6 @@ namespace IQ.Tests
             Press(form, "F2");
             return form;
         }
-
-        static bool Enabled(EFForm form, string key) => Find<Button>(form, key).Enabled;
-
-        static int Count(string table) => int.Parse(Sql("select count(*) from " + table).Single());
 
         // IQSY02: one record per month
 
@@ -256,7 +250,7 @@ namespace IQ.Tests
             Press(form, "F3");
             Assert.Equal("一级部门名称不能为空", form.EFMsgInfo);
             Pick(2);
-            ClickButton(grid, 1, "dept_l2_name");
+            ClickCellButton(grid, 1, "dept_l2_name");
             Assert.Equal("0201", grid[1, "dept_l2_code"]);
             Press(form, "F3");
             Assert.Equal("新增成功！", form.EFMsgInfo);
@@ -269,7 +263,7 @@ namespace IQ.Tests
             EFForm form = Open("IQSY05");
             EFGrid grid = Grid(form);
             Press(form, "F3");
-            ClickButton(grid, 1, "dept_l2_code");
+            ClickCellButton(grid, 1, "dept_l2_code");
             Assert.Equal(new[] { "部门代码表中还没有数据" }, Boxes);
             Assert.Equal("", grid.GetDataDisplay(1, "dept_l2_name"));
         });
@@ -338,15 +332,6 @@ namespace IQ.Tests
             Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.Name == "FormIQFI08" && f.Visible);
         });
 
-        /// <summary>Clicks the cell button of a grid cell, as the user does at its right edge.</summary>
-        static void ClickButton(EFGrid grid, int row, string column)
-        {
-            var cell = grid.RectangleToClient(EFFunction.EFGetRectangle(grid, row, grid.Cols[column].Index));
-            var method = typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            method.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 4, cell.Top + cell.Height / 2, 0) });
-            Application.DoEvents();
-        }
-
         // IQSY06: monthly records per branch factory
 
         const string SY06Seed = "insert into tiqsy06 (stat_mon, dept_l1_code, dept_l1_name, stat_value) values ('202611', '01', '炼铁厂', '1'), ('202611', '02', '炼钢厂', '2');";
@@ -370,7 +355,7 @@ namespace IQ.Tests
             Press(form, "F3");
             Assert.Equal("分厂代码不能为空", form.EFMsgInfo);
             Pick(2);
-            ClickButton(grid, 1, "dept_l1_name");
+            ClickCellButton(grid, 1, "dept_l1_name");
             Assert.Equal("02 炼钢厂", grid[1, "dept_l1_code"] + " " + grid[1, "dept_l1_name"]);
             grid[1, "stat_mon"] = "202611";
             Press(form, "F3");

@@ -15,24 +15,9 @@ namespace IQ.Tests
     {
         static string LastMonth => DateTime.Now.AddMonths(-1).ToString("yyyyMM");
 
-        static string[] Column(EFGrid grid, string name) => Enumerable.Range(1, grid.EFUserRows).Select(r => grid.GetDataDisplay(r, name)).ToArray();
-
-        static int Count(string table) => int.Parse(Sql("select count(*) from " + table).Single());
-
-        static bool Enabled(EFForm form, string key) => Find<Button>(form, key).Enabled;
-
         static void Tab(EFForm form, int index)
         {
             Find<EFTabControl>(form, "efTabControl1").SelectedIndex = index;
-            Application.DoEvents();
-        }
-
-        /// <summary>Clicks the button at the right of a cell, as the mouse does.</summary>
-        static void ClickCellButton(EFGrid grid, int row, string col)
-        {
-            Rectangle cell = grid.RectangleToClient(EFFunction.EFGetRectangle(grid, row, grid.Cols[col].Index));
-            var click = new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 3, cell.Top + cell.Height / 2, 0);
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
             Application.DoEvents();
         }
 

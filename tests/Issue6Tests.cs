@@ -17,10 +17,6 @@ namespace IQ.Tests
 
         static EFGrid Grid(EFForm form) => Find<EFGrid>(form, "efGrid1");
 
-        static string[] Column(EFGrid grid, string name) => Enumerable.Range(1, grid.EFUserRows).Select(r => grid.GetDataDisplay(r, name)).ToArray();
-
-        static bool Enabled(EFForm form, string key) => Find<Button>(form, key).Enabled;
-
         /// <summary>Types text into a cell as the user does (the grid asks AllowEditing and BeforeEdit; a space ticks 选择);
         /// answers whether it took it.</summary>
         static bool Edit(EFGrid grid, int row, string col, string text)
@@ -32,15 +28,6 @@ namespace IQ.Tests
             grid.Editor.Text = text;
             grid.FinishEditing(false);
             return true;
-        }
-
-        /// <summary>Clicks the button at the right of a cell.</summary>
-        static void ClickButton(EFGrid grid, int row, string col)
-        {
-            var cell = (Rectangle)typeof(C1FlexGrid).GetMethod("CellRect", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { row, grid.Cols[col].Index });
-            typeof(C1FlexGrid).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 4, cell.Top + 4, 0) });
-            Application.DoEvents();
         }
 
         // ---- IQMF26: the project list by serial number ----
@@ -342,7 +329,7 @@ namespace IQ.Tests
             EFForm form = Open("IQQU01");
             var grid = Grid(form);
             Press(form, "F3");
-            ClickButton(grid, 1, "rma_no");
+            ClickCellButton(grid, 1, "rma_no");
             Assert.Equal(new[] { "代码表中还没有数据!请转到代码维护画面!" }, Boxes);
             Assert.Equal(ThisMonth, grid[1, "stat_mon"]);
             Press(form, "F3");
@@ -350,7 +337,7 @@ namespace IQ.Tests
 
             Sql(Items);
             Pick(2);
-            ClickButton(grid, 1, "project_name");
+            ClickCellButton(grid, 1, "project_name");
             Assert.Equal("表面裂纹", grid[1, "project_name"]);
             Assert.Equal("Q02", grid[1, "rma_no"]);
             grid[1, "stat_mon"] = "20261";
@@ -364,7 +351,7 @@ namespace IQ.Tests
 
             Press(form, "F3");
             Pick(2);
-            ClickButton(grid, 2, "rma_no");
+            ClickCellButton(grid, 2, "rma_no");
             Press(form, "F3");
             Assert.Equal("新增失败！违反唯一性原则！", form.EFMsgInfo);
         });
@@ -381,7 +368,7 @@ namespace IQ.Tests
             Assert.False(Edit(grid, 2, "rma_no", "Q01"));
             Assert.Equal("此列不允许修改!", form.EFMsgInfo);
             Pick(1);
-            ClickButton(grid, 2, "project_name");
+            ClickCellButton(grid, 2, "project_name");
             Assert.Equal("表面裂纹", grid[2, "project_name"]);
             grid[2, "check_option"] = true;
             Assert.True(Edit(grid, 2, "objection_amount", "40"));

@@ -42,10 +42,6 @@ namespace IQ.Tests
             return Find<EFGrid>(form, gridName);
         }
 
-        static string[] Column(EFGrid grid, string col) => Enumerable.Range(1, grid.EFUserRows).Select(r => grid.GetDataDisplay(r, col)).ToArray();
-
-        static bool Enabled(EFForm form, string key) => Find<Button>(form, key).Enabled;
-
         [Theory, MemberData(nameof(Monthly))]
         public void F2QueriesTheMonthTyped(string screen, string gridName, string table, string name, string value, string emptyMsg, string shortMsg, bool monthCheck, string msgs, string locked) => Ui(() =>
         {
@@ -183,11 +179,11 @@ namespace IQ.Tests
                 f.Controls.OfType<ListView>().Single().Items[1].Selected = true;
                 f.DialogResult = DialogResult.OK;
             });
-            ClickButton(grid, 1, "project_name");
+            ClickCellButton(grid, 1, "project_name");
             Assert.Equal(new[] { "serial_no", "project_name" }, shown);
             Assert.Equal("空调", grid[1, "project_name"]);
             Pick(-1);
-            ClickButton(grid, 1, "project_name");
+            ClickCellButton(grid, 1, "project_name");
             Assert.Equal("空调", grid[1, "project_name"]);
             grid[1, "elec_qty"] = "500";
             Press(form, "F3");
@@ -212,15 +208,6 @@ namespace IQ.Tests
         }
 
         static void PickDay(EFForm form, DateTime day) => Find<EFDateTimePicker>(form, "efLabelText1").Value = day;
-
-        /// <summary>Clicks the cell button of that cell, as the mouse does.</summary>
-        static void ClickButton(EFGrid grid, int row, string col)
-        {
-            Rectangle cell = grid.RectangleToClient(EFFunction.EFGetRectangle(grid, row, grid.Cols[col].Index));
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 4, cell.Top + 4, 0) });
-            Application.DoEvents();
-        }
 
         [Fact]
         public void IQMF07F2QueriesThePickedDay() => Ui(() =>
@@ -281,14 +268,14 @@ namespace IQ.Tests
             Press(form, "F3");
             Assert.Empty(Boxes);
             Pick(3);
-            ClickButton(grid, 1, "item_code");
+            ClickCellButton(grid, 1, "item_code");
             Assert.Equal("电力", grid[1, "project_name"]);
             Assert.Equal("E03", grid[1, "item_code"]);
             Pick(1);
-            ClickButton(grid, 1, "project_name");
+            ClickCellButton(grid, 1, "project_name");
             Assert.Equal("E01", grid[1, "item_code"]);
             Pick(-1);
-            ClickButton(grid, 1, "project_name");
+            ClickCellButton(grid, 1, "project_name");
             Assert.Equal("焦炉煤气", grid[1, "project_name"]);
         });
 

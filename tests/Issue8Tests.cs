@@ -30,8 +30,6 @@ namespace IQ.Tests
             $"insert into tiqmf21 values ('{Today}', '钢坯外运', 'W01', '3000');";
 
         static EFGrid Grid(Form form, int n = 1) => Find<EFGrid>(form, "efGrid" + n);
-        static bool Enabled(Form form, string key) => Find<Button>(form, key).Enabled;
-        static string[] Column(EFGrid grid, string col) => Enumerable.Range(1, grid.EFUserRows).Select(r => grid.GetDataDisplay(r, col)).ToArray();
         static int Row(EFGrid grid, string col, string value) => Array.IndexOf(Column(grid, col), value) + 1;
         static void Tab(Form form, int index) => Find<TabControl>(form, "efTabControl1").SelectedIndex = index;
 
@@ -50,13 +48,6 @@ namespace IQ.Tests
             grid.Editor.Text = text;
             grid.FinishEditing(false);
             return true;
-        }
-
-        /// <summary>Clicks the button at the right of a cell.</summary>
-        static void ClickButton(EFGrid grid, int row, string col)
-        {
-            Rectangle cell = grid.RectangleToClient(EFFunction.EFGetRectangle(grid, row, grid.Cols[col].Index));
-            Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 4, cell.Top + 4, 0));
         }
 
         /// <summary>Asserts that the key opened the screen of that name.</summary>
@@ -96,7 +87,7 @@ namespace IQ.Tests
             Assert.Equal("发电项目不能为空", form.EFMsgInfo);
 
             Pick(1);
-            ClickButton(grid, 1, "item_code");
+            ClickCellButton(grid, 1, "item_code");
             Assert.Equal(new[] { "余热发电", "T01" }, new[] { grid.GetDataDisplay(1, "tc_item"), grid.GetDataDisplay(1, "item_code") });
             Press(form, "F3");
             Assert.Equal("新增失败！违反唯一性原则！", form.EFMsgInfo);
@@ -106,7 +97,7 @@ namespace IQ.Tests
 
             grid[1, "stat_data"] = Today;
             Pick(2);
-            ClickButton(grid, 1, "tc_item");
+            ClickCellButton(grid, 1, "tc_item");
             grid[1, "day_output"] = "7";
             Press(form, "F3");
             Assert.Equal("新增成功！", form.EFMsgInfo);
@@ -186,11 +177,11 @@ namespace IQ.Tests
             Press(form, "F9");
             Assert.Equal("铁水热装项目不能为空", form.EFMsgInfo);
             Pick(1);
-            ClickButton(grid, 1, "iron_hot_charge_item");
+            ClickCellButton(grid, 1, "iron_hot_charge_item");
             Press(form, "F9");
             Assert.Equal("新增失败！违反唯一性原则！统计日期，铁水热装项目为联合主键！", form.EFMsgInfo);
             Pick(2);
-            ClickButton(grid, 1, "item_code");
+            ClickCellButton(grid, 1, "item_code");
             grid[1, "charge_qty"] = "88";
             Press(form, "F9");
             Assert.Equal("新增成功！", form.EFMsgInfo);
@@ -272,7 +263,7 @@ namespace IQ.Tests
             Press(form, "F3");
             Assert.Equal("技术经济指标名称不能为空", form.EFMsgInfo);
             Pick(2);
-            ClickButton(grid, 1, "eco_indi_unit");
+            ClickCellButton(grid, 1, "eco_indi_unit");
             Assert.Equal(new[] { "利用系数", "E02", "t/m3d" }, new[] { "eco_indi_name", "economic_indi", "eco_indi_unit" }.Select(c => grid.GetDataDisplay(1, c)));
             Assert.True(Edit(grid, 1, "day_value", "2.5"));
             Press(form, "F3");
@@ -397,14 +388,14 @@ namespace IQ.Tests
             Press(form, "F3");
             Assert.Equal("库存统计项名称不能为空", form.EFMsgInfo);
             Pick(2);
-            ClickButton(Grid(form, 1), 1, "inv_name_code");
+            ClickCellButton(Grid(form, 1), 1, "inv_name_code");
             Press(form, "F3");
             Assert.Equal("新增成功！", form.EFMsgInfo);
 
             Tab(form, 1);
             Press(form, "F3");
             Pick(1);
-            ClickButton(Grid(form, 2), 1, "power_price_item");
+            ClickCellButton(Grid(form, 2), 1, "power_price_item");
             Press(form, "F3");
             Assert.Equal("新增失败！违反唯一性原则！", form.EFMsgInfo);
             Press(form, "Cancel");
@@ -412,7 +403,7 @@ namespace IQ.Tests
             Tab(form, 2);
             Press(form, "F3");
             Pick(2);
-            ClickButton(Grid(form, 3), 1, "trans_item_name");
+            ClickCellButton(Grid(form, 3), 1, "trans_item_name");
             Assert.True(Edit(Grid(form, 3), 1, "trans_qty", "40"));
             Press(form, "F3");
             Assert.Equal("新增成功！", form.EFMsgInfo);

@@ -18,8 +18,6 @@ namespace IQ.Tests
 
         static EFGrid Grid(EFForm form) => Find<EFGrid>(form, "efGrid1");
 
-        static string[] Col(EFGrid grid, string name) => Enumerable.Range(1, grid.EFUserRows).Select(r => grid.GetDataDisplay(r, name)).ToArray();
-
         static void Call(Control control, string method, EventArgs e) =>
             control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
 
@@ -32,13 +30,6 @@ namespace IQ.Tests
             grid.Editor.Text = text;
             grid.FinishEditing(false);
             return true;
-        }
-
-        /// <summary>Clicks the cell's button (its right edge).</summary>
-        static void ClickButton(EFGrid grid, int row, string col)
-        {
-            Rectangle cell = grid.RectangleToClient(EFFunction.EFGetRectangle(grid, row, grid.Cols[col].Index));
-            Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 4, cell.Top + cell.Height / 2, 0));
         }
 
         static int CursorCol(EFGrid grid) => (int)typeof(C1.Win.C1FlexGrid.C1FlexGrid).GetField("col", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
@@ -65,10 +56,10 @@ namespace IQ.Tests
             EFForm form = Open(screen);
             EFGrid grid = Grid(form);
             Press(form, "F2");
-            Assert.Equal(new[] { "A1", "A2", "B1" }, Col(grid, key));
+            Assert.Equal(new[] { "A1", "A2", "B1" }, Column(grid, key));
             Type(form, "efLabelText1", "A2");
             Press(form, "F2");
-            Assert.Equal(new[] { "乙" }, Col(grid, other));
+            Assert.Equal(new[] { "乙" }, Column(grid, other));
             Type(form, "efLabelText1", "Z9");
             Press(form, "F2");
             Assert.Equal("查询成功,没有查询到记录！", form.EFMsgInfo);
@@ -123,7 +114,7 @@ namespace IQ.Tests
             Press(form, "F5");
             Assert.Equal("删除成功！", form.EFMsgInfo);
             Assert.Equal(new[] { "A2", "B1" }, Sql($"select {key} from {table} order by 1"));
-            Assert.Equal(new[] { "A2", "B1" }, Col(grid, key));
+            Assert.Equal(new[] { "A2", "B1" }, Column(grid, key));
         });
 
         [Theory]
@@ -159,7 +150,7 @@ namespace IQ.Tests
             Assert.Equal(new[] { "请输入查询条件!格式如 20060908" }, Boxes);
             Type(form, "efLabelText1", Today);
             Press(form, "F2");
-            Assert.Equal(new[] { "N1", "N2" }, Col(grid, "notify_no"));
+            Assert.Equal(new[] { "N1", "N2" }, Column(grid, "notify_no"));
             Assert.Equal(Today, grid.GetDataDisplay(grid.Row, 2));
         });
 
@@ -183,7 +174,7 @@ namespace IQ.Tests
             grid[1, "notify_no"] = "N9";
             Press(form, "F3");
             Assert.Equal("新增成功！", form.EFMsgInfo);
-            Assert.Equal(new[] { "N1", "N2", "N9" }, Col(grid, "notify_no"));
+            Assert.Equal(new[] { "N1", "N2", "N9" }, Column(grid, "notify_no"));
         });
 
         [Fact]
@@ -223,7 +214,7 @@ namespace IQ.Tests
             grid[1, "check_option"] = true;
             Press(form, "F5");
             Assert.Equal("删除成功！", form.EFMsgInfo);
-            Assert.Equal(new[] { "N2" }, Col(grid, "notify_no"));
+            Assert.Equal(new[] { "N2" }, Column(grid, "notify_no"));
             Assert.Equal(new[] { "N2", "N3" }, Sql("select notify_no from tiqsa04 order by 1"));
         });
 
@@ -254,10 +245,10 @@ namespace IQ.Tests
             Assert.Equal(new[] { "请输入查询条件!格式如 200609" }, Boxes);
             Type(form, "efLabelText2", "202701");
             Press(form, "F2");
-            Assert.Equal(new[] { "RB01", "CB01", "XC01" }, Col(grid, "sg_code"));
+            Assert.Equal(new[] { "RB01", "CB01", "XC01" }, Column(grid, "sg_code"));
             Find<EFComboBox>(form, "efComboBox1").SelectedIndex = 2;
             Press(form, "F2");
-            Assert.Equal(new[] { "202612 国外 冷轧板卷" }, Col(grid, "stat_mon").Select((m, i) => m + " " + grid[i + 1, "mat_mark"] + " " + grid[i + 1, "sg_sign"]));
+            Assert.Equal(new[] { "202612 国外 冷轧板卷" }, Column(grid, "stat_mon").Select((m, i) => m + " " + grid[i + 1, "mat_mark"] + " " + grid[i + 1, "sg_sign"]));
         });
 
         [Fact]
@@ -270,7 +261,7 @@ namespace IQ.Tests
             Press(form, "F3");
             Assert.Equal("产品名称不能为空", form.EFMsgInfo);
             Pick(2);
-            ClickButton(grid, 1, "sg_code");
+            ClickCellButton(grid, 1, "sg_code");
             Assert.Equal("RB01 热轧板卷", grid[1, "sg_code"] + " " + grid[1, "sg_sign"]);
             grid[1, "pricen3"] = "四千二";
             Press(form, "F3");
@@ -280,11 +271,11 @@ namespace IQ.Tests
             Press(form, "F3");
             Assert.Equal("新增成功！", form.EFMsgInfo);
             Assert.Equal(new[] { NextMonth + " 国内 RB01 热轧板卷 4200" }, Sql("select concat_ws(' ', stat_mon, mat_mark, sg_code, sg_sign, pricen3) from tiqsa05"));
-            Assert.Equal(new[] { NextMonth }, Col(grid, "stat_mon"));
+            Assert.Equal(new[] { NextMonth }, Column(grid, "stat_mon"));
 
             Press(form, "F3");
             Pick(2);
-            ClickButton(grid, 2, "sg_sign");
+            ClickCellButton(grid, 2, "sg_sign");
             Press(form, "F3");
             Assert.Equal("新增失败！违反唯一性原则！", form.EFMsgInfo);
         });
@@ -297,7 +288,7 @@ namespace IQ.Tests
             Press(form, "F9");
             Assert.Equal("国外", grid[1, "mat_mark"]);
             Pick(1);
-            ClickButton(grid, 1, "sg_code");
+            ClickCellButton(grid, 1, "sg_code");
             grid[1, "pricen1"] = "650";
             Press(form, "F9");
             Assert.Equal("新增成功！", form.EFMsgInfo);
@@ -328,7 +319,7 @@ namespace IQ.Tests
             grid[1, "check_option"] = true;
             Press(form, "F5");
             Assert.Equal("删除成功！", form.EFMsgInfo);
-            Assert.Equal(new[] { "CB01", "XC01" }, Col(grid, "sg_code"));
+            Assert.Equal(new[] { "CB01", "XC01" }, Column(grid, "sg_code"));
             Assert.Equal(new[] { "CB01", "XC01", "ZB01" }, Sql("select sg_code from tiqsa05 order by 1"));
         });
 
@@ -342,7 +333,7 @@ namespace IQ.Tests
             Sql("drop table tiqsa05;");
             Press(form, "F5");
             Assert.NotEqual("删除成功！", form.EFMsgInfo);
-            Assert.Equal(new[] { "RB01", "CB01", "XC01" }, Col(grid, "sg_code"));
+            Assert.Equal(new[] { "RB01", "CB01", "XC01" }, Column(grid, "sg_code"));
         });
 
         [Fact]
@@ -366,7 +357,7 @@ namespace IQ.Tests
             EFGrid grid = Grid(form);
             Press(form, "F3");
             Sql("drop table tiqsa05_d;");
-            ClickButton(grid, 1, "sg_code");
+            ClickCellButton(grid, 1, "sg_code");
             Assert.Single(Boxes);
             Assert.DoesNotContain("没有找到代码信息!", Boxes);
         });
@@ -379,7 +370,7 @@ namespace IQ.Tests
             Press(form, "F7");
             var weights = Application.OpenForms.OfType<FormIQSA05A>().Single();
             Press(weights, "F2");
-            Assert.Equal(new[] { "0.6" }, Col(Grid(weights), "weight"));
+            Assert.Equal(new[] { "0.6" }, Column(Grid(weights), "weight"));
             Press(form, "F8");
             Assert.Single(Application.OpenForms.OfType<FormIQSA05B>());
         });
@@ -394,7 +385,7 @@ namespace IQ.Tests
             EFGrid grid = Grid(form);
             Assert.Equal(0, grid.EFUserRows);
             Press(form, "F2");
-            Assert.Equal(new[] { "RB01", "XC01" }, Col(grid, "ccode"));
+            Assert.Equal(new[] { "RB01", "XC01" }, Column(grid, "ccode"));
         });
 
         [Fact]
@@ -416,7 +407,7 @@ namespace IQ.Tests
             grid[1, "weight"] = "0.2";
             Press(form, "F3");
             Assert.Equal("新增成功！", form.EFMsgInfo);
-            Assert.Equal(new[] { "RB01", "ZB01" }, Col(grid, "ccode"));
+            Assert.Equal(new[] { "RB01", "ZB01" }, Column(grid, "ccode"));
             Assert.Equal(new[] { "0.5", "0.2" }, Sql("select weight from tiqsa05a order by ccode"));
         });
 
@@ -447,7 +438,7 @@ namespace IQ.Tests
             grid[1, "check_option"] = true;
             Press(form, "F5");
             Assert.Equal("删除成功！", form.EFMsgInfo);
-            Assert.Equal(new[] { "XC01" }, Col(grid, "ccode"));
+            Assert.Equal(new[] { "XC01" }, Column(grid, "ccode"));
         });
 
         // ---- IQSA05B: foreign weights, custom codes to grades
@@ -463,10 +454,10 @@ namespace IQ.Tests
             EFGrid grid = Grid(form);
             Find<EFComboBox>(form, "efComboBox1").Text = "W01";
             Press(form, "F2");
-            Assert.Equal(new[] { "Q235B", "SPHC" }, Col(grid, "sg_code"));
+            Assert.Equal(new[] { "Q235B", "SPHC" }, Column(grid, "sg_code"));
             Find<EFComboBox>(form, "efComboBox1").Text = "";
             Press(form, "F2");
-            Assert.Equal(new[] { "W01", "W01", "W02" }, Col(grid, "ccode"));
+            Assert.Equal(new[] { "W01", "W01", "W02" }, Column(grid, "ccode"));
         });
 
         [Fact]
@@ -523,7 +514,7 @@ namespace IQ.Tests
             grid[1, "check_option"] = true;
             Press(form, "F5");
             Assert.Equal("删除成功！", form.EFMsgInfo);
-            Assert.Equal(new[] { "SPHC", "Q345B" }, Col(grid, "sg_code"));
+            Assert.Equal(new[] { "SPHC", "Q345B" }, Column(grid, "sg_code"));
         });
 
         [Fact]
@@ -534,16 +525,16 @@ namespace IQ.Tests
             var combo = Find<EFComboBox>(form, "efComboBox1");
             Press(form, "F3");
             grid[1, "sg_code"] = "Q";
-            ClickButton(grid, 1, "sg_sign");
+            ClickCellButton(grid, 1, "sg_sign");
             grid[1, "sg_code"] = "XX";
-            ClickButton(grid, 1, "sg_code");
+            ClickCellButton(grid, 1, "sg_code");
             Assert.Equal(new[] { "请至少填入两位以便查询!", "没有该牌号代码!" }, Boxes);
             grid[1, "sg_code"] = "Q345B";
             Pick(1);
-            ClickButton(grid, 1, "sg_sign");
+            ClickCellButton(grid, 1, "sg_sign");
             Assert.Equal("Q345B Q345B低合金高强度钢", grid[1, "sg_code"] + " " + grid[1, "sg_sign"]);
             Pick(2);
-            ClickButton(grid, 1, "ccode");
+            ClickCellButton(grid, 1, "ccode");
             Assert.Equal("W02", grid[1, "ccode"]);
             Pick(3);
             Call(combo, "OnDropDown", EventArgs.Empty);
@@ -558,8 +549,8 @@ namespace IQ.Tests
             Press(form, "F3");
             Sql("drop table tiqsa05b_d; drop table tiqsa05b_e;");
             grid[1, "sg_code"] = "Q235B";
-            ClickButton(grid, 1, "sg_code");
-            ClickButton(grid, 1, "ccode");
+            ClickCellButton(grid, 1, "sg_code");
+            ClickCellButton(grid, 1, "ccode");
             Call(Find<EFComboBox>(form, "efComboBox1"), "OnDropDown", EventArgs.Empty);
             Assert.Equal(3, Boxes.Count);
             Assert.DoesNotContain(Boxes, b => b.StartsWith("没有"));
@@ -580,7 +571,7 @@ namespace IQ.Tests
             Assert.Equal(new[] { "请输入查询条件!格式如 200609" }, Boxes);
             Type(form, "efLabelText1", ThisMonth);
             Press(form, "F2");
-            Assert.Equal(new[] { "L10001", "L10002" }, Col(grid, "heat_no"));
+            Assert.Equal(new[] { "L10001", "L10002" }, Column(grid, "heat_no"));
             Assert.Equal(ThisMonth, grid.GetDataDisplay(grid.Row, 2));
         });
 
@@ -606,7 +597,7 @@ namespace IQ.Tests
             grid[1, "ton_rate"] = "1.01";
             Press(form, "F3");
             Assert.Equal("新增成功！", form.EFMsgInfo);
-            Assert.Equal(new[] { "HT0001", "HT0001", "HT0002" }, Col(grid, "order_no"));
+            Assert.Equal(new[] { "HT0001", "HT0001", "HT0002" }, Column(grid, "order_no"));
         });
 
         [Fact]
@@ -638,7 +629,7 @@ namespace IQ.Tests
             grid[1, "check_option"] = true;
             Press(form, "F5");
             Assert.Equal("删除成功！", form.EFMsgInfo);
-            Assert.Equal(new[] { "L10002" }, Col(grid, "heat_no"));
+            Assert.Equal(new[] { "L10002" }, Column(grid, "heat_no"));
         });
 
         [Fact]
@@ -647,14 +638,14 @@ namespace IQ.Tests
             EFForm form = Open("IQSA06");
             EFGrid grid = Grid(form);
             Press(form, "F3");
-            ClickButton(grid, 1, "heat_no");
+            ClickCellButton(grid, 1, "heat_no");
             Assert.Equal(new[] { "先填入合同号!" }, Boxes);
             Pick(2);
-            ClickButton(grid, 1, "order_no");
+            ClickCellButton(grid, 1, "order_no");
             Assert.Equal("HT0002", grid[1, "order_no"]);
             grid[1, "order_no"] = "HT0001";
             Pick(2);
-            ClickButton(grid, 1, "heat_no");
+            ClickCellButton(grid, 1, "heat_no");
             Assert.Equal("L10002", grid[1, "heat_no"]);
         });
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -108,12 +109,28 @@ namespace IQ.Tests
 
         public static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
+        public static bool Enabled(Form form, string key) => Find<Button>(form, key).Enabled;
+
+        /// <summary>The texts of a grid column, row by row.</summary>
+        public static string[] Column(EFGrid grid, string col) => Enumerable.Range(1, grid.EFUserRows).Select(r => grid.GetDataDisplay(r, col)).ToArray();
+
+        /// <summary>Clicks the button at the right of a grid cell, as the user does.</summary>
+        public static void ClickCellButton(EFGrid grid, int row, string col)
+        {
+            Rectangle cell = grid.RectangleToClient(EFFunction.EFGetRectangle(grid, row, grid.Cols[col].Index));
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 4, cell.Top + cell.Height / 2, 0) });
+            Application.DoEvents();
+        }
+
         public static void Type(EFForm form, string labelText, string text) => Find<EFLabelText>(form, labelText).EFEnterText = text;
 
         public static string ThisMonth => DateTime.Now.ToString("yyyyMM");
         public static string Today => DateTime.Now.ToString("yyyyMMdd");
 
         static string ConnectionString => Environment.GetEnvironmentVariable("IQ_DB") ?? "Server=localhost;User ID=iq;Password=iq;Database=iq";
+
+        public static int Count(string table) => int.Parse(Sql("select count(*) from " + table).Single());
 
         /// <summary>Runs SQL on the test database; answers the first column of a query's rows.</summary>
         public static List<string> Sql(string sql)
