@@ -16,7 +16,7 @@ namespace IQ.Tests
         {
             Sql(Seed);
             EFForm form = Open("IQSY01");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F2");
             Assert.Equal(new[] { "请输入查询条件!格式如 200609" }, Boxes);
 
@@ -35,7 +35,7 @@ namespace IQ.Tests
         public void F3AddsARowOfThisMonth() => Ui(() =>
         {
             EFForm form = Open("IQSY01");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F3");
             Assert.Equal(ThisMonth, grid[grid.EFUserRows, "stat_mon"]);
             Assert.Equal(1, grid.EFChoiceCount);
@@ -53,7 +53,7 @@ namespace IQ.Tests
         {
             Sql(Seed);
             EFForm form = Open("IQSY01");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F3");
             Press(form, "F3");
             Assert.Equal("货种不能为空", form.EFMsgInfo);
@@ -78,10 +78,8 @@ namespace IQ.Tests
         public void F4ModifiesOnlyTheTickedRowsByKey() => Ui(() =>
         {
             Sql(Seed);
-            EFForm form = Open("IQSY01");
-            var grid = Find<EFGrid>(form, "efGrid1");
-            Type(form, "efLabelText1", "202611");
-            Press(form, "F2");
+            EFForm form = Query("IQSY01", "202611");
+            var grid = Grid(form);
             Press(form, "F4");
             Assert.False(grid.Cols["mat_kind"].AllowEditing);
             Press(form, "F4");
@@ -99,10 +97,8 @@ namespace IQ.Tests
         public void F5DeletesTheTickedRowsOrIsCancelled() => Ui(() =>
         {
             Sql(Seed);
-            EFForm form = Open("IQSY01");
-            var grid = Find<EFGrid>(form, "efGrid1");
-            Type(form, "efLabelText1", "202611");
-            Press(form, "F2");
+            EFForm form = Query("IQSY01", "202611");
+            var grid = Grid(form);
             Press(form, "F5");
             Press(form, "Cancel");
             Assert.Equal(" 你取消了删除！", form.EFMsgInfo);

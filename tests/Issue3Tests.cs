@@ -17,8 +17,6 @@ namespace IQ.Tests
             + "insert into tiqfi04 (item_code, project_name) values ('XM01', '烧结矿'), ('XM02', '球团矿');";
         const string Depts = "insert into tiqfi08 (dept_l2_code, dept_l2_name) values ('0101', '炼铁一车间'), ('0201', '炼钢一车间');";
 
-        static EFGrid Grid(Form form, string name = "efGrid1") => Find<EFGrid>(form, name);
-
         static int RowOf(EFGrid grid, string col, string value) => Array.IndexOf(Column(grid, col), value) + 1;
 
         /// <summary>Types a key into a cell, as the user does; answers whether an editor opened.</summary>
@@ -84,10 +82,8 @@ namespace IQ.Tests
         public void FI01F4ModifiesTheTickedRowAndKeepsItsKey() => Ui(() =>
         {
             Sql("insert into tiqfi01 (stat_mon, project_name, item_code, month_qty) values ('202501', '烧结矿', 'XM01', '10'), ('202501', '球团矿', 'XM02', '20');");
-            EFForm form = Open("IQFI01");
+            EFForm form = Query("IQFI01", "202501");
             EFGrid grid = Grid(form);
-            Type(form, "efLabelText1", "202501");
-            Press(form, "F2");
             Press(form, "F4");
             int row = RowOf(grid, "project_name", "烧结矿");
             Assert.False(TypeIntoCell(grid, row, "project_name"));
@@ -105,10 +101,8 @@ namespace IQ.Tests
         public void FI01F5DeletesTheTickedRow() => Ui(() =>
         {
             Sql("insert into tiqfi01 (stat_mon, project_name) values ('202501', '烧结矿'), ('202501', '球团矿');");
-            EFForm form = Open("IQFI01");
+            EFForm form = Query("IQFI01", "202501");
             EFGrid grid = Grid(form);
-            Type(form, "efLabelText1", "202501");
-            Press(form, "F2");
             Press(form, "F5");
             Press(form, "F5");
             Assert.Equal("操作前请先选择记录！", form.EFMsgInfo);
@@ -247,10 +241,8 @@ namespace IQ.Tests
         public void FI03F2ShowsTheAccountSetByName() => Ui(() =>
         {
             Sql("insert into tiqfi03 (stat_mon, project_name, item_code, company_code_flag) values ('202501', '烧结矿', 'XM01', 'SW'), ('202502', '块矿', 'XM03', 'SS');");
-            EFForm form = Open("IQFI03");
+            EFForm form = Query("IQFI03", "202501");
             EFGrid grid = Grid(form);
-            Type(form, "efLabelText1", "202501");
-            Press(form, "F2");
             Assert.Equal(new[] { "烧结矿" }, Column(grid, "project_name"));
             Assert.Equal("SW", grid[1, "company_code_flag"]);
             Assert.Equal("示例钢铁", grid.GetDataDisplay(1, "company_code_flag"));
@@ -335,9 +327,7 @@ namespace IQ.Tests
         {
             Sql("insert into tiqfi05 (stat_mon, dept_l2_code, dept_l2_name, year_budget) values ('2025', '0101', '炼铁一车间', '500');"
                 + "insert into tiqfi06 (stat_mon, dept_l2_name, dept_l2_code, month_actual) values ('202501', '炼钢一车间', '0201', '40');");
-            EFForm form = Open("IQFI05");
-            Type(form, "efLabelText1", "2025");
-            Press(form, "F2");
+            EFForm form = Query("IQFI05", "2025");
             Assert.Equal(new[] { "500" }, Column(Grid(form), "year_budget"));
 
             Find<TabControl>(form, "efTabControl1").SelectedIndex = 1;
@@ -399,10 +389,8 @@ namespace IQ.Tests
         {
             Sql("insert into tiqfi05 (stat_mon, dept_l2_code, dept_l2_name) values ('2025', '0101', '炼铁一车间'), ('2025', '0201', '炼钢一车间');"
                 + "insert into tiqfi06 (stat_mon, dept_l2_name, dept_l2_code) values ('202501', '炼铁一车间', '0101');");
-            EFForm form = Open("IQFI05");
+            EFForm form = Query("IQFI05", "2025");
             EFGrid grid = Grid(form);
-            Type(form, "efLabelText1", "2025");
-            Press(form, "F2");
             Press(form, "F4");
             grid[1, "check_option"] = true;
             grid[1, "year_budget"] = "600";
@@ -466,10 +454,8 @@ namespace IQ.Tests
         public void FI05F6WithNoDepartmentsLeavesNoStaleRows() => Ui(() =>
         {
             Sql("insert into tiqfi05 (stat_mon, dept_l2_code, dept_l2_name) values ('" + Year + "', '0101', '炼铁一车间');");
-            EFForm form = Open("IQFI05");
+            EFForm form = Query("IQFI05", Year);
             EFGrid grid = Grid(form);
-            Type(form, "efLabelText1", Year);
-            Press(form, "F2");
             Assert.Equal(1, grid.EFUserRows);
             Press(form, "F6");
             Assert.Equal(0, grid.EFUserRows);
@@ -524,10 +510,8 @@ namespace IQ.Tests
         {
             EF_Args.formENameNow = null;
             Sql("insert into tiqfi09 (dept_l2_code, dept_l2_name) values ('0101', '炼铁一车间'), ('0201', '炼钢一车间');");
-            EFForm form = Open("IQFI08");
+            EFForm form = Query("IQFI08", "0201");
             EFGrid grid = Grid(form);
-            Type(form, "efLabelText1", "0201");
-            Press(form, "F2");
             Assert.Equal(new[] { "炼钢一车间" }, Column(grid, "dept_l2_name"));
             Type(form, "efLabelText1", "");
             Press(form, "F2");

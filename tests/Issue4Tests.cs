@@ -9,16 +9,6 @@ namespace IQ.Tests
     /// <summary>Screens IQSY02-IQSY09 (issue 4): each job through the screen's own keys, and the rules they rest on.</summary>
     public class Issue4Tests
     {
-        static EFGrid Grid(EFForm form) => Find<EFGrid>(form, "efGrid1");
-
-        static EFForm Query(string screen, string condition)
-        {
-            EFForm form = Open(screen);
-            Type(form, "efLabelText1", condition);
-            Press(form, "F2");
-            return form;
-        }
-
         // IQSY02: one record per month
 
         [Fact]

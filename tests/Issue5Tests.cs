@@ -31,7 +31,7 @@ namespace IQ.Tests
         {
             Sql($"insert into {table} (stat_mon, dep_name, {figure}) values ('202001', '1号高炉', '10'), ('202001', '2号高炉', '20'), ('202002', '1号高炉', '30');");
             EFForm form = Open(screen);
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F2");
             Assert.Equal(new[] { "请输入查询条件!格式如 200609" }, Boxes);
 
@@ -54,7 +54,7 @@ namespace IQ.Tests
         {
             Sql($"insert into {table} (stat_mon, dep_name) values ('{ThisMonth}', '炼钢厂');");
             EFForm form = Open(screen);
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F3");
             Assert.Equal(ThisMonth, grid[1, "STAT_MON"]);
             Assert.Equal(1, grid.EFChoiceCount);
@@ -87,7 +87,7 @@ namespace IQ.Tests
         {
             Sql($"insert into {table} (stat_mon, dep_name, {figure}) values ('{ThisMonth}', '1号高炉', '1'), ('{ThisMonth}', '2号高炉', '2'), ('{LastMonth}', '1号高炉', '3');");
             EFForm form = Open(screen);
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Type(form, "efLabelText1", ThisMonth);
             Press(form, "F2");
             Press(form, "F4");
@@ -122,7 +122,7 @@ namespace IQ.Tests
         {
             Sql($"insert into {table} (stat_mon, dep_name) values ('202001', '1号高炉'), ('202001', '2号高炉');");
             EFForm form = Open(screen);
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Type(form, "efLabelText1", "202001");
             Press(form, "F2");
             Press(form, "F5");
@@ -149,8 +149,8 @@ namespace IQ.Tests
         {
             Sql(string.Format(Mf14Seed, "202001"));
             EFForm form = Open("IQMF14");
-            var grid1 = Find<EFGrid>(form, "efGrid1");
-            var grid2 = Find<EFGrid>(form, "efGrid2");
+            var grid1 = Grid(form);
+            var grid2 = Grid(form, "efGrid2");
             Press(form, "F2");
             Assert.Equal(new[] { "请输入查询条件!格式如 200609" }, Boxes);
             Type(form, "efLabelText1", "202001");
@@ -169,7 +169,7 @@ namespace IQ.Tests
         {
             Sql(string.Format(Mf14Seed, ThisMonth));
             EFForm form = Open("IQMF14");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F3");
             Assert.Equal(ThisMonth, grid[1, "STAT_MON"]);
             Press(form, "F3");
@@ -191,7 +191,7 @@ namespace IQ.Tests
         {
             Sql("insert into tiqmf26 (serial_no, project_name) values ('000001', '路灯照明'), ('000002', '码头起重');");
             EFForm form = Open("IQMF14");
-            var grid = Find<EFGrid>(form, "efGrid2");
+            var grid = Grid(form, "efGrid2");
             Tab(form, 1);
             Press(form, "F3");
             Press(form, "F3");
@@ -211,10 +211,8 @@ namespace IQ.Tests
         public void MF14F4ModifiesTheTickedRowsOfThisMonthOnly() => Ui(() =>
         {
             Sql(string.Format(Mf14Seed, ThisMonth) + string.Format(Mf14Seed, LastMonth));
-            EFForm form = Open("IQMF14");
-            var grid = Find<EFGrid>(form, "efGrid1");
-            Type(form, "efLabelText1", ThisMonth);
-            Press(form, "F2");
+            EFForm form = Query("IQMF14", ThisMonth);
+            var grid = Grid(form);
             Press(form, "F4");
             Assert.False(grid.Cols["DEP_NAME"].AllowEditing);
             grid[2, "check_option"] = true;
@@ -237,7 +235,7 @@ namespace IQ.Tests
         {
             Sql(string.Format(Mf14Seed, ThisMonth));
             EFForm form = Open("IQMF14");
-            var grid = Find<EFGrid>(form, "efGrid2");
+            var grid = Grid(form, "efGrid2");
             Tab(form, 1);
             Type(form, "efLabelText1", ThisMonth);
             Press(form, "F2");
@@ -254,7 +252,7 @@ namespace IQ.Tests
         {
             Sql(string.Format(Mf14Seed, "202001"));
             EFForm form = Open("IQMF14");
-            var grid = Find<EFGrid>(form, "efGrid2");
+            var grid = Grid(form, "efGrid2");
             Tab(form, 1);
             Type(form, "efLabelText1", "202001");
             Press(form, "F2");
@@ -284,7 +282,7 @@ namespace IQ.Tests
         {
             Sql(string.Format(Mf18Seed, "202001"));
             EFForm form = Open("IQMF18");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F2");
             Assert.Equal(new[] { "请输入查询条件!格式如 200609" }, Boxes);
             Type(form, "efLabelText1", "202001");
@@ -298,7 +296,7 @@ namespace IQ.Tests
         {
             Sql(string.Format(Mf18Seed, ThisMonth));
             EFForm form = Open("IQMF18");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F3");
             Assert.Equal(ThisMonth, grid[1, "stat_mon"]);
             Press(form, "F3");
@@ -322,7 +320,7 @@ namespace IQ.Tests
         public void MF18CellButtonFillsTheMaterialFromThePopUp() => Ui(() =>
         {
             EFForm form = Open("IQMF18");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F3");
             grid[1, "stock_yard_code"] = "B01";
             Dialog(pop =>
@@ -345,10 +343,8 @@ namespace IQ.Tests
         public void MF18F4ModifiesTheTickedRowsOfAnyMonth() => Ui(() =>
         {
             Sql(string.Format(Mf18Seed, "202001"));
-            EFForm form = Open("IQMF18");
-            var grid = Find<EFGrid>(form, "efGrid1");
-            Type(form, "efLabelText1", "202001");
-            Press(form, "F2");
+            EFForm form = Query("IQMF18", "202001");
+            var grid = Grid(form);
             Press(form, "F4");
             Assert.False(grid.Cols["stock_yard_code"].AllowEditing);
             Assert.False(grid.Cols["stat_mon"].AllowEditing);
@@ -363,10 +359,8 @@ namespace IQ.Tests
         public void MF18F5DeletesTheTickedRows() => Ui(() =>
         {
             Sql(string.Format(Mf18Seed, "202001"));
-            EFForm form = Open("IQMF18");
-            var grid = Find<EFGrid>(form, "efGrid1");
-            Type(form, "efLabelText1", "202001");
-            Press(form, "F2");
+            EFForm form = Query("IQMF18", "202001");
+            var grid = Grid(form);
             Press(form, "F5");
             grid[1, "check_option"] = true;
             Press(form, "F5");
@@ -384,7 +378,7 @@ namespace IQ.Tests
         {
             Sql(Mf24Seed);
             EFForm form = Open("IQMF24");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F2");
             Assert.Equal(new[] { "高炉煤气", "焦炉煤气" }, Column(grid, "project_name"));
             Type(form, "efLabelText1", "E02");
@@ -397,7 +391,7 @@ namespace IQ.Tests
         {
             Sql(Mf24Seed);
             EFForm form = Open("IQMF24");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F3");
             Press(form, "F3");
             Assert.Equal("能源介质项目代码不能为空", form.EFMsgInfo);
@@ -417,7 +411,7 @@ namespace IQ.Tests
         {
             Sql(Mf24Seed);
             EFForm form = Open("IQMF24");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F2");
             Press(form, "F4");
             Assert.False(grid.Cols["item_code"].AllowEditing);
@@ -433,7 +427,7 @@ namespace IQ.Tests
         {
             Sql(Mf24Seed);
             EFForm form = Open("IQMF24");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F2");
             Press(form, "F5");
             Press(form, "Cancel");
@@ -455,7 +449,7 @@ namespace IQ.Tests
         {
             Sql(Mf25Seed);
             EFForm form = Open("IQMF25");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F2");
             Assert.Equal(3, grid.EFUserRows);
             Type(form, "efLabelText2", "F1");
@@ -471,7 +465,7 @@ namespace IQ.Tests
         {
             Sql(Mf25Seed);
             EFForm form = Open("IQMF25");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F3");
             Press(form, "F3");
             Assert.Equal("技术经济指标代码不能为空", form.EFMsgInfo);
@@ -492,7 +486,7 @@ namespace IQ.Tests
         {
             Sql(Mf25Seed);
             EFForm form = Open("IQMF25");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F2");
             Press(form, "F4");
             Assert.False(grid.Cols["ECONOMIC_INDI"].AllowEditing);
@@ -509,7 +503,7 @@ namespace IQ.Tests
         {
             Sql(Mf25Seed);
             EFForm form = Open("IQMF25");
-            var grid = Find<EFGrid>(form, "efGrid1");
+            var grid = Grid(form);
             Press(form, "F2");
             Press(form, "F5");
             grid[1, "check_option"] = true;

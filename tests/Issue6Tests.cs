@@ -15,8 +15,6 @@ namespace IQ.Tests
     {
         const string Items = "insert into tiqqu02 (rma_no, project_name) values ('Q01', '交货期延误'), ('Q02', '表面裂纹');";
 
-        static EFGrid Grid(EFForm form) => Find<EFGrid>(form, "efGrid1");
-
         /// <summary>Types text into a cell as the user does (the grid asks AllowEditing and BeforeEdit; a space ticks 选择);
         /// answers whether it took it.</summary>
         static bool Edit(EFGrid grid, int row, string col, string text)
@@ -186,10 +184,8 @@ namespace IQ.Tests
         public void Mf27F4ModifiesTheTickedRowsButNotMonthOrPlant() => Ui(() =>
         {
             Sql(Plants);
-            EFForm form = Open("IQMF27");
+            EFForm form = Query("IQMF27", "202611");
             var grid = Grid(form);
-            Type(form, "efLabelText1", "202611");
-            Press(form, "F2");
             Press(form, "F4");
             Assert.False(Edit(grid, 1, "dc_name", "四电厂"));
             Assert.Equal("此列不允许修改!", form.EFMsgInfo);
@@ -206,10 +202,8 @@ namespace IQ.Tests
         public void Mf27F5DeletesTheTickedRowsOrIsCancelled() => Ui(() =>
         {
             Sql(Plants);
-            EFForm form = Open("IQMF27");
+            EFForm form = Query("IQMF27", "202611");
             var grid = Grid(form);
-            Type(form, "efLabelText1", "202611");
-            Press(form, "F2");
             Press(form, "F5");
             Assert.False(Edit(grid, 1, "power_generation", "1"));
             Press(form, "Cancel");
@@ -360,10 +354,8 @@ namespace IQ.Tests
         public void Qu01F4ModifiesTheTickedFiguresButNotMonthOrItem() => Ui(() =>
         {
             Sql(Items + Objections);
-            EFForm form = Open("IQQU01");
+            EFForm form = Query("IQQU01", "202611");
             var grid = Grid(form);
-            Type(form, "efLabelText1", "202611");
-            Press(form, "F2");
             Press(form, "F4");
             Assert.False(Edit(grid, 2, "rma_no", "Q01"));
             Assert.Equal("此列不允许修改!", form.EFMsgInfo);
@@ -381,10 +373,8 @@ namespace IQ.Tests
         public void Qu01F5DeletesTheTickedRowsOrIsCancelled() => Ui(() =>
         {
             Sql(Items + Objections);
-            EFForm form = Open("IQQU01");
+            EFForm form = Query("IQQU01", "202611");
             var grid = Grid(form);
-            Type(form, "efLabelText1", "202611");
-            Press(form, "F2");
             Press(form, "F5");
             Press(form, "Cancel");
             Assert.Equal(" 你取消了删除！", form.EFMsgInfo);

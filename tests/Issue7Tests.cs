@@ -204,7 +204,7 @@ namespace IQ.Tests
         {
             form = Open("IQMF07");
             Find<EFDateTimePicker>(form, "efLabelText1").Value = day;
-            return Find<EFGrid>(form, "efGrid1");
+            return Grid(form);
         }
 
         static void PickDay(EFForm form, DateTime day) => Find<EFDateTimePicker>(form, "efLabelText1").Value = day;

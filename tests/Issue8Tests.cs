@@ -29,7 +29,6 @@ namespace IQ.Tests
             $"insert into tiqmf20 values ('{Today}', '峰电', 'P01', '0.62');" +
             $"insert into tiqmf21 values ('{Today}', '钢坯外运', 'W01', '3000');";
 
-        static EFGrid Grid(Form form, int n = 1) => Find<EFGrid>(form, "efGrid" + n);
         static int Row(EFGrid grid, string col, string value) => Array.IndexOf(Column(grid, col), value) + 1;
         static void Tab(Form form, int index) => Find<TabControl>(form, "efTabControl1").SelectedIndex = index;
 
@@ -69,7 +68,7 @@ namespace IQ.Tests
             Type(form, "efLabelText1", Old);
             Press(form, "F2");
             Assert.Equal(new[] { "煤气发电" }, Column(Grid(form), "tc_item"));
-            Assert.Equal(0, Grid(form, 2).EFUserRows);
+            Assert.Equal(0, Grid(form, "efGrid2").EFUserRows);
             Type(form, "efLabelText1", "20200101");
             Press(form, "F2");
             Assert.Equal("查询成功,没有查询到记录！", form.EFMsgInfo);
@@ -110,10 +109,8 @@ namespace IQ.Tests
         public void MF01_F4ModifiesRowsOfThisMonthOnlyAndClosesTheGrid() => Ui(() =>
         {
             Sql(Days);
-            EFForm form = Open("IQMF01");
+            EFForm form = Query("IQMF01", Old);
             var grid = Grid(form);
-            Type(form, "efLabelText1", Old);
-            Press(form, "F2");
             Press(form, "F4");
             Press(form, "F4");
             Assert.Equal("操作前请先选择记录！", form.EFMsgInfo);
@@ -138,10 +135,8 @@ namespace IQ.Tests
         public void MF01_F5DeletesTheTickedPowerRows() => Ui(() =>
         {
             Sql(Days + $"insert into tiqmf01 (stat_data, tc_item) values ('{Today}', '煤气发电');");
-            EFForm form = Open("IQMF01");
+            EFForm form = Query("IQMF01", Today);
             var grid = Grid(form);
-            Type(form, "efLabelText1", Today);
-            Press(form, "F2");
             Press(form, "F5");
             Press(form, "Cancel");
             Assert.Equal(" 你取消了删除！", form.EFMsgInfo);
@@ -162,7 +157,7 @@ namespace IQ.Tests
             Assert.Equal(new[] { "请输入查询条件!格式如 20060908" }, Boxes);
             Type(form, "efLabelText1", Today);
             Press(form, "F8");
-            Assert.Equal(new[] { "一号转炉" }, Column(Grid(form, 2), "iron_hot_charge_item"));
+            Assert.Equal(new[] { "一号转炉" }, Column(Grid(form, "efGrid2"), "iron_hot_charge_item"));
             Assert.Equal(0, Grid(form).EFUserRows);
         });
 
@@ -171,7 +166,7 @@ namespace IQ.Tests
         {
             Sql(Days);
             EFForm form = Open("IQMF01");
-            var grid = Grid(form, 2);
+            var grid = Grid(form, "efGrid2");
             Press(form, "F9");
             Assert.Equal(Today, grid[1, "stat_data"]);
             Press(form, "F9");
@@ -194,7 +189,7 @@ namespace IQ.Tests
         {
             Sql(Days);
             EFForm form = Open("IQMF01");
-            var grid = Grid(form, 2);
+            var grid = Grid(form, "efGrid2");
             Type(form, "efLabelText1", Old);
             Press(form, "F8");
             Press(form, "FA");
@@ -219,7 +214,7 @@ namespace IQ.Tests
         {
             Sql(Days + $"insert into tiqmf19 (stat_data, iron_hot_charge_item) values ('{Today}', '二号转炉');");
             EFForm form = Open("IQMF01");
-            var grid = Grid(form, 2);
+            var grid = Grid(form, "efGrid2");
             Type(form, "efLabelText1", Today);
             Press(form, "F8");
             Press(form, "FB");
@@ -275,10 +270,8 @@ namespace IQ.Tests
         public void MF02_F4ModifiesValuesOfThisMonthButNotTheIndicator() => Ui(() =>
         {
             Sql(Days);
-            EFForm form = Open("IQMF02");
+            EFForm form = Query("IQMF02", Old);
             var grid = Grid(form);
-            Type(form, "efLabelText1", Old);
-            Press(form, "F2");
             Press(form, "F4");
             grid[1, "check_option"] = true;
             Press(form, "F4");
@@ -301,10 +294,8 @@ namespace IQ.Tests
         public void MF02_F5DeletesTheTickedIndicators() => Ui(() =>
         {
             Sql(Days + $"insert into tiqmf02 (stat_date, eco_indi_name) values ('{Today}', '炼钢厂日历作业率');");
-            EFForm form = Open("IQMF02");
+            EFForm form = Query("IQMF02", Today);
             var grid = Grid(form);
-            Type(form, "efLabelText1", Today);
-            Press(form, "F2");
             Press(form, "F5");
             int row = Row(grid, "eco_indi_name", "炼钢厂钢铁料消耗");
             Assert.False(Edit(grid, row, "day_value", "1"));
@@ -345,10 +336,8 @@ namespace IQ.Tests
         public void MF02_F6CancelTakesTheNewRowsBack() => Ui(() =>
         {
             Sql(Days);
-            EFForm form = Open("IQMF02");
+            EFForm form = Query("IQMF02", Today);
             var grid = Grid(form);
-            Type(form, "efLabelText1", Today);
-            Press(form, "F2");
             Press(form, "F6");
             Assert.Equal(4, grid.EFUserRows);
             Press(form, "Cancel");
@@ -374,9 +363,9 @@ namespace IQ.Tests
             Press(form, "F2");
             Tab(form, 2);
             Press(form, "F2");
-            Assert.Equal(new[] { "铁矿石" }, Column(Grid(form, 1), "inv_name"));
-            Assert.Equal(new[] { "峰电" }, Column(Grid(form, 2), "power_price_item"));
-            Assert.Equal(new[] { "钢坯外运" }, Column(Grid(form, 3), "trans_item_name"));
+            Assert.Equal(new[] { "铁矿石" }, Column(Grid(form), "inv_name"));
+            Assert.Equal(new[] { "峰电" }, Column(Grid(form, "efGrid2"), "power_price_item"));
+            Assert.Equal(new[] { "钢坯外运" }, Column(Grid(form, "efGrid3"), "trans_item_name"));
         });
 
         [Fact]
@@ -388,14 +377,14 @@ namespace IQ.Tests
             Press(form, "F3");
             Assert.Equal("库存统计项名称不能为空", form.EFMsgInfo);
             Pick(2);
-            ClickCellButton(Grid(form, 1), 1, "inv_name_code");
+            ClickCellButton(Grid(form), 1, "inv_name_code");
             Press(form, "F3");
             Assert.Equal("新增成功！", form.EFMsgInfo);
 
             Tab(form, 1);
             Press(form, "F3");
             Pick(1);
-            ClickCellButton(Grid(form, 2), 1, "power_price_item");
+            ClickCellButton(Grid(form, "efGrid2"), 1, "power_price_item");
             Press(form, "F3");
             Assert.Equal("新增失败！违反唯一性原则！", form.EFMsgInfo);
             Press(form, "Cancel");
@@ -403,8 +392,8 @@ namespace IQ.Tests
             Tab(form, 2);
             Press(form, "F3");
             Pick(2);
-            ClickCellButton(Grid(form, 3), 1, "trans_item_name");
-            Assert.True(Edit(Grid(form, 3), 1, "trans_qty", "40"));
+            ClickCellButton(Grid(form, "efGrid3"), 1, "trans_item_name");
+            Assert.True(Edit(Grid(form, "efGrid3"), 1, "trans_qty", "40"));
             Press(form, "F3");
             Assert.Equal("新增成功！", form.EFMsgInfo);
             Assert.Equal(new[] { "K01", "K02" }, Sql($"select inv_name_code from tiqmf03 where stat_data = '{Today}' order by 1"));
@@ -416,9 +405,7 @@ namespace IQ.Tests
         public void MF03_F4ModifiesThisMonthsFiguresButNotTheItems() => Ui(() =>
         {
             Sql(Days);
-            EFForm form = Open("IQMF03");
-            Type(form, "efLabelText1", Old);
-            Press(form, "F2");
+            EFForm form = Query("IQMF03", Old);
             Press(form, "F4");
             Grid(form)[1, "check_option"] = true;
             Press(form, "F4");
@@ -428,7 +415,7 @@ namespace IQ.Tests
             Type(form, "efLabelText1", Today);
             Tab(form, 1);
             Press(form, "F2");
-            var grid = Grid(form, 2);
+            var grid = Grid(form, "efGrid2");
             Press(form, "F4");
             Assert.False(Edit(grid, 1, "power_price_item_code", "P09"));
             Assert.True(Edit(grid, 1, "check_option", "x"));
@@ -442,9 +429,7 @@ namespace IQ.Tests
         public void MF03_F5DeletesFromTheTabShownAndCancelClosesTheGrid() => Ui(() =>
         {
             Sql(Days);
-            EFForm form = Open("IQMF03");
-            Type(form, "efLabelText1", Today);
-            Press(form, "F2");
+            EFForm form = Query("IQMF03", Today);
             Press(form, "F5");
             Press(form, "Cancel");
             Assert.Equal(" 你取消了删除！", form.EFMsgInfo);
@@ -453,11 +438,11 @@ namespace IQ.Tests
             Tab(form, 2);
             Press(form, "F2");
             Press(form, "F5");
-            Assert.True(Edit(Grid(form, 3), 1, "check_option", "x"));
+            Assert.True(Edit(Grid(form, "efGrid3"), 1, "check_option", "x"));
             Press(form, "F5");
             Assert.Equal("删除成功！", form.EFMsgInfo);
             Assert.Empty(Sql("select * from tiqmf21"));
-            Assert.Equal(0, Grid(form, 3).EFUserRows);
+            Assert.Equal(0, Grid(form, "efGrid3").EFUserRows);
             Assert.Equal(2, Sql("select count(*) from tiqmf03").Select(int.Parse).Single());
         });
 
@@ -487,9 +472,7 @@ namespace IQ.Tests
         public void MF03_F6CancelTakesTheNewRowsBack() => Ui(() =>
         {
             Sql(Days);
-            EFForm form = Open("IQMF03");
-            Type(form, "efLabelText1", Today);
-            Press(form, "F2");
+            EFForm form = Query("IQMF03", Today);
             Press(form, "F6");
             Assert.Equal(3, Grid(form).EFUserRows);
             Press(form, "Cancel");
@@ -585,9 +568,9 @@ namespace IQ.Tests
             EFForm form = Open("IQMF01");
             Type(form, "efLabelText1", Today);
             Call(form, "OnKeyDown", new KeyEventArgs(Keys.F8));
-            Assert.Equal(1, Grid(form, 2).EFUserRows);
+            Assert.Equal(1, Grid(form, "efGrid2").EFUserRows);
             Call(form, "OnKeyDown", new KeyEventArgs(Keys.F11));
-            Assert.True(Grid(form, 2).AllowEditing);
+            Assert.True(Grid(form, "efGrid2").AllowEditing);
             Assert.False(Enabled(form, "F8"));
             Call(form, "OnKeyDown", new KeyEventArgs(Keys.Escape));
             Assert.Equal(" 你取消了删除！", form.EFMsgInfo);
@@ -598,10 +581,8 @@ namespace IQ.Tests
         public void WhatIsBeingTypedWhenAKeyConfirmsIsSaved() => Ui(() =>
         {
             Sql(Days);
-            EFForm form = Open("IQMF02");
+            EFForm form = Query("IQMF02", Today);
             var grid = Grid(form);
-            Type(form, "efLabelText1", Today);
-            Press(form, "F2");
             Press(form, "F4");
             grid[1, "check_option"] = true;
             grid.Select(1, grid.Cols["day_value"].Index, false);

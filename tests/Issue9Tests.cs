@@ -16,8 +16,6 @@ namespace IQ.Tests
     {
         static string NextMonth => DateTime.Now.AddMonths(1).ToString("yyyyMM");
 
-        static EFGrid Grid(EFForm form) => Find<EFGrid>(form, "efGrid1");
-
         static void Call(Control control, string method, EventArgs e) =>
             control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
 
@@ -181,10 +179,8 @@ namespace IQ.Tests
         public void Sa04F4ModifiesOnlyThisMonthsNotices() => Ui(() =>
         {
             SeedSa04();
-            EFForm form = Open("IQSA04");
+            EFForm form = Query("IQSA04", "20250101");
             EFGrid grid = Grid(form);
-            Type(form, "efLabelText1", "20250101");
-            Press(form, "F2");
             Press(form, "F4");
             grid[1, "check_option"] = true;
             Press(form, "F4");
@@ -206,10 +202,8 @@ namespace IQ.Tests
         public void Sa04F5DeletesTheTickedNotice() => Ui(() =>
         {
             SeedSa04();
-            EFForm form = Open("IQSA04");
+            EFForm form = Query("IQSA04", Today);
             EFGrid grid = Grid(form);
-            Type(form, "efLabelText1", Today);
-            Press(form, "F2");
             Press(form, "F5");
             grid[1, "check_option"] = true;
             Press(form, "F5");
@@ -238,10 +232,8 @@ namespace IQ.Tests
         public void Sa05F2QueriesBetweenTwoMonthsAndByMarket() => Ui(() =>
         {
             Sql(Sa05Seed);
-            EFForm form = Open("IQSA05");
+            EFForm form = Query("IQSA05", "202611");
             EFGrid grid = Grid(form);
-            Type(form, "efLabelText1", "202611");
-            Press(form, "F2");
             Assert.Equal(new[] { "请输入查询条件!格式如 200609" }, Boxes);
             Type(form, "efLabelText2", "202701");
             Press(form, "F2");
@@ -604,10 +596,8 @@ namespace IQ.Tests
         public void Sa06F4LocksTheKeysAndModifiesTheTickedRate() => Ui(() =>
         {
             Sql(Sa06Seed);
-            EFForm form = Open("IQSA06");
+            EFForm form = Query("IQSA06", ThisMonth);
             EFGrid grid = Grid(form);
-            Type(form, "efLabelText1", ThisMonth);
-            Press(form, "F2");
             Press(form, "F4");
             Assert.False(TypeInto(grid, 2, "heat_no", "X"));
             Assert.True(TypeInto(grid, 2, "ton_rate", "1.05"));
@@ -621,10 +611,8 @@ namespace IQ.Tests
         public void Sa06F5DeletesTheTickedRate() => Ui(() =>
         {
             Sql(Sa06Seed);
-            EFForm form = Open("IQSA06");
+            EFForm form = Query("IQSA06", ThisMonth);
             EFGrid grid = Grid(form);
-            Type(form, "efLabelText1", ThisMonth);
-            Press(form, "F2");
             Press(form, "F5");
             grid[1, "check_option"] = true;
             Press(form, "F5");

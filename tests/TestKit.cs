@@ -109,6 +109,17 @@ namespace IQ.Tests
 
         public static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
+        public static EFGrid Grid(Form form, string name = "efGrid1") => Find<EFGrid>(form, name);
+
+        /// <summary>Opens the screen and queries it (F2) with the condition typed in its first entry box.</summary>
+        public static EFForm Query(string screen, string condition)
+        {
+            EFForm form = Open(screen);
+            Type(form, "efLabelText1", condition);
+            Press(form, "F2");
+            return form;
+        }
+
         public static bool Enabled(Form form, string key) => Find<Button>(form, key).Enabled;
 
         /// <summary>The texts of a grid column, row by row.</summary>
