@@ -145,11 +145,7 @@ namespace C1.Win.C1FlexGrid
         }
 
         /// <summary>The cursor row: the last data row at most, 0 when there is none.</summary>
-        public int Row
-        {
-            get => Math.Min(Math.Max(row, 1), Rows.Count - 1);
-            set { row = value; Changed(); }
-        }
+        public int Row => Math.Min(Math.Max(row, 1), Rows.Count - 1);
 
         public Control Editor => editor;
 

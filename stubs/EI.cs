@@ -73,7 +73,6 @@ namespace EI
         public void SetColName(int block, int col, string name) => SetColName(col, name);
 
         public void SetColVal(int row, int col, string value) => Block.At(row)[Block.Name(col)] = value;
-        public void SetColVal(int row, int col, object value) => SetColVal(row, col, value?.ToString());
         public void SetColVal(int row, string name, string value)
         {
             Block.AddName(name);
