@@ -103,7 +103,10 @@ namespace EF
         void UpdateBar()
         {
             foreach (Control button in bar.Controls)
-                button.Enabled = open == null ? button.Name != "OK" && button.Name != "Cancel" : button.Name == open || button.Name == "OK" || button.Name == "Cancel";
+            {
+                bool confirmOrCancel = button.Name == "OK" || button.Name == "Cancel";
+                button.Enabled = open == null ? !confirmOrCancel : confirmOrCancel || button.Name == open;
+            }
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
