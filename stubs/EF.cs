@@ -251,7 +251,6 @@ namespace EF
         protected override void OnLayout(LayoutEventArgs e)
         {
             base.OnLayout(e);
-            label.Visible = arrange != ArrangeMode.None;
             if (arrange == ArrangeMode.Vertical && Height >= label.Height + box.PreferredHeight)
             {
                 label.Location = new Point(0, 0);
@@ -259,7 +258,7 @@ namespace EF
             }
             else
             {
-                int left = label.Visible ? label.PreferredWidth + 4 : 0;
+                int left = label.PreferredWidth + 4;
                 label.Location = new Point(0, (Height - label.Height) / 2);
                 box.Bounds = new Rectangle(left, 0, Math.Max(20, Width - left), Height);
             }
