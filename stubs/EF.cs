@@ -38,7 +38,8 @@ namespace EF
 
     /// <summary>A screen: the F-key bar on top, the message line at the bottom. A key with a PRE handler opens an
     /// operation (the other keys wait); pressing it again confirms (DO), Esc or 取消 cancels; DO keeps it open
-    /// while the handler sets buttonStatusHold. A key without PRE runs DO at once.</summary>
+    /// while the handler sets buttonStatusHold. A key without PRE runs DO at once. A DO that isn't held unticks
+    /// the rows of the screen's grids.</summary>
     public class EFForm : Form
     {
         public delegate void EFFormEvent(object sender, EF_Args e);
@@ -136,6 +137,7 @@ namespace EF
                 }
             }
             Raise("DO", key);
+            if (!ef_args.buttonStatusHold) Untick(this);
             if (open == null || !ef_args.buttonStatusHold) EndOperation();
         }
 
@@ -157,6 +159,13 @@ namespace EF
         {
             (control as C1FlexGrid)?.FinishEditing(false);
             foreach (Control child in control.Controls) FinishEditing(child);
+        }
+
+        static void Untick(Control control)
+        {
+            if (control is EFGrid grid && grid.Cols["check_option"] != null)
+                for (int row = 1; row < grid.Rows.Count; row++) grid[row, "check_option"] = false;
+            foreach (Control child in control.Controls) Untick(child);
         }
 
         void Raise(string step, string key)

@@ -1,6 +1,7 @@
 // Stand-in for the IQ server (a Tuxedo server in front of an Oracle database): MariaDB in Oracle mode.
-// Service X_inq selects from table tX, X_ins inserts the packet's rows, X_upd and X_del update and delete
-// them by the table's primary key; sm_acdynsql runs the SQL text the packet carries in code_class.
+// Service X_inq selects from table tX (a value given matches the start of its column; from_/to_ bound a
+// range), X_ins inserts the packet's rows, X_upd and X_del update and delete them by the table's primary
+// key; sm_acdynsql runs the SQL text the packet carries in code_class.
 // Where it connects is the setting IQ_DB (a connection string), by default this machine's database iq.
 using System;
 using System.Collections.Generic;
@@ -58,10 +59,10 @@ namespace EI
                 foreach (string name in given)
                 {
                     string value = input.GetColVal(1, name).Trim();
-                    string bound = name.StartsWith("from_", StringComparison.OrdinalIgnoreCase) ? ">=" : name.StartsWith("to_", StringComparison.OrdinalIgnoreCase) ? "<=" : "=";
-                    string column = Column(bound == "=" ? name : name.Substring(name.IndexOf('_') + 1));
+                    string bound = name.StartsWith("from_", StringComparison.OrdinalIgnoreCase) ? ">=" : name.StartsWith("to_", StringComparison.OrdinalIgnoreCase) ? "<=" : "like";
+                    string column = Column(bound == "like" ? name : name.Substring(name.IndexOf('_') + 1));
                     if (column == null || value == "") continue;
-                    where.Add(column + " " + bound + " @p" + where.Count);
+                    where.Add(column + " " + bound + " @p" + where.Count + (bound == "like" ? " || '%'" : ""));
                     command.Parameters.AddWithValue("@p" + (where.Count - 1), value);
                 }
                 command.CommandText = "select " + string.Join(", ", columns) + " from " + table

@@ -189,11 +189,19 @@ create table tiqmf11 (stat_mon varchar(6) not null, dep_name varchar(60) not nul
 create table tiqmf12 (stat_mon varchar(6) not null, dep_name varchar(60) not null, count_total varchar(20), chem_count varchar(20),
   phys_count varchar(20), gas_count varchar(20),
   primary key (stat_mon, dep_name));
+-- The totals the server keeps: the sum of the row's figures on every insert and update, an empty figure 0.
+create or replace function figure(v varchar(20)) returns decimal(30, 10) deterministic return cast(coalesce(nullif(v, ''), '0') as decimal(30, 10));
+create trigger tiqmf12_ins before insert on tiqmf12 for each row set new.count_total = cast(figure(new.chem_count) + figure(new.phys_count) + figure(new.gas_count) as double);
+create trigger tiqmf12_upd before update on tiqmf12 for each row set new.count_total = cast(figure(new.chem_count) + figure(new.phys_count) + figure(new.gas_count) as double);
 
 -- FormIQMF13
 create table tiqmf13 (stat_mon varchar(6) not null, unit_name varchar(60) not null, sum_amt varchar(20), power_amt varchar(20), water_amt varchar(20),
   gas_amt varchar(20), oxygen_amt varchar(20), steam_amt varchar(20), other_amt varchar(20),
   primary key (stat_mon, unit_name));
+create trigger tiqmf13_ins before insert on tiqmf13 for each row set new.sum_amt = cast(figure(new.power_amt) + figure(new.water_amt) + figure(new.gas_amt)
+  + figure(new.oxygen_amt) + figure(new.steam_amt) + figure(new.other_amt) as double);
+create trigger tiqmf13_upd before update on tiqmf13 for each row set new.sum_amt = cast(figure(new.power_amt) + figure(new.water_amt) + figure(new.gas_amt)
+  + figure(new.oxygen_amt) + figure(new.steam_amt) + figure(new.other_amt) as double);
 
 
 -- issue 8: IQMF01-06

@@ -166,6 +166,28 @@ namespace IQ.Tests
             Assert.Equal(gridName == "efGrid2" ? new string[0] : new[] { "炼钢厂" }, Column(grid, name));
         });
 
+        [Theory]
+        [InlineData("IQMF12", "DEP_NAME", "COUNT_TOTAL", "chem_count,phys_count,gas_count", "1,2,3.5", "6.5", "7.5")]
+        [InlineData("IQMF13", "UNIT_NAME", "sum_amt", "power_amt,water_amt,gas_amt", "100,50,5", "155", "156")]
+        public void TheServerKeepsTheTotalOfTheRowsFigures(string screen, string name, string total, string figures, string values, string added, string modified) => Ui(() =>
+        {
+            EFGrid grid = Screen(screen, "efGrid1", out EFForm form);
+            Type(form, "efLabelText1", ThisMonth);
+            Press(form, "F3");
+            grid[1, name] = "化验室";
+            string[] columns = figures.Split(','), numbers = values.Split(',');
+            for (int i = 0; i < columns.Length; i++) grid[1, columns[i]] = numbers[i];
+            Press(form, "F3");
+            Press(form, "F2");
+            Assert.Equal(new[] { added }, Column(grid, total));
+
+            Press(form, "F4");
+            grid[1, "check_option"] = true;
+            grid[1, columns[0]] = (double.Parse(numbers[0]) + 1).ToString();
+            Press(form, "F4");
+            Assert.Equal(new[] { modified }, Column(grid, total));
+        });
+
         [Fact]
         public void IQMF10ProjectButtonPicksANameFromTheProjectList() => Ui(() =>
         {

@@ -115,6 +115,21 @@ namespace IQ.Tests
             Assert.Equal(new[] { "A2", "B1" }, Column(grid, key));
         });
 
+        [Fact]
+        public void Sa02TwoAddsInARowAreBothStored() => Ui(() =>
+        {
+            EFForm form = Open("IQSA02");
+            EFGrid grid = Grid(form);
+            foreach (string code in new[] { "A01", "A02" })
+            {
+                Press(form, "F3");
+                Assert.True(TypeInto(grid, grid.EFUserRows, "AREA_CODE", code));
+                Press(form, "F3");
+                Assert.Equal("新增成功！", form.EFMsgInfo);
+            }
+            Assert.Equal(new[] { "A01", "A02" }, Sql("select AREA_CODE from tiqsa02 order by 1"));
+        });
+
         [Theory]
         [InlineData("IQSA02", "tiqsa02", "AREA_CODE")]
         [InlineData("IQSA03", "tiqsa03", "FNUC_CODE")]
@@ -531,6 +546,29 @@ namespace IQ.Tests
             Pick(3);
             Call(combo, "OnDropDown", EventArgs.Empty);
             Assert.Equal("W03", combo.Text);
+        });
+
+        [Fact]
+        public void Sa05bGradeButtonListsTheGradesStartingWithTheTextTyped() => Ui(() =>
+        {
+            EFForm form = Open("IQSA05B");
+            EFGrid grid = Grid(form);
+            Press(form, "F3");
+            grid[1, "ccode"] = "W01";
+            grid[1, "sg_code"] = "Q2";
+            string[] listed = null;
+            Dialog(f =>
+            {
+                var list = f.Controls.OfType<ListView>().Single();
+                listed = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                list.Items[0].Selected = true;
+                f.DialogResult = DialogResult.OK;
+            });
+            ClickCellButton(grid, 1, "sg_code");
+            Assert.Equal(new[] { "Q235B" }, listed);
+            Assert.Equal("Q235B碳素结构钢", grid[1, "sg_sign"]);
+            Press(form, "F3");
+            Assert.Equal(new[] { "W01 Q235B" }, Sql("select concat_ws(' ', ccode, sg_code) from tiqsa05b"));
         });
 
         [Fact]
