@@ -556,16 +556,10 @@ namespace IQ.Tests
             Press(form, "F3");
             grid[1, "ccode"] = "W01";
             grid[1, "sg_code"] = "Q2";
-            string[] listed = null;
-            Dialog(f =>
-            {
-                var list = f.Controls.OfType<ListView>().Single();
-                listed = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
-                list.Items[0].Selected = true;
-                f.DialogResult = DialogResult.OK;
-            });
+            Listed = null;
+            Pick(1);
             ClickCellButton(grid, 1, "sg_code");
-            Assert.Equal(new[] { "Q235B" }, listed);
+            Assert.Equal(new[] { "Q235B" }, Listed);
             Assert.Equal("Q235B碳素结构钢", grid[1, "sg_sign"]);
             Press(form, "F3");
             Assert.Equal(new[] { "W01 Q235B" }, Sql("select concat_ws(' ', ccode, sg_code) from tiqsa05b"));

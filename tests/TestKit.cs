@@ -82,10 +82,14 @@ namespace IQ.Tests
         /// <summary>Handles the next dialog that is not a message box.</summary>
         public static void Dialog(Action<Form> handler) => dialogs.Enqueue(handler);
 
+        /// <summary>The first cell of each row the last picked drop-down list held.</summary>
+        public static string[] Listed;
+
         /// <summary>Picks the row (1-based; -1 closes the list) in the next drop-down list.</summary>
         public static void Pick(int row) => Dialog(f =>
         {
             var list = f.Controls.OfType<ListView>().Single();
+            Listed = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
             if (row > 0) list.Items[row - 1].Selected = true;
             f.DialogResult = row > 0 ? DialogResult.OK : DialogResult.Cancel;
         });
