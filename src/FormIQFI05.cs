@@ -577,10 +577,12 @@ namespace IQ
 						query("iqfi05_inq",efGrid1,this.efGrid1.GetDataDisplay(this.efGrid1.Row, 2));
 
 					}
-					else if ( EI_OUTPUT.sys_info.sqlcode == -1)
+					else
 					{ 
 						base.EFMsgInfo="修改失败！";
 						base.EFMsgInfo=EI_OUTPUT.sys_info.msg;
+						ef_args.buttonStatusHold = true;
+						return;
 					} 
 
 					this.efGrid1.AllowEditing=false;
@@ -605,10 +607,12 @@ namespace IQ
 						query("iqfi06_inq",efGrid2,this.efGrid2.GetDataDisplay(this.efGrid2.Row, 2));
 
 					}
-					else if ( EI_OUTPUT.sys_info.sqlcode == -1)
+					else
 					{ 
 						base.EFMsgInfo="修改失败！";
 						base.EFMsgInfo=EI_OUTPUT.sys_info.msg;
+						ef_args.buttonStatusHold = true;
+						return;
 					} 
 
 					this.efGrid2.AllowEditing=false;
@@ -705,7 +709,7 @@ namespace IQ
 					if (EI_OUTPUT.sys_info.sqlcode == 0)
 					{
 						base.EFMsgInfo="删除成功！";
-						this.efGrid2.Rows.Count=1; 
+						query("iqfi06_inq",efGrid2,this.efGrid2.GetDataDisplay(this.efGrid2.Row, 2));
 					}
 					else
 					{
@@ -730,7 +734,7 @@ namespace IQ
 				/// 调用新的服务查询 数据
 				EIInfo EI_OUTPUT = EITuxedo.CallService("iqfi08_inq", EI_INPUT);
 				/// 假如查询到的记录数是0,说明代码表中没有数据。给出提示
-				if (EI_OUTPUT.blk_info[1-1].Row==0)
+				if (EI_OUTPUT.blk_info[1-1].Row==0 && EI_OUTPUT.sys_info.sqlcode == 0)
 				{
 					MessageBox.Show("代码表中还没有数据!","提示信息");
 				}
@@ -769,7 +773,7 @@ namespace IQ
 				/// 调用新的服务查询 数据
 				EIInfo EI_OUTPUT = EITuxedo.CallService("iqfi08_inq", EI_INPUT);
 				/// 假如查询到的记录数是0,说明代码表中没有数据。给出提示
-				if (EI_OUTPUT.blk_info[1-1].Row==0)
+				if (EI_OUTPUT.blk_info[1-1].Row==0 && EI_OUTPUT.sys_info.sqlcode == 0)
 				{
 					MessageBox.Show("代码表中还没有数据!","提示信息");
 				}

@@ -184,11 +184,9 @@ namespace IQ
 			
 			if(outInfo.sys_info.sqlcode !=0)
 			{
-				if(outInfo.sys_info.sqlcode == -1)
-				{
-					EFMsgInfo ="修改失败！";
-					EFMsgInfo =outInfo.sys_info.msg;
-				}
+				EFMsgInfo ="修改失败！";
+				EFMsgInfo =outInfo.sys_info.msg;
+				ef_args.buttonStatusHold = true;
 			}
 			else
 			{

@@ -222,10 +222,11 @@ namespace IQ
 				//刷新：查询共享函数
 				query(efGrid1.GetDataDisplay(efGrid1.Row,2));
 			}
-			else if(Out.sys_info.sqlcode==-1)
+			else
 			{
 				this.EFMsgInfo="修改失败！";// 违反唯一性原则
 				this.EFMsgInfo=Out.sys_info.msg;
+				ef_args.buttonStatusHold = true;
 			}
 		}
 		#endregion

@@ -388,7 +388,7 @@ namespace IQ.Tests
         public void FI05F4ModifiesAndF5DeletesOnTheSelectedTab() => Ui(() =>
         {
             Sql("insert into tiqfi05 (stat_mon, dept_l2_code, dept_l2_name) values ('2025', '0101', '炼铁一车间'), ('2025', '0201', '炼钢一车间');"
-                + "insert into tiqfi06 (stat_mon, dept_l2_name, dept_l2_code) values ('202501', '炼铁一车间', '0101');");
+                + "insert into tiqfi06 (stat_mon, dept_l2_name, dept_l2_code) values ('202501', '炼铁一车间', '0101'), ('202501', '炼钢一车间', '0201');");
             EFForm form = Query("IQFI05", "2025");
             EFGrid grid = Grid(form);
             Press(form, "F4");
@@ -413,7 +413,8 @@ namespace IQ.Tests
             Grid(form, "efGrid2")[1, "check_option"] = true;
             Press(form, "F5");
             Assert.Equal("删除成功！", form.EFMsgInfo);
-            Assert.Empty(Sql("select * from tiqfi06"));
+            Assert.Equal(new[] { "炼铁一车间" }, Sql("select dept_l2_name from tiqfi06"));
+            Assert.Equal(new[] { "炼铁一车间" }, Column(Grid(form, "efGrid2"), "dept_l2_name"));
         });
 
         [Fact]

@@ -293,6 +293,11 @@ namespace IQ.Tests
             Assert.Equal(new[] { "0101", "0201" }, Column(grid, "dept_l2_code"));
             Assert.Equal(2, grid.EFChoiceCount);
             Assert.Equal(new[] { ThisMonth, ThisMonth }, Column(grid, "stat_mon"));
+            grid[2, "stat_mon"] = "20261";
+            Press(form, "F9");
+            Assert.Equal("统计月份应为六位！", form.EFMsgInfo);
+            Assert.Equal(0, Count("tiqsy05"));
+            grid[2, "stat_mon"] = ThisMonth;
             Press(form, "F9");
             Assert.Equal("新增成功！", form.EFMsgInfo);
             Assert.Equal(2, Count("tiqsy05"));

@@ -162,8 +162,7 @@ namespace IQ.Tests
             Press(form, "F5");
             Assert.Equal(msgs.Split('|')[1], form.EFMsgInfo);
             Assert.Equal(new[] { "30", "10" }, Sql($"select {value} from {table} order by stat_mon, {name}"));
-            // tab 2 of IQMF10 empties its grid instead of querying again
-            Assert.Equal(gridName == "efGrid2" ? new string[0] : new[] { "炼钢厂" }, Column(grid, name));
+            Assert.Equal(new[] { "炼钢厂" }, Column(grid, name));
         });
 
         [Theory]

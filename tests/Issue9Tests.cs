@@ -699,6 +699,14 @@ namespace IQ.Tests
             Class1_sm.acdynsql_Hashtable("select ccode, cname from tiqsa05_d", grid, "sg_code");
             Assert.Equal("线材", grid.GetDataDisplay(1, "sg_code"));
 
+            var block = new EI.EIInfo();
+            block.SetColVal(1, "sg_code", "XC01");
+            block.SetColVal(2, "sg_code", "ZB01");
+            grid.Rows.Add();
+            grid[2, "sg_code"] = "ZB01";
+            Class1_sm.acdynsql_SetCol("select ccode, cname from tiqsa05_d", grid, "sg_code", block);
+            Assert.Equal(new object[] { "线材", "中厚板" }, new[] { grid[1, "sg_code"], grid[2, "sg_code"] });
+
             Class1_sm.下拉列表1("select ccode from tiqsa05_d order by ccode", combo);
             Assert.Equal(new[] { "CB01", "RB01", "XC01", "ZB01" }, combo.Items.Cast<string>());
 

@@ -178,12 +178,10 @@ namespace IQ
            
             if (rtInfo.sys_info.sqlcode != 0)
             {
-                if (rtInfo.sys_info.sqlcode == -1)
-                {
-                    base.EFMsgInfo="修改失败！"; 
-                    base.EFMsgInfo=rtInfo.sys_info.msg;
-                    return;
-                }
+                base.EFMsgInfo="修改失败！"; 
+                base.EFMsgInfo=rtInfo.sys_info.msg;
+                ef_args.buttonStatusHold = true;
+                return;
                                
             }
             else

@@ -166,6 +166,7 @@ namespace IQ
                 }
             }
 
+            query();
             this.EFMsgInfo = "取消了修改!";
         }
         /// <summary>
@@ -191,10 +192,12 @@ namespace IQ
             {
                 this.EFMsgInfo = "修改成功！";
             }
-            else if (ei_infoR.sys_info.sqlcode == -1)
+            else
             {
                 this.EFMsgInfo = "修改失败！";
                 this.EFMsgInfo = ei_infoR.sys_info.msg;
+                ef_args.buttonStatusHold = true;
+                return;
             }
 
             this.efGrid1.AllowEditing = false;

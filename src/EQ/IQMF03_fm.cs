@@ -369,7 +369,7 @@ namespace IQ
                 { 
                      if (this.efGrid1[i, "check_option"].Equals(true))//判断时间是否为当月
                      {
-                         if(!this.efGrid1[i, "stat_data"].ToString().Substring(0,6).Equals(this.getTime().Substring(0,6)))
+                         if(!this.efGrid1[i, "stat_data"].ToString().StartsWith(this.getTime().Substring(0,6)))
                          { MessageBox.Show("只能修改当月数据！");
                              this.ef_args.buttonStatusHold=true;
                              return;
@@ -395,7 +395,7 @@ namespace IQ
                 { 
                      if (this.efGrid2[i, "check_option"].Equals(true))//判断时间是否为当月
                      {
-                         if(!this.efGrid2[i, "stat_data"].ToString().Substring(0,6).Equals(this.getTime().Substring(0,6)))
+                         if(!this.efGrid2[i, "stat_data"].ToString().StartsWith(this.getTime().Substring(0,6)))
                          {MessageBox.Show("只能修改当月数据！");
                              this.ef_args.buttonStatusHold=true;
                              return;
@@ -419,7 +419,7 @@ namespace IQ
                 { 
                      if (this.efGrid3[i, "check_option"].Equals(true))//判断时间是否为当月
                      {
-                         if(!this.efGrid3[i, "stat_data"].ToString().Substring(0,6).Equals(this.getTime().Substring(0,6)))
+                         if(!this.efGrid3[i, "stat_data"].ToString().StartsWith(this.getTime().Substring(0,6)))
                          {  MessageBox.Show("只能修改当月数据！");
                              this.ef_args.buttonStatusHold=true;
                              return;
@@ -522,7 +522,7 @@ namespace IQ
                 EIInfo output = EITuxedo.CallService("iqmf20_del", mye);
                 if (output.sys_info.sqlcode == 0)
                 {
-                    this.efGrid2.Rows.Count=1;
+                    query("iqmf20_inq",efGrid2,this.efGrid2.GetDataDisplay(this.efGrid2.Row,2));
                     this.EFMsgInfo = "删除成功！";
                 }
                 else
@@ -544,7 +544,7 @@ namespace IQ
                 EIInfo output = EITuxedo.CallService("iqmf21_del", mye);
                 if (output.sys_info.sqlcode == 0)
                 {
-                    this.efGrid3.Rows.Count=1;
+                    query("iqmf21_inq",efGrid3,this.efGrid3.GetDataDisplay(this.efGrid3.Row,2));
                     this.EFMsgInfo = "删除成功！";
                 }
                 else

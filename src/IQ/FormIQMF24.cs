@@ -152,12 +152,10 @@ namespace IQ
             }
             else
             {
-                if (outputInfo.sys_info.sqlcode == -1)
-                {
-                    EFMsgInfo = "修改失败！";
-                    EFMsgInfo = outputInfo.sys_info.msg;
-                    return;
-                }
+                EFMsgInfo = "修改失败！";
+                EFMsgInfo = outputInfo.sys_info.msg;
+                ef_args.buttonStatusHold = true;
+                return;
             }
         }
 

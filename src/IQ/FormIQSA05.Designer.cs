@@ -278,6 +278,7 @@ namespace IQ
                         efGrid1[row, col] = false;
                 }
             }
+            this.query(efLabelText1.EFEnterText.Trim(), efLabelText2.EFEnterText.Trim());
             this.EFMsgInfo = "取消了修改!";
         }
         //确认修改
@@ -298,10 +299,12 @@ namespace IQ
                 {
                     this.EFMsgInfo = "修改成功！";
                 }
-                else if (iOut.sys_info.sqlcode == -1)
+                else
                 {
                     this.EFMsgInfo = "修改失败！";
                     this.EFMsgInfo = iOut.sys_info.msg;
+                    ef_args.buttonStatusHold = true;
+                    return;
                 }
                 efGrid1.AllowEditing = false;
             }

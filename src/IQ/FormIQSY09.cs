@@ -214,7 +214,7 @@ namespace IQ
 			{
 				if(efGrid1[i,"check_option"].Equals(true))
 				{
-					if(!efGrid1[i,"stat_data"].ToString().Substring(0,6).Equals(this.getTime()))
+					if(!efGrid1[i,"stat_data"].ToString().StartsWith(this.getTime()))
 					{
 						System.Windows.Forms.MessageBox.Show("只能修改当月数据！");	
 						ef_args.buttonStatusHold = true;	
@@ -228,10 +228,11 @@ namespace IQ
 				this.EFMsgInfo = "修改成功！";
 				query(efGrid1.GetDataDisplay(efGrid1.Row,2));
 			}				
-			else if(result.sys_info.sqlcode ==-1 )
+			else
 			{
 				this.EFMsgInfo = "修改失败！";	
 				this.EFMsgInfo = result.sys_info.msg; 
+				ef_args.buttonStatusHold = true;
 			}
 		}
 		#endregion

@@ -282,7 +282,7 @@ namespace IQ
                     if (efGrid1[i, "check_option"].Equals(true))
                     {
                         //修改限制只能修改本月数据
-                        if (!(efGrid1[i, "stat_data"].ToString().Substring(0, 6).Equals(getTime().Substring(0, 6))))
+                        if (!(efGrid1[i, "stat_data"].ToString().StartsWith(getTime().Substring(0, 6))))
                         {
                             MessageBox.Show("只能修改当月数据！");
                             ef_args.buttonStatusHold = true;
@@ -300,10 +300,12 @@ namespace IQ
                     base.EFMsgInfo = "修改成功！";
                     query(this.efLabelText1.Value.ToString("yyyyMMdd"));
                 }
-                else if (outInfo.sys_info.sqlcode == -1)
+                else
                 {
                     base.EFMsgInfo = "修改失败！"; 
                     base.EFMsgInfo = outInfo.sys_info.msg;
+                    ef_args.buttonStatusHold = true;
+                    return;
                 }
                 efGrid1.AllowEditing = false;
             }

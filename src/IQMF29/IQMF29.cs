@@ -147,11 +147,10 @@ namespace IQ
                             }
                             else
                             {
-         				if (eiInfo_out.sys_info.sqlcode == -1)
-					{
 				     this.EFMsgInfo="修改失败！"; 
 					this.EFMsgInfo = eiInfo_out.sys_info.msg;
-					}
+					ef_args.buttonStatusHold = true;
+					return;
                             }
 		                efGrid1.AllowEditing = false;
 			}//else

@@ -170,7 +170,7 @@ namespace IQ
 			{
 				if (this.efGrid1[row,"check_option"].Equals(true))
 				{
-					if (!this.efGrid1[row,"stat_data"].ToString().Substring(0,6).Equals(this.getTime()))//如果统计日期不是当前时间
+					if (!this.efGrid1[row,"stat_data"].ToString().StartsWith(this.getTime()))//如果统计日期不是当前时间
 					{
 						MessageBox.Show("只能修改当月数据！");
 						ef_args.buttonStatusHold=true;
@@ -185,10 +185,11 @@ namespace IQ
 				this.EFMsgInfo="修改成功！";
 				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
 			}
-			else if(infoRequest.sys_info.sqlcode==-1)//违反唯一规则
+			else
 			{
 				this.EFMsgInfo="修改失败！";
 				this.EFMsgInfo=infoRequest.sys_info.msg;
+				ef_args.buttonStatusHold = true;
 			}				
 		}
 

@@ -162,11 +162,12 @@ namespace IQ
 					this.EFMsgInfo="修改成功！";
 					this.query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
 				}
-				else if(outInfo.sys_info.sqlcode==-1)
+				else
 				{
 
 					this.EFMsgInfo="修改失败！";
                    this.EFMsgInfo=outInfo.sys_info.msg;
+                   this.ef_args.buttonStatusHold = true;
 				}
 
 			}

@@ -189,10 +189,11 @@ namespace IQ
 				this.EFMsgInfo="修改成功！";
 				query(efGrid1.GetDataDisplay(efGrid1.Row,2));		
 			}
-			else if(outTemp.sys_info.sqlcode==-1)
+			else
 			{
 				this.EFMsgInfo="修改失败！";
 				this.EFMsgInfo=outTemp.sys_info.msg;
+				ef_args.buttonStatusHold = true;
 			}
 			
 		}

@@ -209,10 +209,11 @@ namespace IQ
 				EFMsgInfo = "修改成功！";
 				query(efGrid1.GetDataDisplay(efGrid1.Row, 2));
 			}
-			else if (outInfo.sys_info.sqlcode == -1)
+			else
 			{
 				EFMsgInfo = "修改失败！";
 				EFMsgInfo = outInfo.sys_info.msg;
+				ef_args.buttonStatusHold = true;
 			}
 		}
 

@@ -125,10 +125,11 @@ namespace IQ
                     base.EFMsgInfo = "修改成功！";
                     this.query();
                 }
-                else if (info2.sys_info.sqlcode == -1)
+                else
                 {
                     base.EFMsgInfo = "修改失败！";
                     base.EFMsgInfo = info2.sys_info.msg;
+                    ef_args.buttonStatusHold = true;
                 }
             }
         }

@@ -6,6 +6,7 @@ namespace IQ
     using System;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
 
     public class FormIQSY05 : EFForm
@@ -31,7 +32,7 @@ namespace IQ
                 info2.SetColName(1, "dept_l2_name");
                 info2.SetColVal(1, 1, " ");
                 EIInfo info = EITuxedo.CallService("iqfi08_inq", info2);
-                if (info.blk_info[0].Row == 0)
+                if (info.blk_info[0].Row == 0 && info.sys_info.sqlcode == 0)
                 {
                     MessageBox.Show("部门代码表中还没有数据", "提示信息");
                 }
@@ -162,10 +163,11 @@ namespace IQ
                     base.EFMsgInfo = "修改成功！";
                     this.query(this.result.GetDataDisplay(this.result.Row, 2));
                 }
-                else if (iBufInfo.sys_info.sqlcode == -1)
+                else
                 {
                     base.EFMsgInfo = "修改失败！";
                     base.EFMsgInfo = iBufInfo.sys_info.msg;
+                    base.ef_args.buttonStatusHold = true;
                 }
             }
         }
@@ -215,7 +217,7 @@ namespace IQ
                 base.EFMsgInfo = "一级部门名称不能为空";
                 base.ef_args.buttonStatusHold = true;
             }
-            else if (info.GetColVal(1, "stat_mon").ToString().Length != 6)
+            else if (Enumerable.Range(1, info.blk_info[0].Row).Any(row => info.GetColVal(row, "stat_mon").Length != 6))
             {
                 base.EFMsgInfo = "统计月份应为六位！";
                 base.ef_args.buttonStatusHold = true;

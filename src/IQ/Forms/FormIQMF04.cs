@@ -258,10 +258,12 @@ namespace IQ {
 					EFMsgInfo = "修改成功！";
 					query();
 				}
-				else if (outInfo.sys_info.sqlcode == -1)
+				else
 				{
 					EFMsgInfo = "修改失败！";
 					EFMsgInfo = outInfo.sys_info.msg;
+					ef_args.buttonStatusHold = true;
+					return;
 				}
 				
 				for(int i = 0 ; i < efGrid1.Cols.Count ; i++)

@@ -155,10 +155,12 @@ namespace IQ
 					base.EFMsgInfo = "修改成功！";
 					query();
 				}
-				else if (outInfo.sys_info.sqlcode == -1)
+				else
 				{
 					base.EFMsgInfo = "修改失败！";
 					base.EFMsgInfo = outInfo.sys_info.msg;
+					base.ef_args.buttonStatusHold = true;
+					return;
 				}		
 			
 				for(int i=0; i<this.efGrid1.Cols.Count; i++)

@@ -263,11 +263,9 @@ namespace IQ
 			}
 			else
 			{
-				if(outInfo.sys_info.sqlcode==-1)
-				{
-					this.EFMsgInfo = "修改失败！";
-					this.EFMsgInfo = outInfo.sys_info.msg;
-				}
+				this.EFMsgInfo = "修改失败！";
+				this.EFMsgInfo = outInfo.sys_info.msg;
+				ef_args.buttonStatusHold = true;
 				
 			}
 		}

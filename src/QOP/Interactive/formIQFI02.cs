@@ -269,10 +269,12 @@ namespace IQ
                 this.EFMsgInfo= "修改成功！";
                 query();
             }
-            else if(oInfo.sys_info.sqlcode==-1)
+            else
             {
                 this.EFMsgInfo= "修改失败！";
                 this.EFMsgInfo= oInfo.sys_info.msg;
+                ef_args.buttonStatusHold = true;
+                return;
             }
             
             

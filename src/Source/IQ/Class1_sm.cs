@@ -106,12 +106,10 @@ namespace IQ
 						for(ippn = 1 ; ippn <= outBlock1.blk_info[0].Row  ; ippn ++ )
 						{
 
-							if ( outBlock1.GetColVal(ippn,colname).CompareTo(outBlock.GetColVal(iqn,1))==0)
+							if ( ippn == irow && outBlock1.GetColVal(ippn,colname).CompareTo(outBlock.GetColVal(iqn,1))==0)
 							{
                             grid.SetData(irow, colname, outBlock.GetColVal(iqn,2));
 							}
-							else
-								grid.SetData(irow, colname, outBlock.GetColVal(iqn,2));
 						}
 												
 					}

@@ -208,10 +208,11 @@ namespace IQ
 				//重新查询，读出数据库的最新数据
 				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
 			}
-			else if(ei_out_val.sys_info.sqlcode ==-1)
+			else
 			{
 				EFMsgInfo = "修改失败！";
 				EFMsgInfo = ei_out_val.sys_info.msg;
+				e.buttonStatusHold = true;
 			}
 		}
  

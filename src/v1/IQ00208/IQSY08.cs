@@ -294,12 +294,10 @@ namespace IQ
 			}
 			else
 			{
-				if(yo.sys_info.sqlcode == -1)
-				{
-					EFMsgInfo = "修改失败！" ;
-					EFMsgInfo = yo.sys_info.msg;
-					return ;
-				}
+				EFMsgInfo = "修改失败！" ;
+				EFMsgInfo = yo.sys_info.msg;
+				ef_args.buttonStatusHold = true;
+				return ;
 			}
 		}
 

@@ -309,11 +309,10 @@ namespace IQ
             }
             else
             {
-                if (outdata.sys_info.sqlcode == -1)
-                {
-                    this.EFMsgInfo = "修改失败！";
-                    this.EFMsgInfo = outdata.sys_info.msg;
-                }
+                this.EFMsgInfo = "修改失败！";
+                this.EFMsgInfo = outdata.sys_info.msg;
+                ef_args.buttonStatusHold = true;
+                return;
                           
 
             }

@@ -182,10 +182,11 @@ namespace IQ
 				EFMsgInfo = "修改成功！";				
 				query();				
 			}
-			else if (rtn_info.sys_info.sqlcode == -1)
+			else
 			{
 				EFMsgInfo = "修改失败！";
 				EFMsgInfo = rtn_info.sys_info.msg;
+				ef_args.buttonStatusHold = true;
 			}
 		}
 

@@ -169,7 +169,7 @@ namespace IQ
                 for (int i = 1; i < efGrid1.Rows.Count; i++)
                 {
                     if (efGrid1[i, "check_option"].Equals(true))
-                        if (!efGrid1[i, "stat_data"].ToString().Substring(0, 6).Equals(getTime()))
+                        if (!efGrid1[i, "stat_data"].ToString().StartsWith(getTime()))
                         {
                             MessageBox.Show("只能修改当月数据！");
                             ef_args.buttonStatusHold = true;
@@ -182,10 +182,11 @@ namespace IQ
                     EFMsgInfo = "修改成功！";
                     query(efGrid1.GetDataDisplay(efGrid1.Row, 2));
                 }
-                else if (einfo.sys_info.sqlcode == -1)
+                else
                 {
                     EFMsgInfo = "修改失败！";
                     EFMsgInfo = einfo.sys_info.msg;
+                    ef_args.buttonStatusHold = true;
                 }
             }
 

@@ -152,11 +152,9 @@ namespace IQ
 
 			if(outInfo.sys_info.sqlcode != 0)
 			{
-				if(outInfo.sys_info.sqlcode == -1)
-				{
-					this.EFMsgInfo = "修改失败！";
-					this.EFMsgInfo = outInfo.sys_info.msg;				
-				}
+				this.EFMsgInfo = "修改失败！";
+				this.EFMsgInfo = outInfo.sys_info.msg;				
+				ef_args.buttonStatusHold = true;
 			}
 			else
 			{

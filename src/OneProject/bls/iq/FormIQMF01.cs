@@ -381,7 +381,7 @@ namespace IQ
                 {
                     if (this.efGrid1[i, "check_option"].Equals(true))
                     {
-                        if (!this.efGrid1[i, "stat_data"].ToString().Substring(0, 6).Equals(getTime()))
+                        if (!this.efGrid1[i, "stat_data"].ToString().StartsWith(getTime()))
                         {
                             MessageBox.Show("只能修改当月数据！");
                             ef_args.buttonStatusHold = true;
@@ -395,10 +395,12 @@ namespace IQ
                     base.EFMsgInfo = "修改成功！";
                     query1(this.efGrid1.GetDataDisplay(this.efGrid1.Row, 2));
                 }
-                else if (eiInfoIn.sys_info.sqlcode == -1)
+                else
                 {
                     base.EFMsgInfo = "修改失败！";
                     base.EFMsgInfo = eiInfoIn.sys_info.msg;
+                    ef_args.buttonStatusHold = true;
+                    return;
                 }
                 this.efGrid1.AllowEditing = false;
             }
@@ -541,7 +543,7 @@ namespace IQ
                 {
                     if (this.efGrid2[i, "check_option"].Equals(true))
                     {
-                        if (!this.efGrid2[i, "stat_data"].ToString().Substring(0, 6).Equals(getTime()))
+                        if (!this.efGrid2[i, "stat_data"].ToString().StartsWith(getTime()))
                         {
                             MessageBox.Show("只能修改当月数据！");
                             ef_args.buttonStatusHold = true;
@@ -556,10 +558,12 @@ namespace IQ
                     base.EFMsgInfo = "修改成功！";
                     query2(this.efGrid2.GetDataDisplay(this.efGrid2.Row, 2));
                 }
-                else if (eiInfoIn.sys_info.sqlcode == -1)
+                else
                 {
                     base.EFMsgInfo = "修改失败！";
                     base.EFMsgInfo = eiInfoIn.sys_info.msg;
+                    ef_args.buttonStatusHold = true;
+                    return;
                 }
                 this.efGrid2.AllowEditing = false;
             }

@@ -149,10 +149,12 @@ namespace IQ
                     EFMsgInfo = "修改成功！";
                     query();
                 }
-                else if (inInfo.sys_info.sqlcode == -1)
+                else
                 {
                     EFMsgInfo = "修改失败！";
                     EFMsgInfo = inInfo.sys_info.msg;
+                    ef_args.buttonStatusHold = true;
+                    return;
                 }
 
                 this.efGrid1.AllowEditing = false;  

@@ -280,10 +280,12 @@ namespace IQ
                     EFMsgInfo = "修改成功！";
                     query(efGrid1.GetDataDisplay(efGrid1.Row, 2));
                 }
-                else if (eo.sys_info.sqlcode == -1)
+                else
                 {
                     EFMsgInfo = "修改失败！";
                     EFMsgInfo = eo.sys_info.msg;
+                    ef_args.buttonStatusHold = true;
+                    return;
                 }
                 efGrid1.AllowEditing = false;
         }

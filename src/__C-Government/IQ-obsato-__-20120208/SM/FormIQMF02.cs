@@ -370,7 +370,7 @@ namespace IQ
       {
         if(this.efGrid1[chk_row,"check_option"].Equals(true))
         {
-          if(!this.efGrid1[chk_row,"stat_date"].ToString().Substring(0,6).Equals(getTime().Substring(0,6)))
+          if(!this.efGrid1[chk_row,"stat_date"].ToString().StartsWith(getTime().Substring(0,6)))
           {
             MessageBox.Show("只能修改当月数据！");
             ef_args.buttonStatusHold = true;
@@ -385,10 +385,12 @@ namespace IQ
         EFMsgInfo="修改成功！";
         query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
       }
-      else if(eiInfo2.sys_info.sqlcode==-1)
+      else
       {
         EFMsgInfo="修改失败！";
         EFMsgInfo=eiInfo2.sys_info.msg;
+        ef_args.buttonStatusHold = true;
+        return;
       }
       this.efGrid1.AllowEditing = false;
    }

@@ -335,10 +335,12 @@ namespace IQ
                 EFMsgInfo = "修改成功！";
                 query(this.efGrid1.GetDataDisplay(this.efGrid1.Row, 2));
             }
-            else if ((ei_output.sys_info.sqlcode == -1))
+            else
             {
                 EFMsgInfo = "修改失败！";
                 EFMsgInfo = ei_output.sys_info.msg;
+                ef_args.buttonStatusHold = true;
+                return;
             }
             this.efGrid1.AllowEditing = false;
         }

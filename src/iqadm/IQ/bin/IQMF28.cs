@@ -153,11 +153,10 @@ namespace IQ
 			}
 			else	
 			{
-				if (Rtn_Info2.sys_info.sqlcode==-1)
-				{
-					this.EFMsgInfo = "修改失败！";
-					this.EFMsgInfo =Rtn_Info2.sys_info.msg;
-				}
+				this.EFMsgInfo = "修改失败！";
+				this.EFMsgInfo =Rtn_Info2.sys_info.msg;
+				ef_args.buttonStatusHold = true;
+				return;
 			}
 			efGrid1.AllowEditing =false;
 		}

@@ -221,6 +221,7 @@ namespace IQ
 				this.efGrid1[i,j]=false;
 			}
 			}
+			query();
 			EFMsgInfo = "取消了修改!";
 		
 		
@@ -246,12 +247,11 @@ namespace IQ
 				
 			}
 			else
-				if(outInfo.sys_info.sqlcode == -1)
 			{
 				EFMsgInfo = "修改失败！";
 				EFMsgInfo =outInfo.sys_info.msg;
-				
-				
+				ef_args.buttonStatusHold = true;
+				return;
 			}
 	
 			this.efGrid1.AllowEditing = false;

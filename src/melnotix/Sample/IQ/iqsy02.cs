@@ -310,11 +310,10 @@ namespace IQ
 				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
 			}
 			else
-				if(outInfo.sys_info.sqlcode == -1)
 			{
 				EFMsgInfo = "修改失败！";
 				EFMsgInfo =outInfo.sys_info.msg;
-				
+				ef_args.buttonStatusHold = true;
 				return;
 			}
 		

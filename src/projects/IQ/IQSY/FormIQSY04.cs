@@ -190,11 +190,12 @@ namespace IQ
 					//重新查询
 					query(efGrid1.GetDataDisplay(efGrid1.Row,2));
 				}
-				else if (outepack.sys_info.sqlcode ==-1)
+				else
 				{
 					this.EFMsgInfo="修改失败！";
 					// 打印错误信息
 					this.EFMsgInfo=outepack.sys_info.msg;	
+					ef_args.buttonStatusHold = true;
 				}
 			}
 		}

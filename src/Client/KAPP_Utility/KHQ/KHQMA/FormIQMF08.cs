@@ -32,7 +32,7 @@ namespace IQ
 			
 			EIInfo in_EIInfo = new EIInfo();
 			in_EIInfo.SetColName(1,"stat_mon");
-			in_EIInfo.SetColVal(1,1,efLabelText1.EFEnterText);
+			in_EIInfo.SetColVal(1,1,queryString);
 
             EIInfo out_EIInfo = EITuxedo.CallService("iqmf08_inq", in_EIInfo);
 			
@@ -174,12 +174,10 @@ namespace IQ
 				}
 				else
 				{
-					if(out_EIInfo.sys_info.sqlcode == -1)
-					{
 					EFMsgInfo = "修改失败！";
 					    EFMsgInfo =out_EIInfo.sys_info.msg;
-						
-					}
+					ef_args.buttonStatusHold = true;
+					return;
 				}
 				for(int i = 0;i<efGrid1.Cols.Count;i++)
 					efGrid1.Cols[i].AllowEditing =true;

@@ -34,7 +34,7 @@ namespace IQ
             string tms_name = dyn_service;
             EIInfo mf_eiinfo_inq = new EIInfo();
             mf_eiinfo_inq.SetColName(1, "stat_mon");
-            mf_eiinfo_inq.SetColVal(1, 1, efLabelText1.EFEnterText);
+            mf_eiinfo_inq.SetColVal(1, 1, queryString);
             EIInfo mf_eiinfo_result = EITuxedo.CallService(tms_name, mf_eiinfo_inq);
             if (mf_eiinfo_result.sys_info.sqlcode != 0)
             {
@@ -389,7 +389,7 @@ namespace IQ
                 {
                     mf_eiinfo_del.SetBlockVal(efGrid2);
                     mf_eiinfo_result = EITuxedo.CallService("iqmf22_del", mf_eiinfo_del);
-                    efGrid2.Rows.Count = 1;
+                    query("iqmf22_inq", efGrid2, efGrid2.GetDataDisplay(efGrid2.Row, 2));
                     EFMsgInfo = ("删除成功！");
                     EFMsgInfo = (mf_eiinfo_result.sys_info.msg);
                 }

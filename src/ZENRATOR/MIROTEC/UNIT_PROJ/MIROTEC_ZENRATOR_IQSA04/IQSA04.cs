@@ -294,7 +294,7 @@ namespace IQ
 			in_EIInfo.SetBlockVal(efGrid1);
 			for(int i=1;i<efGrid1.Rows.Count;i++)
 			{
-				if(efGrid1[i,"check_option"].Equals(true) && efGrid1[i,"stat_data"].ToString().Substring(0,6)!=getTime())
+				if(efGrid1[i,"check_option"].Equals(true) && !efGrid1[i,"stat_data"].ToString().StartsWith(getTime()))
 				{
 					System.Windows.Forms.MessageBox.Show("只能修改当月数据！");
     					ef_args.buttonStatusHold = true;	
@@ -308,10 +308,11 @@ namespace IQ
 				base.EFMsgInfo = "修改成功！";
 				query(efGrid1.GetDataDisplay(efGrid1.Row,2));
 			}
-			else if(out_EIInfo.sys_info.sqlcode == -1)
+			else
 			{
 				base.EFMsgInfo = "修改失败！";
 				base.EFMsgInfo = out_EIInfo.sys_info.msg;
+				ef_args.buttonStatusHold = true;
 			}
 		}
 

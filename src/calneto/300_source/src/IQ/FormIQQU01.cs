@@ -181,11 +181,10 @@ namespace IQ
 			}
 			else
 			{
-				if(funcRes.sys_info.sqlcode == -1)
-				{
-					EFMsgInfo = "修改失败！";
-					EFMsgInfo =funcRes.sys_info.msg;
-				}
+				EFMsgInfo = "修改失败！";
+				EFMsgInfo =funcRes.sys_info.msg;
+				ef_args.buttonStatusHold = true;
+				return;
 				
 			}
 			efGrid1.AllowEditing=false;

@@ -118,10 +118,11 @@ namespace IQ
                 this.EFMsgInfo = "修改成功！";
                 this.query();
             }
-            else if (ei_out.sys_info.sqlcode == -1)
+            else
             {
                 this.EFMsgInfo = "修改失败！";
                 this.EFMsgInfo = ei_out.sys_info.msg;
+                this.ef_args.buttonStatusHold = true;
             }
         }
 

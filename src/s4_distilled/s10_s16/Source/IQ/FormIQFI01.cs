@@ -190,11 +190,10 @@ namespace IQ
 			}
 			else
 			{
-				if (so.sys_info.sqlcode == -1)
-				{
-					this.EFMsgInfo = "修改失败！";
-					this.EFMsgInfo = so.sys_info.msg;
-				}
+				this.EFMsgInfo = "修改失败！";
+				this.EFMsgInfo = so.sys_info.msg;
+				ef_args.buttonStatusHold = true;
+				return;
 			}
 
 			this.efGrid1.AllowEditing = false;

@@ -146,11 +146,10 @@ namespace IQ
 			}
 			else
 			{
-				if(eo_info.sys_info.sqlcode == -1)
-				{
-					EFMsgInfo = "修改失败！";
-					EFMsgInfo = eo_info.sys_info.msg;
-				}
+				EFMsgInfo = "修改失败！";
+				EFMsgInfo = eo_info.sys_info.msg;
+				ef_args.buttonStatusHold = true;
+				return;
 			}
 
 			for(int i = 0;i < efGrid1.Cols.Count;i++)

@@ -287,10 +287,12 @@ namespace IQ
         query();   //因為PK有改變，所以重新查詢
       }
 
-      else if (_EOCollection.sys_info.sqlcode == -1)
+      else
       {
         this.EFMsgInfo = "修改失败！";
         this.EFMsgInfo = _EOCollection.sys_info.msg;
+        ef_args.buttonStatusHold = true;
+        return;
       }
 
       efGrid1.AllowEditing = false;
