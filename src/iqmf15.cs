@@ -224,7 +224,7 @@ namespace IQ
 			}
 			else
 			{
-				this.EFMsgInfo="修改失败！";// 违反唯一性原则
+				this.EFMsgInfo="修改失败！";
 				this.EFMsgInfo=Out.sys_info.msg;
 				ef_args.buttonStatusHold = true;
 			}
