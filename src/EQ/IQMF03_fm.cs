@@ -24,6 +24,7 @@ namespace IQ
         private EFGrid efGrid2;
         private EFGrid efGrid3;
 		private System.ComponentModel.IContainer components = null;
+        private int rowsBeforeF6;//F6 增加的行之前的行数，取消时删到这里
 
         public FormIQMF03()
         {
@@ -789,8 +790,15 @@ namespace IQ
         }
         private void FormIQMF03_EF_PRE_DO_F6(object sender, EF_Args e)
         {
+            rowsBeforeF6 = this.efGrid1.EFUserRows;
             EIInfo mye = new EIInfo();
             EIInfo output = EITuxedo.CallService("iqmf04_inq", mye);
+            if (output.sys_info.sqlcode != 0)
+            {
+                this.EFMsgInfo = output.sys_info.msg;
+                ef_args.buttonStatusHold = true;
+                return;
+            }
             if (output.blk_info[0].Row == 0)
             {
                 MessageBox.Show("代码表中还没有数据!", "提示信息");
@@ -861,9 +869,7 @@ namespace IQ
         /// <param name="e"></param>
         private void FormIQMF03_EF_CANCEL_DO_F6(object sender, EF_Args e)
         {
-            EIInfo info = new EIInfo();
-            EIInfo output = EITuxedo.CallService("iqmf04_inq", info);
-            for(int i=1;i<output.blk_info[0].Row+1;i++)
+            for(int i=this.efGrid1.EFUserRows;i>rowsBeforeF6;i--)
                 this.efGrid1.Rows.Remove(this.efGrid1.EFUserRows); 
             this.efGrid1.Enabled = true;            
             this.efGrid1.AllowEditing = false;           

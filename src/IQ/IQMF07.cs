@@ -454,6 +454,12 @@ namespace IQ
             //查询代码表，列出所有能源介质项目名称
             EIInfo inInfo = new EIInfo();
             EIInfo outInfo = EITuxedo.CallService("iqmf24_inq", inInfo);
+            if (outInfo.sys_info.sqlcode != 0)
+            {
+                base.EFMsgInfo = outInfo.sys_info.msg;
+                ef_args.buttonStatusHold = true;
+                return;
+            }
             if (outInfo.blk_info[0].Row == 0)
             {
                 MessageBox.Show("代码表中还没有数据!", "提示信息");

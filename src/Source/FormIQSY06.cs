@@ -14,6 +14,7 @@ namespace IQ
 		private EF.EFGroupBox efGroupBox1;
 		private EF.EFGrid efGrid1;
 		private System.ComponentModel.IContainer components = null;
+		private int rowsBeforeF6;  //F6 增加的行之前的行数，取消时删到这里
 		public FormIQSY06()
 		{
 			InitializeComponent();
@@ -249,8 +250,15 @@ namespace IQ
 		/*一次增加分厂*/
 		private void FormIQSY06_EF_PRE_DO_F6(object sender, EF.EF_Args e)
 		{
+			this.rowsBeforeF6=this.efGrid1.EFUserRows;
 			EI.EIInfo info=new EI.EIInfo();	
 			EI.EIInfo outInfo=EI.EITuxedo.CallService("acaami_inq",info);
+			if(outInfo.sys_info.sqlcode!=0)
+			{
+				this.EFMsgInfo=outInfo.sys_info.msg;
+				this.ef_args.buttonStatusHold=true;
+				return;
+			}
 			for(int i=1;i<outInfo.blk_info[0].Row+1;i++)
 			{
 				this.efGrid1.Rows.Add();
@@ -316,9 +324,7 @@ namespace IQ
 
 		private void FormIQSY06_EF_CANCEL_DO_F6(object sender, EF.EF_Args e)
 		{
-			EI.EIInfo info=new EI.EIInfo();
-			EI.EIInfo outInfo=EI.EITuxedo.CallService("acaami_inq",info);
-			for(int i=1;i<outInfo.blk_info[0].Row+1;i++)
+			for(int i=this.efGrid1.EFUserRows;i>this.rowsBeforeF6;i--)
 			{
 				this.efGrid1.Rows.Remove(this.efGrid1.EFUserRows);
 			}

@@ -18,6 +18,7 @@ namespace IQ
     private EFLabelText efLabelText1;
     private EF.EFComboBox efc_unit_code;
     private EFLabel efLabel1;
+    private int rowsBeforeF6;  //F6 增加的行之前的行数，取消时删到这里
 
 	  protected override void Dispose( bool disposing )
 		{
@@ -555,10 +556,17 @@ namespace IQ
     /// <param name="e"></param>
     private void FormIQMF02_EF_PRE_DO_F6(object sender, EF_Args e)
     {
+      rowsBeforeF6=this.efGrid1.EFUserRows;
       EIInfo eiInfo1 = new EIInfo();
       eiInfo1.SetColName(1, "factory_code");
       eiInfo1.SetColVal(1,"factory_code",this.efc_unit_code.Text.Trim());
       EIInfo eiInfo2=EITuxedo.CallService("iqmf25_inq",eiInfo1);
+      if(eiInfo2.sys_info.sqlcode!=0)
+      {
+        EFMsgInfo=eiInfo2.sys_info.msg;
+        ef_args.buttonStatusHold=true;
+        return;
+      }
       if(eiInfo2.blk_info[0].Row==0)
       {
         MessageBox.Show("代码表中还没有数据!","提示信息");
@@ -631,11 +639,7 @@ namespace IQ
 
     private void FormIQMF02_EF_CANCEL_DO_F6(object sender, EF_Args e)
     {
-      EIInfo eiInfo1 = new EIInfo();
-      eiInfo1.SetColName(1, "factory_code");
-      eiInfo1.SetColVal(1,"factory_code",this.efc_unit_code.Text.Trim());
-      EIInfo eiInfo2=EITuxedo.CallService("iqmf25_inq",eiInfo1);
-      for(int i=1;i<eiInfo2.blk_info[0].Row+1;i++)
+      for(int i=this.efGrid1.EFUserRows;i>rowsBeforeF6;i--)
       {
         this.efGrid1.Rows.Remove(this.efGrid1.EFUserRows);
       }

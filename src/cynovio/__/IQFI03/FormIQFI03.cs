@@ -16,6 +16,7 @@ namespace IQ
         private EF.EFLabel efLabel1;
         private EF.EFComboBox efc_company_code_flag;
         private System.ComponentModel.IContainer components = null;
+        private int rowsBeforeF6;  //F6 增加的行之前的行数，取消时删到这里
 
         public FormIQFI03()
         {
@@ -468,8 +469,15 @@ namespace IQ
 
         private void FormIQFI03_EF_PRE_DO_F6(object sender, EF.EF_Args e)
         {
+            rowsBeforeF6 = this.efGrid1.EFUserRows;
             EI.EIInfo data = new EI.EIInfo();
             EI.EIInfo ei_output = EI.EITuxedo.CallService("iqfi04_inq", data);
+            if (ei_output.sys_info.sqlcode != 0)
+            {
+                EFMsgInfo = ei_output.sys_info.msg;
+                ef_args.buttonStatusHold = true;
+                return;
+            }
             if (ei_output.blk_info[0].Row == 0)
             {
                 MessageBox.Show("代码表中还没有数据!", "提示信息");
@@ -540,10 +548,7 @@ namespace IQ
 
         private void FormIQFI03_EF_CANCEL_DO_F6(object sender, EF.EF_Args e)
         {
-            EI.EIInfo data = new EI.EIInfo();
-            EI.EIInfo ei_output = EI.EITuxedo.CallService("iqfi04_inq", data);
-
-            for (int i = 1; i < ei_output.blk_info[0].Row + 1; i++)
+            for (int i = this.efGrid1.EFUserRows; i > rowsBeforeF6; i--)
             {
                 this.efGrid1.Rows.Remove(this.efGrid1.EFUserRows);
             }

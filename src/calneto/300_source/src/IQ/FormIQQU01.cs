@@ -13,6 +13,7 @@ namespace IQ
 	/// </summary>
 	public partial class FormIQQU01 : EF.EFForm
 	{
+		private int rowsBeforeF6;  //F6 增加的行之前的行数，取消时删到这里
 		public FormIQQU01()
 		{
 			//
@@ -310,8 +311,15 @@ namespace IQ
 
 		private void FormIQQU01_EF_PRE_DO_F6(object sender, EF_Args e)
 		{
+			rowsBeforeF6 = efGrid1.EFUserRows;
 			EIInfo args = new EIInfo();
 			EIInfo funcRes = EITuxedo.CallService("iqqu02_inq",args);			
+			if(funcRes.sys_info.sqlcode != 0)
+			{
+				EFMsgInfo = funcRes.sys_info.msg;
+				ef_args.buttonStatusHold=true;
+				return;
+			}
 			if(funcRes.blk_info[0].Row==0)
 			{	
 				MessageBox.Show("代码表中还没有数据!","提示信息");
@@ -384,9 +392,7 @@ namespace IQ
 
 		private void FormIQQU01_EF_CANCEL_DO_F6(object sender, EF_Args e)
 		{
-			EIInfo args = new EIInfo();
-			EIInfo funcRes = EITuxedo.CallService("iqqu02_inq",args);
-			for (int i=1;i<funcRes.blk_info[0].Row+1;i++) 
+			for (int i=efGrid1.EFUserRows;i>rowsBeforeF6;i--) 
 			{
 				efGrid1.Rows.Remove(efGrid1.EFUserRows);
 			}

@@ -15,6 +15,7 @@ namespace IQ
 		private EF.EFGroupBox efGroupBox1;
 		private EF.EFGrid efGrid1;
 		private System.ComponentModel.IContainer components = null;
+		private int rowsBeforeF6;  //F6 增加的行之前的行数，取消时删到这里
 
 		public FormIQFI01()
 		{
@@ -355,9 +356,17 @@ namespace IQ
 			EIInfo si,so;
 			int i;
 
+			rowsBeforeF6 = this.efGrid1.EFUserRows;
 			si = new EIInfo();
 
 			so = EITuxedo.CallService("iqfi02_inq",si);
+
+			if (so.sys_info.sqlcode != 0)
+			{
+				this.EFMsgInfo = so.sys_info.msg;
+				ef_args.buttonStatusHold = true;
+				return;
+			}
 
 			if (so.blk_info[0].Row == 0)
 			{
@@ -432,10 +441,7 @@ namespace IQ
 
 		private void FormIQFI01_EF_CANCEL_DO_F6(object sender, EF.EF_Args e)
 		{
-			EIInfo si = new EIInfo();
-			EIInfo so = EITuxedo.CallService("iqfi02_inq",si);
-			
-			for(int i=1;i<so.blk_info[0].Row+1;i++)
+			for(int i=this.efGrid1.EFUserRows;i>rowsBeforeF6;i--)
 			{
 				this.efGrid1.Rows.Remove(this.efGrid1.EFUserRows);
 			}
