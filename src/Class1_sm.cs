@@ -26,12 +26,12 @@ namespace IQ
             EI.EIInfo outBlock1 = EI.EITuxedo.CallService("ep02_inq", inBlock);
             if (outBlock1.blk_info[0].Row > 0)
             {
-                Hashtable T1 = new Hashtable();
+                Hashtable dataMap = new Hashtable();
                 for (int icnt = 1; icnt <= outBlock1.blk_info[0].Row; icnt++)
                 {
-                    T1.Add(outBlock1.GetColVal(icnt, "code"), outBlock1.GetColVal(icnt, "code_desc_1_content"));
+                    dataMap.Add(outBlock1.GetColVal(icnt, "code"), outBlock1.GetColVal(icnt, "code_desc_1_content"));
                 }
-                grid.Cols[colname].DataMap = T1;
+                grid.Cols[colname].DataMap = dataMap;
             }       
 			return 0;
 		}
@@ -44,12 +44,12 @@ namespace IQ
             EI.EIInfo outBlock1 = EI.EITuxedo.CallService("sm_acdynsql", inBlock);
             if (outBlock1.blk_info[0].Row > 0)
             {
-                Hashtable T1 = new Hashtable();
+                Hashtable dataMap = new Hashtable();
                 for (int icnt = 1; icnt <= outBlock1.blk_info[0].Row; icnt++)
                 {
-                    T1.Add(outBlock1.GetColVal(icnt, 1), outBlock1.GetColVal(icnt, 2));
+                    dataMap.Add(outBlock1.GetColVal(icnt, 1), outBlock1.GetColVal(icnt, 2));
                 }
-                grid.Cols[colname].DataMap = T1;
+                grid.Cols[colname].DataMap = dataMap;
             }       
 			return 0;
 		}
