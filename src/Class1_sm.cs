@@ -86,8 +86,8 @@ namespace IQ
         public static int acdynsql_SetCol ( string code_class, EFGrid grid ,String colname,EI.EIInfo outBlock1)	
 		{
 			int irow;
-			int iqn;
-			int ippn;
+			int icode;
+			int iblock;
 
 			EIInfo inBlock = new EIInfo ();
 
@@ -100,15 +100,15 @@ namespace IQ
 			{
 				for(irow = 1 ; irow <= grid.EFUserRows ; irow ++ )
 				{
-					for(iqn = 1 ; iqn <= outBlock.blk_info[0].Row  ; iqn ++ )
+					for(icode = 1 ; icode <= outBlock.blk_info[0].Row  ; icode ++ )
 					{
 
-						for(ippn = 1 ; ippn <= outBlock1.blk_info[0].Row  ; ippn ++ )
+						for(iblock = 1 ; iblock <= outBlock1.blk_info[0].Row  ; iblock ++ )
 						{
 
-							if ( ippn == irow && outBlock1.GetColVal(ippn,colname).CompareTo(outBlock.GetColVal(iqn,1))==0)
+							if ( iblock == irow && outBlock1.GetColVal(iblock,colname).CompareTo(outBlock.GetColVal(icode,1))==0)
 							{
-                            grid.SetData(irow, colname, outBlock.GetColVal(iqn,2));
+                            grid.SetData(irow, colname, outBlock.GetColVal(icode,2));
 							}
 						}
 												
