@@ -75,7 +75,7 @@ namespace IQ
             EI.EIInfo outBlock = EI.EITuxedo.CallService("sm_acdynsql", inBlock);
             if (outBlock.blk_info[0].Row > 0)
             {
-                outBlock.GetBlockVal((EFGrid)grid);
+                outBlock.GetBlockVal(grid);
             }
             else
                 grid.Rows.Count = 1;
@@ -440,7 +440,7 @@ namespace IQ
             {
                 ComboBox.Items.Clear();
                 ComboBox.Items.Add(outBlock.GetColVal(1, 1, outBlock.blk_info[0].colname[0]));
-                ((Control)ComboBox).Text = outBlock.GetColVal(1, 1, outBlock.blk_info[0].colname[0]);
+                ComboBox.Text = outBlock.GetColVal(1, 1, outBlock.blk_info[0].colname[0]);
                 ListName.Text = outBlock.GetColVal(1, 1, outBlock.blk_info[0].colname[1]);
             }
             
