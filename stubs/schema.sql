@@ -1,12 +1,12 @@
 -- Stand-in for the IQ server's Oracle tables: one table tX for each service family X_inq/_ins/_upd/_del,
 -- its primary key the record's key. Loaded by stubs/db.sh; runs under sql_mode=ORACLE.
 
--- IQSY01 (issue 2)
+-- FormIQSY01
 create table tiqsy01 (stat_mon varchar(6) not null, mat_kind varchar(40) not null, month_plan varchar(20), month_actual varchar(20),
   year_plan varchar(20), year_actual varchar(20), last_year varchar(20), stock_begin varchar(20), stock_end varchar(20),
   primary key (stat_mon, mat_kind));
 
--- issue 3: IQFI01-05, IQFI08 and their masters
+-- IQFI01-05, IQFI08 and their masters
 -- FormIQFI01
 create table tiqfi01 (stat_mon varchar(6) not null, project_name varchar(60) not null, item_code varchar(40), month_qty varchar(20),
   month_amount varchar(20), year_amount varchar(20),
@@ -48,7 +48,7 @@ insert into tacaami (dept_l1_code, dept_l1_name, dept_l2_code, dept_l2_name) val
   ('02', '炼钢厂', '0201', '炼钢一车间'), ('03', '轧钢厂', '0301', '热轧车间');
 
 
--- issue 4: IQSY02-09
+-- IQSY02-09
 -- FormIQSY02
 create table tiqsy02 (stat_mon varchar(6) not null, stat_value varchar(20),
   primary key (stat_mon));
@@ -89,7 +89,7 @@ create table tiqsy09 (stat_data varchar(8) not null, contract_code varchar(40) n
   primary key (stat_data, contract_code));
 
 
--- issue 5: IQMF14-18, IQMF24, IQMF25
+-- IQMF14-18, IQMF24, IQMF25
 -- FormIQMF14
 create table tiqmf14 (stat_mon varchar(6) not null, dep_name varchar(40) not null, peak_elec varchar(20), flat_elec varchar(20),
   valley_elec varchar(20), month_elec varchar(20), last_month_elec varchar(20), year_elec varchar(20), last_year_elec varchar(20),
@@ -128,7 +128,7 @@ create table tiqmf25 (rec_creator varchar(40), rec_create_time varchar(20), rec_
   primary key (economic_indi));
 
 
--- issue 6: IQMF26-29, IQQU01, IQQU02
+-- IQMF26-29, IQQU01, IQQU02
 -- FormIQMF26
 create table tiqmf26 (rec_creator varchar(40), rec_create_time varchar(20), rec_revisor varchar(40), rec_revise_time varchar(20),
   archive_flag varchar(1), serial_no varchar(40) not null, project_name varchar(60),
@@ -155,7 +155,7 @@ create table tiqqu02 (rma_no varchar(40) not null, project_name varchar(60),
   primary key (rma_no));
 
 
--- issue 7: IQMF07-13
+-- IQMF07-13
 -- FormIQMF07
 create table tiqmf07 (stat_data varchar(8) not null, project_name varchar(60) not null, day_vol varchar(20), item_code varchar(40) not null,
   remark varchar(60),
@@ -204,7 +204,7 @@ create trigger tiqmf13_upd before update on tiqmf13 for each row set new.sum_amt
   + figure(new.oxygen_amt) + figure(new.steam_amt) + figure(new.other_amt) as double);
 
 
--- issue 8: IQMF01-06
+-- IQMF01-06
 -- FormIQMF01
 create table tiqmf01 (stat_data varchar(8) not null, tc_item varchar(60) not null, item_code varchar(40), day_plan varchar(20),
   day_output varchar(20), month_output varchar(20), year_output varchar(20),
@@ -238,7 +238,7 @@ create table tiqmf06 (trans_item_code varchar(40) not null, trans_item_name varc
   primary key (trans_item_code));
 
 
--- issue 9: IQSA01-06, IQSA05A, IQSA05B and their masters
+-- IQSA01-06, IQSA05A, IQSA05B and their masters
 -- FormIQSA01
 create table tiqsa01 (serial_no varchar(40) not null, code_name varchar(60), code_desc varchar(60), remark varchar(60),
   primary key (serial_no));
