@@ -189,23 +189,23 @@ namespace IQ
         /// <param name="e"></param>
         private void FormIQMF03_EF_DO_F3(object sender, EF_Args e)
         {    
-            EIInfo mye = new EIInfo();
+            EIInfo info = new EIInfo();
             if(this.efTabControl1.SelectedTab==this.tabPage1)
             {  
-                mye.SetBlockVal(this.efGrid1);
+                info.SetBlockVal(this.efGrid1);
                 if (this.efGrid1.GetDataDisplay(this.efGrid1.EFUserRows,"inv_name").Trim().Length == 0)
                 {
                     this.EFMsgInfo = "库存统计项名称不能为空";
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                if (mye.GetColVal(1,"stat_data").ToString().Length != 8)
+                if (info.GetColVal(1,"stat_data").ToString().Length != 8)
                 {
                     this.EFMsgInfo = "统计日期应为八位！";
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                EIInfo output = EITuxedo.CallService("iqmf03_ins", mye);
+                EIInfo output = EITuxedo.CallService("iqmf03_ins", info);
                 if (output.sys_info.sqlcode == 0)
                 {
                     query("iqmf03_inq",efGrid1,this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
@@ -228,20 +228,20 @@ namespace IQ
             }
             if(this.efTabControl1.SelectedTab==this.tabPage2)
             {
-                mye.SetBlockVal(this.efGrid2);
+                info.SetBlockVal(this.efGrid2);
                 if (this.efGrid2.GetDataDisplay(this.efGrid2.EFUserRows,"power_price_item").Trim().Length == 0)
                 {
                     this.EFMsgInfo = "电价统计项目名称不能为空";
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                if (mye.GetColVal(1,"stat_data").ToString().Length != 8)
+                if (info.GetColVal(1,"stat_data").ToString().Length != 8)
                 {
                     this.EFMsgInfo = "统计日期应为八位！";
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                EIInfo output = EITuxedo.CallService("iqmf20_ins", mye);
+                EIInfo output = EITuxedo.CallService("iqmf20_ins", info);
                 if (output.sys_info.sqlcode == 0)
                 {
                     query("iqmf20_inq",efGrid2,this.efGrid2.GetDataDisplay(this.efGrid2.Row,2));
@@ -264,20 +264,20 @@ namespace IQ
             }
             if(this.efTabControl1.SelectedTab==this.tabPage3)
             {
-                mye.SetBlockVal(this.efGrid3);
+                info.SetBlockVal(this.efGrid3);
                 if (this.efGrid3.GetDataDisplay(this.efGrid3.EFUserRows,"trans_item_name").Trim().Length == 0)
                 {
                     this.EFMsgInfo = "物流统计项目名称不能为空";
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                if (mye.GetColVal(1,"stat_data").ToString().Length != 8)
+                if (info.GetColVal(1,"stat_data").ToString().Length != 8)
                 {
                     this.EFMsgInfo = "统计日期应为八位！";
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                EIInfo output = EITuxedo.CallService("iqmf21_ins", mye);
+                EIInfo output = EITuxedo.CallService("iqmf21_ins", info);
                 if (output.sys_info.sqlcode == 0)
                 {
                     query("iqmf21_inq",efGrid3,this.efGrid3.GetDataDisplay(this.efGrid3.Row,2));
@@ -355,7 +355,7 @@ namespace IQ
         /// <param name="e"></param>
         private void FormIQMF03_EF_DO_F4(object sender, EF_Args e)
         {           
-            EIInfo mye = new EIInfo();
+            EIInfo info = new EIInfo();
             this.EFMsgInfo="";    
             if(this.efTabControl1.SelectedTab==this.tabPage1)
             {
@@ -365,7 +365,7 @@ namespace IQ
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                mye.SetBlockVal(this.efGrid1);
+                info.SetBlockVal(this.efGrid1);
                 for(int i=1;i<this.efGrid1.Rows.Count;i++)
                 { 
                      if (this.efGrid1[i, "check_option"].Equals(true))//判断时间是否为当月
@@ -377,7 +377,7 @@ namespace IQ
                          }
                      }
                 }
-                EIInfo output = EITuxedo.CallService("iqmf03_upd", mye);
+                EIInfo output = EITuxedo.CallService("iqmf03_upd", info);
                 this.EFMsgInfo = output.sys_info.msg;  
                 query("iqmf03_inq",efGrid1,this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
                 this.efGrid1.AllowEditing = false;     
@@ -391,7 +391,7 @@ namespace IQ
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                mye.SetBlockVal(this.efGrid2);
+                info.SetBlockVal(this.efGrid2);
                 for(int i=1;i<this.efGrid2.Rows.Count;i++)
                 { 
                      if (this.efGrid2[i, "check_option"].Equals(true))//判断时间是否为当月
@@ -401,7 +401,7 @@ namespace IQ
                              this.ef_args.buttonStatusHold=true;
                              return;
                          }}}
-                EIInfo output = EITuxedo.CallService("iqmf20_upd", mye);
+                EIInfo output = EITuxedo.CallService("iqmf20_upd", info);
                 this.EFMsgInfo = output.sys_info.msg;  
                 query("iqmf20_inq",efGrid2,this.efGrid2.GetDataDisplay(this.efGrid2.Row,2));
                 this.efGrid2.AllowEditing = false;     
@@ -415,7 +415,7 @@ namespace IQ
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                mye.SetBlockVal(this.efGrid3);
+                info.SetBlockVal(this.efGrid3);
                 for(int i=1;i<this.efGrid3.Rows.Count;i++)
                 { 
                      if (this.efGrid3[i, "check_option"].Equals(true))//判断时间是否为当月
@@ -425,7 +425,7 @@ namespace IQ
                              this.ef_args.buttonStatusHold=true;
                              return;
                          }}}
-                EIInfo output = EITuxedo.CallService("iqmf21_upd", mye);
+                EIInfo output = EITuxedo.CallService("iqmf21_upd", info);
                 this.EFMsgInfo = output.sys_info.msg;  
                 query("iqmf21_inq",efGrid3,this.efGrid3.GetDataDisplay(this.efGrid3.Row,2));
                 this.efGrid3.AllowEditing = false;     
@@ -488,7 +488,7 @@ namespace IQ
         private void FormIQMF03_EF_DO_F5(object sender, EF_Args e)
         {
             this.EFMsgInfo = "";
-            EIInfo mye = new EIInfo();
+            EIInfo info = new EIInfo();
             if(this.efTabControl1.SelectedTab==this.tabPage1)
             {
                 if (this.efGrid1.EFChoiceCount == 0)
@@ -497,8 +497,8 @@ namespace IQ
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                mye.SetBlockVal(this.efGrid1);
-                EIInfo output = EITuxedo.CallService("iqmf03_del", mye);
+                info.SetBlockVal(this.efGrid1);
+                EIInfo output = EITuxedo.CallService("iqmf03_del", info);
                 if (output.sys_info.sqlcode == 0)
                 {
                     query("iqmf03_inq",efGrid1,this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
@@ -519,8 +519,8 @@ namespace IQ
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                mye.SetBlockVal(this.efGrid2);
-                EIInfo output = EITuxedo.CallService("iqmf20_del", mye);
+                info.SetBlockVal(this.efGrid2);
+                EIInfo output = EITuxedo.CallService("iqmf20_del", info);
                 if (output.sys_info.sqlcode == 0)
                 {
                     query("iqmf20_inq",efGrid2,this.efGrid2.GetDataDisplay(this.efGrid2.Row,2));
@@ -541,8 +541,8 @@ namespace IQ
                     ef_args.buttonStatusHold = true;
                     return;
                 }
-                mye.SetBlockVal(this.efGrid3);
-                EIInfo output = EITuxedo.CallService("iqmf21_del", mye);
+                info.SetBlockVal(this.efGrid3);
+                EIInfo output = EITuxedo.CallService("iqmf21_del", info);
                 if (output.sys_info.sqlcode == 0)
                 {
                     query("iqmf21_inq",efGrid3,this.efGrid3.GetDataDisplay(this.efGrid3.Row,2));
@@ -791,8 +791,8 @@ namespace IQ
         private void FormIQMF03_EF_PRE_DO_F6(object sender, EF_Args e)
         {
             rowsBeforeF6 = this.efGrid1.EFUserRows;
-            EIInfo mye = new EIInfo();
-            EIInfo output = EITuxedo.CallService("iqmf04_inq", mye);
+            EIInfo info = new EIInfo();
+            EIInfo output = EITuxedo.CallService("iqmf04_inq", info);
             if (output.sys_info.sqlcode != 0)
             {
                 this.EFMsgInfo = output.sys_info.msg;
@@ -823,9 +823,9 @@ namespace IQ
         /// <param name="e"></param>
         private void FormIQMF03_EF_DO_F6(object sender, EF_Args e)
         {
-            EIInfo mye = new EIInfo();
-            mye.SetBlockVal(this.efGrid1); 
-            for (int i = this.efGrid1.EFUserRows - mye.blk_info[0].Row + 1; i <= this.efGrid1.EFUserRows; i++)
+            EIInfo info = new EIInfo();
+            info.SetBlockVal(this.efGrid1); 
+            for (int i = this.efGrid1.EFUserRows - info.blk_info[0].Row + 1; i <= this.efGrid1.EFUserRows; i++)
             {
                 if (this.efGrid1.GetDataDisplay(i, "inv_name").Trim().Length == 0)
                 {
@@ -840,7 +840,7 @@ namespace IQ
                     return;
                 }               
             }
-            EIInfo output = EITuxedo.CallService("iqmf03_ins", mye);
+            EIInfo output = EITuxedo.CallService("iqmf03_ins", info);
             if (output.sys_info.sqlcode == 0)
             {
                 query("iqmf03_inq",efGrid1,this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
