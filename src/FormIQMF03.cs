@@ -64,10 +64,8 @@ namespace IQ
             string time=System.DateTime.Now.Year.ToString()+month+day;
             return time;
         }
-        public void query(string dyn_service,EFGrid efgrid,string queryString)
+        public void query(string service,EFGrid efgrid,string queryString)
         {
-            EFGrid gd = efgrid;
-            string service = dyn_service;
             EIInfo info = new EIInfo();
             info.SetColName(1, "stat_data");
             info.SetColVal(1, 1, queryString);
@@ -75,7 +73,7 @@ namespace IQ
             if (output.sys_info.sqlcode != 0)
             {
                 this.EFMsgInfo=output.sys_info.msg;
-                gd.Rows.Count=1;
+                efgrid.Rows.Count=1;
                 return;
             }
             else
@@ -83,11 +81,11 @@ namespace IQ
                 if (output.blk_info[0].Row == 0)
                 {
                     this.EFMsgInfo="查询成功,没有查询到记录！";
-                    gd.Rows.Count = 1; 
+                    efgrid.Rows.Count = 1; 
                     return;
                 }
             }
-            output.GetBlockVal(gd);
+            output.GetBlockVal(efgrid);
             return;    
         }
 
