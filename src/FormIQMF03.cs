@@ -580,11 +580,10 @@ namespace IQ
                     }
                     else
                     {
-                        EIInfo output1 = output;
                         Rectangle rec1 = EFFunction.EFGetRectangle(this.efGrid1, e.Row, e.Col);
                         int max_length1 = 15;
                         string[] cols1 = new string[2] { "inv_name","inv_name_code"};
-                        int result1 = output1.GetDropDownChoice(rec1, max_length1, cols1);
+                        int result1 = output.GetDropDownChoice(rec1, max_length1, cols1);
 
                         if (result1 != -1)
                         {
@@ -617,11 +616,10 @@ namespace IQ
                     }
                     else
                     {
-                        EIInfo output1 = output;
                         Rectangle rec1 = EFFunction.EFGetRectangle(this.efGrid2, e.Row, e.Col);
                         int max_length1 = 15;
                         string[] cols1 = new string[2] { "power_price_item","power_price_item_code"};
-                        int result1 = output1.GetDropDownChoice(rec1, max_length1, cols1);
+                        int result1 = output.GetDropDownChoice(rec1, max_length1, cols1);
 
                         if (result1 != -1)
                         {
@@ -654,11 +652,10 @@ namespace IQ
                     }
                     else
                     {
-                        EIInfo output1 = output;
                         Rectangle rec1 = EFFunction.EFGetRectangle(this.efGrid3, e.Row, e.Col);
                         int max_length1 = 15;
                         string[] cols1 = new string[2] { "trans_item_name","trans_item_code"};
-                        int result1 = output1.GetDropDownChoice(rec1, max_length1, cols1);
+                        int result1 = output.GetDropDownChoice(rec1, max_length1, cols1);
 
                         if (result1 != -1)
                         {
