@@ -61,8 +61,7 @@ namespace IQ
                 month='0'+month;
             if(day.Length==1)
                 day='0'+day;
-            string time=System.DateTime.Now.Year.ToString()+month+day;
-            return time;
+            return System.DateTime.Now.Year.ToString()+month+day;
         }
         public void query(string service,EFGrid efgrid,string queryString)
         {
