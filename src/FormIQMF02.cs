@@ -193,7 +193,7 @@ namespace IQ
     /// <returns>string</returns>
     public string getTime()
     {
-      string month, date_time;
+      string month;
       string year = System.DateTime.Now.Year.ToString();
       month = System.DateTime.Now.Month.ToString();
       string day = System.DateTime.Now.Day.ToString();
@@ -201,8 +201,7 @@ namespace IQ
         month='0'+month;
       if(day.Length==1)
         day='0'+day;
-      date_time = year+month+day;
-      return date_time;
+      return year+month+day;
 
     }
     
