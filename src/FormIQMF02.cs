@@ -197,7 +197,7 @@ namespace IQ
       string year = System.DateTime.Now.Year.ToString();
       month = System.DateTime.Now.Month.ToString();
       string day = System.DateTime.Now.Day.ToString();
-      if(month.ToString().Length==1)
+      if(month.Length==1)
         month='0'+month;
       if(day.Length==1)
         day='0'+day;
