@@ -193,16 +193,15 @@ namespace IQ
     /// <returns>string</returns>
     public string getTime()
     {
-      string month, date_time;
+      string month;
       string year = System.DateTime.Now.Year.ToString();
       month = System.DateTime.Now.Month.ToString();
       string day = System.DateTime.Now.Day.ToString();
-      if(month.ToString().Length==1)
+      if(month.Length==1)
         month='0'+month;
       if(day.Length==1)
         day='0'+day;
-      date_time = year+month+day;
-      return date_time;
+      return year+month+day;
 
     }
     
