@@ -184,14 +184,14 @@ namespace IQ
         private void FormIQMF07_EF_PRE_DO_F3(object sender, EF.EF_Args e)
         {
             //新增记录前需要查看是否本月已经有记录
-            DialogResult ixyString = DialogResult.Yes;
+            DialogResult answer = DialogResult.Yes;
             string sqlstr = "select STAT_DATA,PROJECT_NAME,DAY_VOL,ITEM_CODE,REMARK from tiqmf07 where STAT_DATA = '"
                 + this.efLabelText1.Value.ToString("yyyyMMdd") + "'";
             Class1_sm.getGrid(sqlstr, efGrid1);
             if (efGrid1.EFUserRows >= 1)
             {
-                ixyString = MessageBox.Show("当月记录已经存在,是否还要新增本月记录?", "提示", System.Windows.Forms.MessageBoxButtons.YesNo);
-                if (ixyString == DialogResult.No)
+                answer = MessageBox.Show("当月记录已经存在,是否还要新增本月记录?", "提示", System.Windows.Forms.MessageBoxButtons.YesNo);
+                if (answer == DialogResult.No)
                 {
                     return;
                 }
@@ -359,9 +359,9 @@ namespace IQ
                 }
                 efGrid1.AllowEditing = false;
             }
-            catch (Exception xd)
+            catch (Exception ex)
             {
-                MessageBox.Show(xd.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -439,14 +439,14 @@ namespace IQ
         private void FormIQMF07_EF_PRE_DO_F6(object sender, EF.EF_Args e)
         {
             //新增记录前需要查看是否本月已经有记录
-            DialogResult ixyString = DialogResult.Yes;
+            DialogResult answer = DialogResult.Yes;
             string sqlstr = "select STAT_DATA,PROJECT_NAME,DAY_VOL,ITEM_CODE,REMARK from tiqmf07 where STAT_DATA = '"
                 + this.efLabelText1.Value.ToString("yyyyMMdd") + "'";
             Class1_sm.getGrid(sqlstr, efGrid1);
             if (efGrid1.EFUserRows >= 1)
             {
-                ixyString = MessageBox.Show("当月记录已经存在,是否还要新增本月记录?", "提示", System.Windows.Forms.MessageBoxButtons.YesNo);
-                if (ixyString == DialogResult.No)
+                answer = MessageBox.Show("当月记录已经存在,是否还要新增本月记录?", "提示", System.Windows.Forms.MessageBoxButtons.YesNo);
+                if (answer == DialogResult.No)
                 {
                     return;
                 }
