@@ -69,9 +69,9 @@ namespace IQ
 			efGrid1[efGrid1.EFUserRows, "check_option"] = true;
 
 			//获取统计月份系统值
-			string monss = System.DateTime.Now.Month.ToString();
-			if(monss.Length ==1) monss = '0'+ monss;
-			efGrid1[efGrid1.EFUserRows, "stat_mon"] =System.DateTime.Now.Year.ToString() +monss;
+			string month = System.DateTime.Now.Month.ToString();
+			if(month.Length ==1) month = '0'+ month;
+			efGrid1[efGrid1.EFUserRows, "stat_mon"] =System.DateTime.Now.Year.ToString() +month;
 			
 			efGrid1.Enabled = true;
 			efGrid1.Cols["stat_mon"].AllowEditing =true;
@@ -132,12 +132,12 @@ namespace IQ
 		private void FormIQMF08_EF_PRE_DO_F4(object sender, EF_Args e)
 		{
 			efGrid1.AllowEditing = true ;
-			for(int len=0; len<efGrid1.Cols.Count; len++)
+			for(int i=0; i<efGrid1.Cols.Count; i++)
 			{
-				if(efGrid1.Cols[len].Name =="stat_mon" ||  efGrid1.Cols[len].Name =="dep_name")
-					efGrid1.Cols[len].AllowEditing = false;
+				if(efGrid1.Cols[i].Name =="stat_mon" ||  efGrid1.Cols[i].Name =="dep_name")
+					efGrid1.Cols[i].AllowEditing = false;
 				else
-					efGrid1.Cols[len].AllowEditing = true;	
+					efGrid1.Cols[i].AllowEditing = true;	
 			}
 
 			efGrid1.Enabled = true;
@@ -190,12 +190,12 @@ namespace IQ
 		{
 			efGrid1.Enabled = true;	
 			efGrid1.AllowEditing = true ;
-			for(int len=0; len<efGrid1.Cols.Count; len++)
+			for(int i=0; i<efGrid1.Cols.Count; i++)
 			{
-				if(efGrid1.Cols[len].Caption =="选择")
-					efGrid1.Cols[len].AllowEditing = true;
+				if(efGrid1.Cols[i].Caption =="选择")
+					efGrid1.Cols[i].AllowEditing = true;
 				else
-					efGrid1.Cols[len].AllowEditing = false;	
+					efGrid1.Cols[i].AllowEditing = false;	
 			}
 
 		}
