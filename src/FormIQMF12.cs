@@ -27,11 +27,11 @@ namespace IQ
 
 		public void query(string queryString)
 		{
-			EIInfo home = new EIInfo();
-			home.SetColName(1,"STAT_MON");
-			home.SetColVal(1,1,queryString);
+			EIInfo inInfo = new EIInfo();
+			inInfo.SetColName(1,"STAT_MON");
+			inInfo.SetColVal(1,1,queryString);
 
-			EIInfo ret = EITuxedo.CallService("iqmf12_inq",home);
+			EIInfo ret = EITuxedo.CallService("iqmf12_inq",inInfo);
 			if(ret.sys_info.sqlcode != 0)
 			{
 				this.EFMsgInfo = ret.sys_info.msg;
@@ -86,7 +86,7 @@ namespace IQ
 
 		private void FormIQMF12_EF_DO_F3(object sender, EF.EF_Args e)
 		{
-			EIInfo home = new EIInfo();
+			EIInfo inInfo = new EIInfo();
 			if(efGrid1.GetDataDisplay(efGrid1.EFUserRows,"DEP_NAME").Trim().Length ==0)
 			{
 				this.EFMsgInfo = "部门名称不能为空";
@@ -94,8 +94,8 @@ namespace IQ
 			}
 			else
 			{
-				home.SetBlockVal(efGrid1);			
-				if(home.GetColVal(1,"STAT_MON").ToString().Length!=6)
+				inInfo.SetBlockVal(efGrid1);			
+				if(inInfo.GetColVal(1,"STAT_MON").ToString().Length!=6)
 				{
 					this.EFMsgInfo = "统计月份应为6位！";
 					ef_args.buttonStatusHold = true;	
@@ -103,7 +103,7 @@ namespace IQ
 
 				else
 				{
-					EIInfo ret = EITuxedo.CallService("iqmf12_ins",home);
+					EIInfo ret = EITuxedo.CallService("iqmf12_ins",inInfo);
 					if(ret.sys_info.sqlcode == 0)
 					{
 						query(efGrid1.GetDataDisplay(efGrid1.Row,2));
@@ -149,7 +149,7 @@ namespace IQ
 
 		private void FormIQMF12_EF_DO_F4(object sender, EF.EF_Args e)
 		{
-			EIInfo home = new EIInfo();
+			EIInfo inInfo = new EIInfo();
             this.EFMsgInfo = "";
 			if(efGrid1.EFChoiceCount==0)
 			{
@@ -158,7 +158,7 @@ namespace IQ
 			}
 			else
 			{
-				home.SetBlockVal(efGrid1);
+				inInfo.SetBlockVal(efGrid1);
 
 				for (int i = 1; i < efGrid1.Rows.Count ; i++)
 				{
@@ -173,7 +173,7 @@ namespace IQ
 					}
 				}
 						
-				EIInfo ret = EITuxedo.CallService("iqmf12_upd",home);
+				EIInfo ret = EITuxedo.CallService("iqmf12_upd",inInfo);
 				if(ret.sys_info.sqlcode == 0)
 				{
 					this.EFMsgInfo = "修改成功！";
@@ -221,9 +221,9 @@ namespace IQ
 			else
 			{
 
-				EIInfo home =new EIInfo();
-				home.SetBlockVal(efGrid1);
-				EIInfo ret = EITuxedo.CallService("iqmf12_del",home);
+				EIInfo inInfo =new EIInfo();
+				inInfo.SetBlockVal(efGrid1);
+				EIInfo ret = EITuxedo.CallService("iqmf12_del",inInfo);
 
 				if(ret.sys_info.sqlcode == 0)
 				{
