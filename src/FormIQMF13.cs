@@ -29,12 +29,12 @@ namespace IQ
 
 		public string getTime()
 		{
-			string dateNow,date1;
-			dateNow=System.DateTime.Now.Year.ToString();
-			date1=System.DateTime.Now.Month.ToString();
-			if(date1.ToString().Length==1)
-				date1='0'+date1;
-			string method=dateNow+date1;	
+			string year,month;
+			year=System.DateTime.Now.Year.ToString();
+			month=System.DateTime.Now.Month.ToString();
+			if(month.ToString().Length==1)
+				month='0'+month;
+			string method=year+month;	
 			return method;
 		}
 
