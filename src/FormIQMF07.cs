@@ -147,8 +147,7 @@ namespace IQ
         }
         public string getTime()
         {
-            string d = this.efLabelText1.Value.ToString("yyyyMMdd");
-            return d;
+            return this.efLabelText1.Value.ToString("yyyyMMdd");
         }
         public void query(string queryString)
         {

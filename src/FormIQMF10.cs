@@ -24,8 +24,7 @@ namespace IQ
         {
             string Mon = DateTime.Now.Month.ToString();
             if (Mon.Length == 1) Mon = '0' + Mon;
-            string cMon = DateTime.Now.Year.ToString() + Mon;
-            return cMon;
+            return DateTime.Now.Year.ToString() + Mon;
         }
         //自定义方法：查询
         public void query(string dyn_service, EFGrid efgrid, string queryString)

@@ -55,8 +55,7 @@ namespace IQ
 			
 			if (Month.ToString().Length==1)
 				Month='0' + Month;
-			string tm=Year + Month;
-				return tm;
+				return Year + Month;
 			
 		}
 		#endregion

@@ -21,8 +21,7 @@ namespace IQ
 			string yyyy=DateTime.Now.Year.ToString();
 			mm=DateTime.Now.Month.ToString();
 			if(mm.ToString().Length==1)mm=('0')+mm;
-			string date=yyyy+mm;
-			return date;		
+			return yyyy+mm;		
 		}
 
 		public void query(string queryString)

@@ -34,8 +34,7 @@ namespace IQ
 			month=System.DateTime.Now.Month.ToString();
 			if(month.ToString().Length==1)
 				month='0'+month;
-			string method=year+month;	
-			return method;
+			return year+month;
 		}
 
 		public void query(string queryString)
