@@ -124,9 +124,8 @@ namespace IQ
 			if(Month.Length==1)
 				Month ='0' + Month;
 
-			string tm =System.DateTime.Now.Year.ToString() + Month;
 			
-			efGrid1[efGrid1.EFUserRows , "STAT_MON"]= tm;
+			efGrid1[efGrid1.EFUserRows , "STAT_MON"]= System.DateTime.Now.Year.ToString() + Month;
 
 
 			efGrid1.Cols["STAT_MON"].AllowEditing =true;

@@ -69,8 +69,7 @@ namespace IQ
 			string mm = DateTime.Now.Month.ToString();
 			if(mm.Length == 1)
 				mm = "0" + mm;
-			string yyyy = DateTime.Now.Year.ToString()+ mm;
-			efGrid1[efGrid1.EFUserRows,"STAT_MON"] = yyyy;
+			efGrid1[efGrid1.EFUserRows,"STAT_MON"] = DateTime.Now.Year.ToString()+ mm;
 			efGrid1.Cols["STAT_MON"].AllowEditing = true;
 			efGrid1.Cols["COUNT_TOTAL"].AllowEditing = false;
 			efGrid1.Cols["DEP_NAME"].AllowEditing = true;

@@ -78,12 +78,11 @@ namespace IQ
 			this.efGrid1.Rows.Add();
 			this.efGrid1[this.efGrid1.EFUserRows,"check_option"]=true;
 			this.efGrid1.Enabled=true;
-			string month,year;
+			string month;
 			month=System.DateTime.Now.Month.ToString();
 			if(month.Length==1)
 				month='0'+month;
-			year=System.DateTime.Now.Year.ToString()+month;
-			this.efGrid1[this.efGrid1.EFUserRows,"STAT_MON"]=year;
+			this.efGrid1[this.efGrid1.EFUserRows,"STAT_MON"]=System.DateTime.Now.Year.ToString()+month;
 			this.efGrid1.Cols["STAT_MON"].AllowEditing=true;
 			this.efGrid1.Cols["sum_amt"].AllowEditing=false;
 			this.efGrid1.Cols["UNIT_NAME"].AllowEditing=true;
