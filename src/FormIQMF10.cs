@@ -29,12 +29,10 @@ namespace IQ
         //自定义方法：查询
         public void query(string dyn_service, EFGrid efgrid, string queryString)
         {
-            EFGrid mf_efgrid = efgrid;
-            string tms_name = dyn_service;
             EIInfo mf_eiinfo_inq = new EIInfo();
             mf_eiinfo_inq.SetColName(1, "stat_mon");
             mf_eiinfo_inq.SetColVal(1, 1, queryString);
-            EIInfo mf_eiinfo_result = EITuxedo.CallService(tms_name, mf_eiinfo_inq);
+            EIInfo mf_eiinfo_result = EITuxedo.CallService(dyn_service, mf_eiinfo_inq);
             if (mf_eiinfo_result.sys_info.sqlcode != 0)
             {
                 EFMsgInfo = (mf_eiinfo_result.sys_info.msg);
@@ -49,7 +47,7 @@ namespace IQ
                 }
                 else
                 {
-                    mf_eiinfo_result.GetBlockVal(mf_efgrid);
+                    mf_eiinfo_result.GetBlockVal(efgrid);
                 }
             }
         }
@@ -67,14 +65,12 @@ namespace IQ
             {
                 if(efTabControl1.SelectedTab == tabPage1)
                 {
-                    string tms_name = "iqmf10_inq";
-                    query(tms_name, efGrid1, efLabelText1.EFEnterText.Trim());
+                    query("iqmf10_inq", efGrid1, efLabelText1.EFEnterText.Trim());
                 }
 
                 if (efTabControl1.SelectedTab == tabPage2)
                 {
-                    string tms_name = "iqmf22_inq";
-                    query(tms_name, efGrid2, efLabelText1.EFEnterText.Trim());
+                    query("iqmf22_inq", efGrid2, efLabelText1.EFEnterText.Trim());
 
                 }
             }
