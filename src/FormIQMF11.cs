@@ -53,7 +53,7 @@ namespace IQ
 			string Year = System.DateTime.Now.Year.ToString();
 			Month = System.DateTime.Now.Month.ToString();
 			
-			if (Month.ToString().Length==1)
+			if (Month.Length==1)
 				Month='0' + Month;
 				return Year + Month;
 			

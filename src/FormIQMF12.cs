@@ -20,7 +20,7 @@ namespace IQ
 			string mm;
 			string yyyy=DateTime.Now.Year.ToString();
 			mm=DateTime.Now.Month.ToString();
-			if(mm.ToString().Length==1)mm=('0')+mm;
+			if(mm.Length==1)mm='0'+mm;
 			return yyyy+mm;		
 		}
 
