@@ -53,10 +53,9 @@ namespace IQ
 			string Year = System.DateTime.Now.Year.ToString();
 			Month = System.DateTime.Now.Month.ToString();
 			
-			if (Month.ToString().Length==1)
+			if (Month.Length==1)
 				Month='0' + Month;
-			string tm=Year + Month;
-				return tm;
+				return Year + Month;
 			
 		}
 		#endregion
@@ -125,9 +124,8 @@ namespace IQ
 			if(Month.Length==1)
 				Month ='0' + Month;
 
-			string tm =System.DateTime.Now.Year.ToString() + Month;
 			
-			efGrid1[efGrid1.EFUserRows , "STAT_MON"]= tm;
+			efGrid1[efGrid1.EFUserRows , "STAT_MON"]= System.DateTime.Now.Year.ToString() + Month;
 
 
 			efGrid1.Cols["STAT_MON"].AllowEditing =true;
