@@ -30,12 +30,12 @@ namespace IQ
         }
         public string getTime()
         {
-            string cn;
+            string month;
             string y = System.DateTime.Now.Year.ToString();
-            cn = System.DateTime.Now.Month.ToString();
-            if (cn.ToString().Length ==1)
-                cn = "0" + cn;
-            string z = y + cn;
+            month = System.DateTime.Now.Month.ToString();
+            if (month.ToString().Length ==1)
+                month = "0" + month;
+            string z = y + month;
             return z;
 
         }
@@ -251,14 +251,14 @@ namespace IQ
         {
             this.efGrid1.Rows.Add();
             this.efGrid1[efGrid1.EFUserRows, "check_option"] = true;
-            string z;
-            z = System.DateTime.Now.Month.ToString();
-            if (z.Length == 1)
+            string month;
+            month = System.DateTime.Now.Month.ToString();
+            if (month.Length == 1)
             {
-                z = '0' + z;
+                month = '0' + month;
             }
-            string w= System.DateTime.Now.Year.ToString() + z;
-            this.efGrid1[efGrid1.EFUserRows, "stat_mon"]=w;
+            string statMon= System.DateTime.Now.Year.ToString() + month;
+            this.efGrid1[efGrid1.EFUserRows, "stat_mon"]=statMon;
             this.efGrid1.AllowEditing = true;
         }
 
