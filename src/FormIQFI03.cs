@@ -35,8 +35,7 @@ namespace IQ
             month = System.DateTime.Now.Month.ToString();
             if (month.ToString().Length ==1)
                 month = "0" + month;
-            string z = y + month;
-            return z;
+            return y + month;
 
         }
         public void HashList()
