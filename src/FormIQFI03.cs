@@ -407,11 +407,11 @@ namespace IQ
                     {
                         object[] strColNameList = new object[]{"project_name", "item_code"
                         };
-                        int ColNum = ei_output.GetDropDownChoice(EF.EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 15, strColNameList);
-                        if (ColNum != -1)
+                        int ChoiceRow = ei_output.GetDropDownChoice(EF.EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 15, strColNameList);
+                        if (ChoiceRow != -1)
                         {
-                            this.efGrid1[e.Row, "project_name"] = ei_output.GetColVal(ColNum, "project_name");
-                            this.efGrid1[e.Row, "item_code"] = ei_output.GetColVal(ColNum, "item_code");
+                            this.efGrid1[e.Row, "project_name"] = ei_output.GetColVal(ChoiceRow, "project_name");
+                            this.efGrid1[e.Row, "item_code"] = ei_output.GetColVal(ChoiceRow, "item_code");
                         }
                     }
                 }
