@@ -220,10 +220,10 @@ namespace IQ
 			this.efGrid2.Rows.Count=1;
 			this.efLabelText1.EFLen = 6;
 			Init_EFGrid1_UserData();
-			((RowCol) efGrid1.Cols["dept_l2_name"]).ComboList="|...";
-			((RowCol) efGrid1.Cols["dept_l2_code"]).ComboList="|...";
-			((RowCol) efGrid2.Cols["dept_l2_name"]).ComboList="|...";
-			((RowCol) efGrid2.Cols["dept_l2_code"]).ComboList="|...";
+			efGrid1.Cols["dept_l2_name"].ComboList="|...";
+			efGrid1.Cols["dept_l2_code"].ComboList="|...";
+			efGrid2.Cols["dept_l2_name"].ComboList="|...";
+			efGrid2.Cols["dept_l2_code"].ComboList="|...";
 		}
 
 		/**
@@ -241,15 +241,15 @@ namespace IQ
 		 */
 		private void Init_EFGrid1_UserData()
 		{
-			((RowCol) this.efGrid1.Cols["check_option"]).UserData = 1;
-			((RowCol) this.efGrid1.Cols["stat_mon"]).UserData = 2;
-			((RowCol) this.efGrid1.Cols["dept_l2_name"]).UserData = 2;
-			((RowCol) this.efGrid1.Cols["dept_l2_code"]).UserData = 2;
+			this.efGrid1.Cols["check_option"].UserData = 1;
+			this.efGrid1.Cols["stat_mon"].UserData = 2;
+			this.efGrid1.Cols["dept_l2_name"].UserData = 2;
+			this.efGrid1.Cols["dept_l2_code"].UserData = 2;
 
-			((RowCol) this.efGrid2.Cols["check_option"]).UserData = 1;
-			((RowCol) this.efGrid2.Cols["stat_mon"]).UserData = 2;
-			((RowCol) this.efGrid2.Cols["dept_l2_name"]).UserData = 2;
-			((RowCol) this.efGrid2.Cols["dept_l2_code"]).UserData = 2;
+			this.efGrid2.Cols["check_option"].UserData = 1;
+			this.efGrid2.Cols["stat_mon"].UserData = 2;
+			this.efGrid2.Cols["dept_l2_name"].UserData = 2;
+			this.efGrid2.Cols["dept_l2_code"].UserData = 2;
 		}
 
 			/**
@@ -286,14 +286,14 @@ namespace IQ
 			if (EI_OUTPUT.sys_info.sqlcode!=0)
 			{
 				base.EFMsgInfo = EI_OUTPUT.sys_info.msg;
-				((RowColCollection) efgrid2.Rows).Count=1;
+				efgrid2.Rows.Count=1;
 			}
 			else
 			{
 				if (EI_OUTPUT.blk_info[1-1].Row==0)
 				{
 					base.EFMsgInfo = "查询成功,没有查询到记录！";
-					((RowColCollection) efgrid2.Rows).Count=1;
+					efgrid2.Rows.Count=1;
 				}
 				else
 					EI_OUTPUT.GetBlockVal(efgrid2);
@@ -377,13 +377,13 @@ namespace IQ
 		{
 			if(this.efTabControl1.SelectedTab==this.tabPage1) //标签1
 			{
-				this.efGrid1.Rows.Remove(((RowColCollection) this.efGrid1.Rows).Count-1); //移除一行
+				this.efGrid1.Rows.Remove(this.efGrid1.Rows.Count-1); //移除一行
 				efGrid1.AllowEditing=false;
 			}
 
 			if(this.efTabControl1.SelectedTab==this.tabPage2) //标签2
 			{
-				this.efGrid2.Rows.Remove(((RowColCollection) this.efGrid2.Rows).Count-1);//移除一行
+				this.efGrid2.Rows.Remove(this.efGrid2.Rows.Count-1);//移除一行
 				efGrid2.AllowEditing=false;
 			}
 		}
