@@ -962,7 +962,7 @@ namespace IQ
 
 			ef_args.buttonStatusHold=false;
 			EFGrid efgrid=this.efTabControl1.SelectedIndex == 0 ? this.efGrid1 : this.efGrid2;
-			(efgrid as Control).Enabled=true;
+			efgrid.Enabled=true;
 			efgrid.AllowEditing=false;
 		}
 
@@ -977,13 +977,13 @@ namespace IQ
 			if(this.efTabControl1.SelectedIndex == 0) //标签1
 			{
 				efGrid1.EFUserRows=0;
-				(this.efGrid1 as Control).Enabled=true;
+				this.efGrid1.Enabled=true;
 				this.efGrid1.AllowEditing=false;
 			}
 			if(this.efTabControl1.SelectedIndex == 1) //标签2
 			{
 				efGrid2.EFUserRows=0;
-				(this.efGrid2 as Control).Enabled=true;
+				this.efGrid2.Enabled=true;
 				this.efGrid2.AllowEditing=false;
 			}	
 		}
