@@ -276,27 +276,24 @@ namespace IQ
 		 */
 		public void query(string dyn_service,EFGrid efgrid,string queryString)
 		{
-			EFGrid efgrid2;			
-			efgrid2=efgrid;
-			string service_name=dyn_service;
 			EIInfo EI_INPUT = new EIInfo();
 			EI_INPUT.SetColName(1,"stat_mon");
 			EI_INPUT.SetColVal(1,1,queryString);
-			EIInfo EI_OUTPUT = EITuxedo.CallService(service_name, EI_INPUT);
+			EIInfo EI_OUTPUT = EITuxedo.CallService(dyn_service, EI_INPUT);
 			if (EI_OUTPUT.sys_info.sqlcode!=0)
 			{
 				base.EFMsgInfo = EI_OUTPUT.sys_info.msg;
-				efgrid2.Rows.Count=1;
+				efgrid.Rows.Count=1;
 			}
 			else
 			{
 				if (EI_OUTPUT.blk_info[1-1].Row==0)
 				{
 					base.EFMsgInfo = "查询成功,没有查询到记录！";
-					efgrid2.Rows.Count=1;
+					efgrid.Rows.Count=1;
 				}
 				else
-					EI_OUTPUT.GetBlockVal(efgrid2);
+					EI_OUTPUT.GetBlockVal(efgrid);
 			}	
 
 		}
