@@ -287,7 +287,7 @@ namespace IQ
 			}
 			else
 			{
-				if (EI_OUTPUT.blk_info[1-1].Row==0)
+				if (EI_OUTPUT.blk_info[0].Row==0)
 				{
 					base.EFMsgInfo = "查询成功,没有查询到记录！";
 					efgrid.Rows.Count=1;
@@ -731,7 +731,7 @@ namespace IQ
 				/// 调用新的服务查询 数据
 				EIInfo EI_OUTPUT = EITuxedo.CallService("iqfi08_inq", EI_INPUT);
 				/// 假如查询到的记录数是0,说明代码表中没有数据。给出提示
-				if (EI_OUTPUT.blk_info[1-1].Row==0 && EI_OUTPUT.sys_info.sqlcode == 0)
+				if (EI_OUTPUT.blk_info[0].Row==0 && EI_OUTPUT.sys_info.sqlcode == 0)
 				{
 					MessageBox.Show("代码表中还没有数据!","提示信息");
 				}
@@ -770,7 +770,7 @@ namespace IQ
 				/// 调用新的服务查询 数据
 				EIInfo EI_OUTPUT = EITuxedo.CallService("iqfi08_inq", EI_INPUT);
 				/// 假如查询到的记录数是0,说明代码表中没有数据。给出提示
-				if (EI_OUTPUT.blk_info[1-1].Row==0 && EI_OUTPUT.sys_info.sqlcode == 0)
+				if (EI_OUTPUT.blk_info[0].Row==0 && EI_OUTPUT.sys_info.sqlcode == 0)
 				{
 					MessageBox.Show("代码表中还没有数据!","提示信息");
 				}
