@@ -68,17 +68,17 @@ namespace IQ
       //===================================================
       //   依各公司自訂之 SERVICE 之 INPUT Message 格式，作 EICOLLECTION 之資料
       //===================================================
-      EIInfo _EICollection = new EIInfo();
+      EIInfo inInfo = new EIInfo();
 
-      _EICollection.SetColName(1, "dept_l2_code");
-      _EICollection.SetColVal(1, 1, this.efLabelText1.EFEnterText);
+      inInfo.SetColName(1, "dept_l2_code");
+      inInfo.SetColVal(1, 1, this.efLabelText1.EFEnterText);
 
-      EIInfo _EOCollection;
+      EIInfo outInfo;
 
       if (form_name == "IQFI05")
-        _EOCollection = EITuxedo.CallService("iqfi08_inq", _EICollection);
+        outInfo = EITuxedo.CallService("iqfi08_inq", inInfo);
       else
-        _EOCollection = EITuxedo.CallService("iqfi09_inq", _EICollection);
+        outInfo = EITuxedo.CallService("iqfi09_inq", inInfo);
 
 
       //===================================================
@@ -86,12 +86,12 @@ namespace IQ
       //   通常有三種情形 (1)程式中斷 (2)有錯誤訊息 (3)查詢完成
       //===================================================
 
-      if (_EOCollection.sys_info.sqlcode != 0)
+      if (outInfo.sys_info.sqlcode != 0)
       {
-        this.EFMsgInfo = _EOCollection.sys_info.msg;
+        this.EFMsgInfo = outInfo.sys_info.msg;
         efGrid1.Rows.Count = 1;
       }
-      else if (_EOCollection.blk_info[0].Row == 0)
+      else if (outInfo.blk_info[0].Row == 0)
       {
         this.EFMsgInfo = "查詢成功,没有查询到记录！";
         efGrid1.Rows.Count = 1;
@@ -100,7 +100,7 @@ namespace IQ
         //---------------------------------------------------
         //   將傳回之 EICollection 的記錄經過處理將資料放入表格中
         //---------------------------------------------------
-        _EOCollection.GetBlockVal(efGrid1);
+        outInfo.GetBlockVal(efGrid1);
         
     }
 
@@ -155,14 +155,14 @@ namespace IQ
     //---------------------------------------------------
     private void FormIQFI07_EF_DO_F3(object sender, EF_Args e)
     {
-      EIInfo _EICollection = new EIInfo();
+      EIInfo inInfo = new EIInfo();
 
       //===================================================
       //   依各公司自訂之 SERVICE 之 INPUT Message 格式，作 EICOLLECTION 之資料
       //===================================================
-      _EICollection.SetBlockVal(efGrid1);
+      inInfo.SetBlockVal(efGrid1);
 
-      EIInfo _EOCollection;
+      EIInfo outInfo;
           
       if (efGrid1.GetDataDisplay(efGrid1.EFUserRows, "dept_l2_name").Trim().Length == 0)
       {
@@ -172,20 +172,20 @@ namespace IQ
       }
 
       if (form_name == "IQFI05")
-        _EOCollection = EITuxedo.CallService("iqfi08_ins", _EICollection);
+        outInfo = EITuxedo.CallService("iqfi08_ins", inInfo);
       else
-        _EOCollection = EITuxedo.CallService("iqfi09_ins", _EICollection);
+        outInfo = EITuxedo.CallService("iqfi09_ins", inInfo);
 
       //===================================================
       //   依 SERVICE 傳回之 SQLCODE 值設定 EFMsgInfo 之資料
       //===================================================
 
-      if (_EOCollection.sys_info.sqlcode == 0)
+      if (outInfo.sys_info.sqlcode == 0)
       {
         query();
         this.EFMsgInfo = "新增成功！";
       }
-      else if (_EOCollection.sys_info.sqlcode == -1)
+      else if (outInfo.sys_info.sqlcode == -1)
       {
         this.EFMsgInfo = "新增失败！违反唯一性原则！已存在相同的部门名称代码！";
         ef_args.buttonStatusHold = true;
@@ -237,7 +237,7 @@ namespace IQ
     //---------------------------------------------------
     private void FormIQFI07_EF_DO_F4(object sender, EF_Args e)
     {
-      EIInfo _EIInfo = new EIInfo();
+      EIInfo inInfo = new EIInfo();
 
       //===================================================
       //   依需求設定 this.EFMsgInfo 為某些狀態下之提示訊息。
@@ -268,20 +268,20 @@ namespace IQ
       //===================================================
       //   依各公司自訂之 SERVICE 之 INPUT Message 格式，作 EICOLLECTION 之資料
       //===================================================
-      _EIInfo.SetBlockVal(efGrid1);
+      inInfo.SetBlockVal(efGrid1);
 
-      EIInfo _EOCollection;
+      EIInfo outInfo;
 
       if (form_name == "IQFI05")
-        _EOCollection = EITuxedo.CallService("iqfi08_upd", _EIInfo);
+        outInfo = EITuxedo.CallService("iqfi08_upd", inInfo);
       else
-        _EOCollection = EITuxedo.CallService("iqfi09_upd", _EIInfo);
+        outInfo = EITuxedo.CallService("iqfi09_upd", inInfo);
 
       //===================================================
       //   依 SERVICE 傳回之 SQLCODE 值設定 EFMsgInfo 之資料
       //===================================================
 
-      if (_EOCollection.sys_info.sqlcode == 0)
+      if (outInfo.sys_info.sqlcode == 0)
       {
         this.EFMsgInfo = "修改成功！";
         query();   //因為PK有改變，所以重新查詢
@@ -290,7 +290,7 @@ namespace IQ
       else
       {
         this.EFMsgInfo = "修改失败！";
-        this.EFMsgInfo = _EOCollection.sys_info.msg;
+        this.EFMsgInfo = outInfo.sys_info.msg;
         ef_args.buttonStatusHold = true;
         return;
       }
@@ -359,25 +359,25 @@ namespace IQ
         return;
       }
 
-      EIInfo _EIInfo;
+      EIInfo inInfo;
 
       //===================================================
       //   依各公司自訂之 SERVICE 之 INPUT Message 格式，作 EICOLLECTION 之資料
       //===================================================
-      _EIInfo = new EIInfo();
-      _EIInfo.SetBlockVal(efGrid1);
+      inInfo = new EIInfo();
+      inInfo.SetBlockVal(efGrid1);
 
-      EIInfo _EOCollection;
+      EIInfo outInfo;
 
       if (form_name == "IQFI05")
-        _EOCollection = EITuxedo.CallService("iqfi08_del", _EIInfo);
+        outInfo = EITuxedo.CallService("iqfi08_del", inInfo);
       else
-        _EOCollection = EITuxedo.CallService("iqfi09_del", _EIInfo);
+        outInfo = EITuxedo.CallService("iqfi09_del", inInfo);
 
       //===================================================
       //   依 SERVICE 傳回之 SQLCODE 值設定 EFMsgInfo 之資料
       //===================================================
-      if (_EOCollection.sys_info.sqlcode == 0)
+      if (outInfo.sys_info.sqlcode == 0)
       {
         this.EFMsgInfo = "删除成功！";
         query();   //因為PK有改變，所以重新查詢
@@ -386,7 +386,7 @@ namespace IQ
       else
       {
         this.EFMsgInfo = "删除失败！";
-        this.EFMsgInfo = _EOCollection.sys_info.msg;
+        this.EFMsgInfo = outInfo.sys_info.msg;
       }
 
       efGrid1.AllowEditing = false;
@@ -464,29 +464,29 @@ namespace IQ
     {
       if (efGrid1.Cols[e.Col].Name == "dept_l2_name" || efGrid1.Cols[e.Col].Name == "dept_l2_code")
       {
-        EIInfo _EICollection;
-        _EICollection = new EIInfo();
+        EIInfo inInfo;
+        inInfo = new EIInfo();
 
         //===================================================
         //   依各公司自訂之 SERVICE 之 INPUT Message 格式，作 EICOLLECTION 之資料
         //===================================================
-        _EICollection.SetColName(1, "dept_l2_name");
-        _EICollection.SetColVal(1, 1, " ");
-        EIInfo _EOCollection = EITuxedo.CallService("acaami_inq", _EICollection);
-        if (_EOCollection.sys_info.flag < 0)
+        inInfo.SetColName(1, "dept_l2_name");
+        inInfo.SetColVal(1, 1, " ");
+        EIInfo outInfo = EITuxedo.CallService("acaami_inq", inInfo);
+        if (outInfo.sys_info.flag < 0)
         {
           //   顯示 ERRORS 或 MESSAGE
-          MessageBox.Show(_EOCollection.sys_info.msg.ToString(), "查询出错!");
+          MessageBox.Show(outInfo.sys_info.msg.ToString(), "查询出错!");
         }
         else
         {
-          int c = _EOCollection.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row,
+          int c = outInfo.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row,
       e.Col), 15, "dept_l2_name", "dept_l2_code"); // 呼叫 ArgSelForm 畫面
           // 若回傳結果不為 -1 表示有選擇功能
           if (c != -1)
           {
-            efGrid1[e.Row, "dept_l2_name"] = _EOCollection.GetColVal(c, "dept_l2_name");
-            efGrid1[e.Row, "dept_l2_code"] = _EOCollection.GetColVal(c, "dept_l2_code");
+            efGrid1[e.Row, "dept_l2_name"] = outInfo.GetColVal(c, "dept_l2_name");
+            efGrid1[e.Row, "dept_l2_code"] = outInfo.GetColVal(c, "dept_l2_code");
           }
         }
       }
