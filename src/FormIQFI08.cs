@@ -480,13 +480,13 @@ namespace IQ
         }
         else
         {
-          int c = outInfo.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row,
+          int ChoiceRow = outInfo.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row,
       e.Col), 15, "dept_l2_name", "dept_l2_code"); // 呼叫 ArgSelForm 畫面
           // 若回傳結果不為 -1 表示有選擇功能
-          if (c != -1)
+          if (ChoiceRow != -1)
           {
-            efGrid1[e.Row, "dept_l2_name"] = outInfo.GetColVal(c, "dept_l2_name");
-            efGrid1[e.Row, "dept_l2_code"] = outInfo.GetColVal(c, "dept_l2_code");
+            efGrid1[e.Row, "dept_l2_name"] = outInfo.GetColVal(ChoiceRow, "dept_l2_name");
+            efGrid1[e.Row, "dept_l2_code"] = outInfo.GetColVal(ChoiceRow, "dept_l2_code");
           }
         }
       }
