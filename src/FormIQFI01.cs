@@ -44,7 +44,7 @@ namespace IQ
 			string m;
 			string y = System.DateTime.Now.Year.ToString();
 			m = System.DateTime.Now.Month.ToString();
-			if(m.ToString().Length == 1)
+			if(m.Length == 1)
 				m = '0' + m;
 			string queryString = y + m;
 			return queryString;

@@ -33,7 +33,7 @@ namespace IQ
             string month;
             string y = System.DateTime.Now.Year.ToString();
             month = System.DateTime.Now.Month.ToString();
-            if (month.ToString().Length ==1)
+            if (month.Length ==1)
                 month = "0" + month;
             return y + month;
 
