@@ -295,7 +295,7 @@ namespace IQ
 		#region 代码维护
 		private void FormIQFI01_EF_DO_F8(object sender, EF.EF_Args e)
 		{
-			EFCallForm("IQFI02", new object[0]);
+			EFCallForm("IQFI02");
 		}
 		#endregion
 
