@@ -123,11 +123,11 @@ namespace IQ
 			this.efGrid1.EFAllowMenuChoiceAll = true;
 			this.efGrid1.EFAllowMenuNew = true;
 			this.efGrid1.EFAllowMenuSaveAs = true;
-			this.efGrid1.EFChoiceCount = ((System.Int32)(0));
-			this.efGrid1.EFCols = ((System.Int32)(7));
-			this.efGrid1.EFRows = ((System.Int32)(2));
-			this.efGrid1.EFUserCols = ((System.Int32)(6));
-			this.efGrid1.EFUserRows = ((System.Int32)(1));
+			this.efGrid1.EFChoiceCount = 0;
+			this.efGrid1.EFCols = 7;
+			this.efGrid1.EFRows = 2;
+			this.efGrid1.EFUserCols = 6;
+			this.efGrid1.EFUserRows = 1;
 			this.efGrid1.Location = new System.Drawing.Point(0, 0);
 			this.efGrid1.Name = "efGrid1";
 			this.efGrid1.Rows.Count = 2;
@@ -158,11 +158,11 @@ namespace IQ
 			this.efGrid2.EFAllowMenuChoiceAll = true;
 			this.efGrid2.EFAllowMenuNew = true;
 			this.efGrid2.EFAllowMenuSaveAs = true;
-			this.efGrid2.EFChoiceCount = ((System.Int32)(0));
-			this.efGrid2.EFCols = ((System.Int32)(9));
-			this.efGrid2.EFRows = ((System.Int32)(2));
-			this.efGrid2.EFUserCols = ((System.Int32)(8));
-			this.efGrid2.EFUserRows = ((System.Int32)(1));
+			this.efGrid2.EFChoiceCount = 0;
+			this.efGrid2.EFCols = 9;
+			this.efGrid2.EFRows = 2;
+			this.efGrid2.EFUserCols = 8;
+			this.efGrid2.EFUserRows = 1;
 			this.efGrid2.Location = new System.Drawing.Point(0, 0);
 			this.efGrid2.Name = "efGrid2";
 			this.efGrid2.Rows.Count = 2;
@@ -220,10 +220,10 @@ namespace IQ
 			this.efGrid2.Rows.Count=1;
 			this.efLabelText1.EFLen = 6;
 			Init_EFGrid1_UserData();
-			((RowCol) efGrid1.Cols["dept_l2_name"]).ComboList="|...";
-			((RowCol) efGrid1.Cols["dept_l2_code"]).ComboList="|...";
-			((RowCol) efGrid2.Cols["dept_l2_name"]).ComboList="|...";
-			((RowCol) efGrid2.Cols["dept_l2_code"]).ComboList="|...";
+			efGrid1.Cols["dept_l2_name"].ComboList="|...";
+			efGrid1.Cols["dept_l2_code"].ComboList="|...";
+			efGrid2.Cols["dept_l2_name"].ComboList="|...";
+			efGrid2.Cols["dept_l2_code"].ComboList="|...";
 		}
 
 		/**
@@ -241,15 +241,15 @@ namespace IQ
 		 */
 		private void Init_EFGrid1_UserData()
 		{
-			((RowCol) this.efGrid1.Cols["check_option"]).UserData = 1;
-			((RowCol) this.efGrid1.Cols["stat_mon"]).UserData = 2;
-			((RowCol) this.efGrid1.Cols["dept_l2_name"]).UserData = 2;
-			((RowCol) this.efGrid1.Cols["dept_l2_code"]).UserData = 2;
+			this.efGrid1.Cols["check_option"].UserData = 1;
+			this.efGrid1.Cols["stat_mon"].UserData = 2;
+			this.efGrid1.Cols["dept_l2_name"].UserData = 2;
+			this.efGrid1.Cols["dept_l2_code"].UserData = 2;
 
-			((RowCol) this.efGrid2.Cols["check_option"]).UserData = 1;
-			((RowCol) this.efGrid2.Cols["stat_mon"]).UserData = 2;
-			((RowCol) this.efGrid2.Cols["dept_l2_name"]).UserData = 2;
-			((RowCol) this.efGrid2.Cols["dept_l2_code"]).UserData = 2;
+			this.efGrid2.Cols["check_option"].UserData = 1;
+			this.efGrid2.Cols["stat_mon"].UserData = 2;
+			this.efGrid2.Cols["dept_l2_name"].UserData = 2;
+			this.efGrid2.Cols["dept_l2_code"].UserData = 2;
 		}
 
 			/**
@@ -276,27 +276,24 @@ namespace IQ
 		 */
 		public void query(string dyn_service,EFGrid efgrid,string queryString)
 		{
-			EFGrid efgrid2;			
-			efgrid2=efgrid;
-			string service_name=dyn_service;
 			EIInfo EI_INPUT = new EIInfo();
 			EI_INPUT.SetColName(1,"stat_mon");
 			EI_INPUT.SetColVal(1,1,queryString);
-			EIInfo EI_OUTPUT = EITuxedo.CallService(service_name, EI_INPUT);
+			EIInfo EI_OUTPUT = EITuxedo.CallService(dyn_service, EI_INPUT);
 			if (EI_OUTPUT.sys_info.sqlcode!=0)
 			{
 				base.EFMsgInfo = EI_OUTPUT.sys_info.msg;
-				((RowColCollection) efgrid2.Rows).Count=1;
+				efgrid.Rows.Count=1;
 			}
 			else
 			{
-				if (EI_OUTPUT.blk_info[1-1].Row==0)
+				if (EI_OUTPUT.blk_info[0].Row==0)
 				{
 					base.EFMsgInfo = "查询成功,没有查询到记录！";
-					((RowColCollection) efgrid2.Rows).Count=1;
+					efgrid.Rows.Count=1;
 				}
 				else
-					EI_OUTPUT.GetBlockVal(efgrid2);
+					EI_OUTPUT.GetBlockVal(efgrid);
 			}	
 
 		}
@@ -377,13 +374,13 @@ namespace IQ
 		{
 			if(this.efTabControl1.SelectedTab==this.tabPage1) //标签1
 			{
-				this.efGrid1.Rows.Remove(((RowColCollection) this.efGrid1.Rows).Count-1); //移除一行
+				this.efGrid1.Rows.Remove(this.efGrid1.Rows.Count-1); //移除一行
 				efGrid1.AllowEditing=false;
 			}
 
 			if(this.efTabControl1.SelectedTab==this.tabPage2) //标签2
 			{
-				this.efGrid2.Rows.Remove(((RowColCollection) this.efGrid2.Rows).Count-1);//移除一行
+				this.efGrid2.Rows.Remove(this.efGrid2.Rows.Count-1);//移除一行
 				efGrid2.AllowEditing=false;
 			}
 		}
@@ -734,7 +731,7 @@ namespace IQ
 				/// 调用新的服务查询 数据
 				EIInfo EI_OUTPUT = EITuxedo.CallService("iqfi08_inq", EI_INPUT);
 				/// 假如查询到的记录数是0,说明代码表中没有数据。给出提示
-				if (EI_OUTPUT.blk_info[1-1].Row==0 && EI_OUTPUT.sys_info.sqlcode == 0)
+				if (EI_OUTPUT.blk_info[0].Row==0 && EI_OUTPUT.sys_info.sqlcode == 0)
 				{
 					MessageBox.Show("代码表中还没有数据!","提示信息");
 				}
@@ -773,7 +770,7 @@ namespace IQ
 				/// 调用新的服务查询 数据
 				EIInfo EI_OUTPUT = EITuxedo.CallService("iqfi08_inq", EI_INPUT);
 				/// 假如查询到的记录数是0,说明代码表中没有数据。给出提示
-				if (EI_OUTPUT.blk_info[1-1].Row==0 && EI_OUTPUT.sys_info.sqlcode == 0)
+				if (EI_OUTPUT.blk_info[0].Row==0 && EI_OUTPUT.sys_info.sqlcode == 0)
 				{
 					MessageBox.Show("代码表中还没有数据!","提示信息");
 				}
@@ -962,7 +959,7 @@ namespace IQ
 
 			ef_args.buttonStatusHold=false;
 			EFGrid efgrid=this.efTabControl1.SelectedIndex == 0 ? this.efGrid1 : this.efGrid2;
-			(efgrid as Control).Enabled=true;
+			efgrid.Enabled=true;
 			efgrid.AllowEditing=false;
 		}
 
@@ -977,13 +974,13 @@ namespace IQ
 			if(this.efTabControl1.SelectedIndex == 0) //标签1
 			{
 				efGrid1.EFUserRows=0;
-				(this.efGrid1 as Control).Enabled=true;
+				this.efGrid1.Enabled=true;
 				this.efGrid1.AllowEditing=false;
 			}
 			if(this.efTabControl1.SelectedIndex == 1) //标签2
 			{
 				efGrid2.EFUserRows=0;
-				(this.efGrid2 as Control).Enabled=true;
+				this.efGrid2.Enabled=true;
 				this.efGrid2.AllowEditing=false;
 			}	
 		}

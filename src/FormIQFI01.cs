@@ -44,7 +44,7 @@ namespace IQ
 			string m;
 			string y = System.DateTime.Now.Year.ToString();
 			m = System.DateTime.Now.Month.ToString();
-			if(m.ToString().Length == 1)
+			if(m.Length == 1)
 				m = '0' + m;
 			string queryString = y + m;
 			return queryString;
@@ -295,7 +295,7 @@ namespace IQ
 		#region 代码维护
 		private void FormIQFI01_EF_DO_F8(object sender, EF.EF_Args e)
 		{
-			EFCallForm("IQFI02", new object[0]);
+			EFCallForm("IQFI02");
 		}
 		#endregion
 

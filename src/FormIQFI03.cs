@@ -30,13 +30,12 @@ namespace IQ
         }
         public string getTime()
         {
-            string cn;
+            string month;
             string y = System.DateTime.Now.Year.ToString();
-            cn = System.DateTime.Now.Month.ToString();
-            if (cn.ToString().Length ==1)
-                cn = "0" + cn;
-            string z = y + cn;
-            return z;
+            month = System.DateTime.Now.Month.ToString();
+            if (month.Length ==1)
+                month = "0" + month;
+            return y + month;
 
         }
         public void HashList()
@@ -92,13 +91,13 @@ namespace IQ
             // efLabelText1
             // 
             this.efLabelText1.BackColor = System.Drawing.Color.Transparent;
-            this.efLabelText1.EFArrange = default(EF.ArrangeMode);
+            this.efLabelText1.EFArrange = EF.ArrangeMode.Horizontal;
             this.efLabelText1.EFCname = "统计月份";
             this.efLabelText1.EFEname = null;
             this.efLabelText1.EFEnterText = "";
             this.efLabelText1.EFLeaveExpression = ".*";
             this.efLabelText1.EFLen = 32767;
-            this.efLabelText1.EFType = default(EF.ValueType);
+            this.efLabelText1.EFType = EF.ValueType.String;
             this.efLabelText1.EFUpperCase = false;
             this.efLabelText1.Location = new System.Drawing.Point(18, 37);
             this.efLabelText1.Name = "efLabelText1";
@@ -251,14 +250,14 @@ namespace IQ
         {
             this.efGrid1.Rows.Add();
             this.efGrid1[efGrid1.EFUserRows, "check_option"] = true;
-            string z;
-            z = System.DateTime.Now.Month.ToString();
-            if (z.Length == 1)
+            string month;
+            month = System.DateTime.Now.Month.ToString();
+            if (month.Length == 1)
             {
-                z = '0' + z;
+                month = '0' + month;
             }
-            string w= System.DateTime.Now.Year.ToString() + z;
-            this.efGrid1[efGrid1.EFUserRows, "stat_mon"]=w;
+            string statMon= System.DateTime.Now.Year.ToString() + month;
+            this.efGrid1[efGrid1.EFUserRows, "stat_mon"]=statMon;
             this.efGrid1.AllowEditing = true;
         }
 
@@ -408,11 +407,11 @@ namespace IQ
                     {
                         object[] strColNameList = new object[]{"project_name", "item_code"
                         };
-                        int ColNum = ei_output.GetDropDownChoice(EF.EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 15, strColNameList);
-                        if (ColNum != -1)
+                        int ChoiceRow = ei_output.GetDropDownChoice(EF.EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 15, strColNameList);
+                        if (ChoiceRow != -1)
                         {
-                            this.efGrid1[e.Row, "project_name"] = ei_output.GetColVal(ColNum, "project_name");
-                            this.efGrid1[e.Row, "item_code"] = ei_output.GetColVal(ColNum, "item_code");
+                            this.efGrid1[e.Row, "project_name"] = ei_output.GetColVal(ChoiceRow, "project_name");
+                            this.efGrid1[e.Row, "item_code"] = ei_output.GetColVal(ChoiceRow, "item_code");
                         }
                     }
                 }
