@@ -105,8 +105,8 @@ namespace IQ
 			this.efGrid1.EFAllowMenuNew = true;
 			this.efGrid1.EFAllowMenuSaveAs = true;
 			this.efGrid1.EFChoiceCount = 0;
-			this.efGrid1.EFCols = ((short)(7));
-			this.efGrid1.EFRows = ((short)(2));
+			this.efGrid1.EFCols = 7;
+			this.efGrid1.EFRows = 2;
 			this.efGrid1.EFUserCols = 6;
 			this.efGrid1.EFUserRows = 1;
 			this.efGrid1.Location = new System.Drawing.Point(0, 25);
