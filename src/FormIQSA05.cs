@@ -633,7 +633,7 @@ namespace IQ
             this.efLabelText2.EFEname = "";
             this.efLabelText2.EFEnterText = "";
             this.efLabelText2.EFLeaveExpression = ".*";
-            this.efLabelText2.EFLen = System.Int16.MaxValue;
+            this.efLabelText2.EFLen = 32767;
             this.efLabelText2.EFType = EF.ValueType.String;
             this.efLabelText2.EFUpperCase = false;
             this.efLabelText2.Location = new System.Drawing.Point(193, 37);
@@ -673,7 +673,7 @@ namespace IQ
             this.efLabelText1.EFEname = null;
             this.efLabelText1.EFEnterText = "";
             this.efLabelText1.EFLeaveExpression = ".*";
-            this.efLabelText1.EFLen = System.Int16.MaxValue;
+            this.efLabelText1.EFLen = 32767;
             this.efLabelText1.EFType = EF.ValueType.String;
             this.efLabelText1.EFUpperCase = false;
             this.efLabelText1.Location = new System.Drawing.Point(18, 37);
