@@ -150,8 +150,7 @@ namespace IQ
 			month=System.DateTime.Now.Month.ToString();
                            if(month.ToString().Length==1)
 			month='0'+month;
-			string time=year+month;
-			return time;
+			return year+month;
 		}
 
 

@@ -78,8 +78,7 @@ namespace IQ
             string newTime =System.DateTime.Now.Month.ToString();
             if (newTime.Length==1)
                 newTime='0'+newTime;
-            string time=System.DateTime.Now.Year.ToString()+newTime;
-            return time;
+            return System.DateTime.Now.Year.ToString()+newTime;
         }
  #endregion 
  
