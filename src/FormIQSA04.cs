@@ -148,7 +148,7 @@ namespace IQ
 			string year;
 			year=System.DateTime.Now.Year.ToString();
 			month=System.DateTime.Now.Month.ToString();
-                           if(month.ToString().Length==1)
+                           if(month.Length==1)
 			month='0'+month;
 			return year+month;
 		}
