@@ -75,10 +75,10 @@ namespace IQ
         //获取当前月份方法
         string getTime()
         {
-            string newTime =System.DateTime.Now.Month.ToString();
-            if (newTime.Length==1)
-                newTime='0'+newTime;
-            return System.DateTime.Now.Year.ToString()+newTime;
+            string month =System.DateTime.Now.Month.ToString();
+            if (month.Length==1)
+                month='0'+month;
+            return System.DateTime.Now.Year.ToString()+month;
         }
  #endregion 
  
