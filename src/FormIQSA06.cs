@@ -155,14 +155,14 @@ namespace IQ
             EIInfo info = new EIInfo();
             info.SetColName(1, 6, "stat_mon");
             info.SetColVal(1, 1, "stat_mon", queryString);
-            EIInfo eo = EITuxedo.CallService("iqsa06_inq", info);
-            if (eo.sys_info.sqlcode != 0)
+            EIInfo outInfo = EITuxedo.CallService("iqsa06_inq", info);
+            if (outInfo.sys_info.sqlcode != 0)
             {
-                EFMsgInfo = eo.sys_info.msg;
+                EFMsgInfo = outInfo.sys_info.msg;
                 efGrid1.Rows.Count = 1;
                 return;
             }
-            if (eo.blk_info[0].Row == 0)
+            if (outInfo.blk_info[0].Row == 0)
             {
                 EFMsgInfo = "查询成功,没有查询到记录！";
                 efGrid1.Rows.Count = 1;
@@ -170,7 +170,7 @@ namespace IQ
             }
             else
             {
-                eo.GetBlockVal(efGrid1);
+                outInfo.GetBlockVal(efGrid1);
                 return;
             }
         }
@@ -226,13 +226,13 @@ namespace IQ
                 
             else
             {
-                EIInfo eo = EITuxedo.CallService("iqsa06_ins", info);
-                if (eo.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqsa06_ins", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     query(efGrid1.GetDataDisplay(efGrid1.Row, 2));
                     EFMsgInfo = "新增成功！";
                 }
-                else if (eo.sys_info.sqlcode == -1)
+                else if (outInfo.sys_info.sqlcode == -1)
                 {
                     EFMsgInfo = "新增失败！违反唯一性原则！";
                     ef_args.buttonStatusHold= true; 
@@ -274,8 +274,8 @@ namespace IQ
                     return;
                 }
                 info.SetBlockVal(efGrid1);
-                EIInfo eo = EITuxedo.CallService("iqsa06_upd", info);
-                if (eo.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqsa06_upd", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     EFMsgInfo = "修改成功！";
                     query(efGrid1.GetDataDisplay(efGrid1.Row, 2));
@@ -283,7 +283,7 @@ namespace IQ
                 else
                 {
                     EFMsgInfo = "修改失败！";
-                    EFMsgInfo = eo.sys_info.msg;
+                    EFMsgInfo = outInfo.sys_info.msg;
                     ef_args.buttonStatusHold = true;
                     return;
                 }
@@ -317,8 +317,8 @@ namespace IQ
                 EIInfo info = new EIInfo();
                 info.SetBlockVal(efGrid1);
                
-                EIInfo eo = EITuxedo.CallService("iqsa06_del", info);
-                if (eo.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqsa06_del", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     EFMsgInfo = "删除成功！";
                     query(efGrid1.GetDataDisplay(efGrid1.Row, 2));
@@ -326,7 +326,7 @@ namespace IQ
                 else
                 {
                     EFMsgInfo = "删除失败！";
-                    EFMsgInfo = eo.sys_info.msg;
+                    EFMsgInfo = outInfo.sys_info.msg;
                 }
                 efGrid1.AllowEditing = false;
             }
