@@ -196,8 +196,8 @@ namespace IQ
             string month=DateTime.Now.Month.ToString();
             if (month.Length==1)
                 month='0'+month;
-            string dd=DateTime.Now.Year.ToString()+month;
-            efGrid1[efGrid1.EFUserRows, "stat_mon"] =dd;          
+            string statMon=DateTime.Now.Year.ToString()+month;
+            efGrid1[efGrid1.EFUserRows, "stat_mon"] =statMon;          
         }
 
         private void FormIQSA06_EF_CANCEL_DO_F3(object sender, EF_Args e)
