@@ -347,10 +347,10 @@ namespace IQ
                     return;
                 }
 
-                int colPos = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 15, new object[] { "order_no" });
-                if (colPos != -1)
+                int subRow = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 15, new object[] { "order_no" });
+                if (subRow != -1)
                 {
-                    efGrid1[e.Row, "order_no"] = eo_out.GetColVal(colPos, "order_no");
+                    efGrid1[e.Row, "order_no"] = eo_out.GetColVal(subRow, "order_no");
                 }
             }
             if (efGrid1.Cols[e.Col].Name == "heat_no")
@@ -371,10 +371,10 @@ namespace IQ
                     return;
                 }
 
-                int colPos = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 30, new object[] { "heat_no" });
-                if (colPos != -1)
+                int subRow = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 30, new object[] { "heat_no" });
+                if (subRow != -1)
                 {
-                    efGrid1[e.Row, "heat_no"] = eo_out.GetColVal(colPos, "heat_no");
+                    efGrid1[e.Row, "heat_no"] = eo_out.GetColVal(subRow, "heat_no");
                 }
             }
         }
