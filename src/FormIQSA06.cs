@@ -347,7 +347,7 @@ namespace IQ
                     return;
                 }
 
-                int subRow = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 15, new object[] { "order_no" });
+                int subRow = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 15, "order_no");
                 if (subRow != -1)
                 {
                     efGrid1[e.Row, "order_no"] = eo_out.GetColVal(subRow, "order_no");
@@ -371,7 +371,7 @@ namespace IQ
                     return;
                 }
 
-                int subRow = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 30, new object[] { "heat_no" });
+                int subRow = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 30, "heat_no");
                 if (subRow != -1)
                 {
                     efGrid1[e.Row, "heat_no"] = eo_out.GetColVal(subRow, "heat_no");
