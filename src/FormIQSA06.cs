@@ -214,7 +214,7 @@ namespace IQ
             if (efGrid1.GetDataDisplay(efGrid1.EFUserRows, "order_no").Trim().Length == 0)
             {
                 EFMsgInfo = "合同号不能为空";
-                ef_args.buttonStatusHold= true; ;
+                ef_args.buttonStatusHold= true;
             }
             else
                    
