@@ -199,11 +199,11 @@ namespace IQ
 			this.efGrid1.AllowEditing = true;
 
 			//设置选择列可编辑,其他列不可编辑			
-			for (int v = 0; v < efGrid1.Cols.Count; v++)
-				if (efGrid1.Cols[v].Caption == "选择")
-					efGrid1.Cols[v].AllowEditing = true;
+			for (int i = 0; i < efGrid1.Cols.Count; i++)
+				if (efGrid1.Cols[i].Caption == "选择")
+					efGrid1.Cols[i].AllowEditing = true;
 				else
-					efGrid1.Cols[v].AllowEditing = false;
+					efGrid1.Cols[i].AllowEditing = false;
 			
 		}
 
@@ -213,8 +213,8 @@ namespace IQ
 			//返回值typeValue : void
 
 			//取消选择列不可编辑,其他列可编辑
-			for (int v = 0; v < efGrid1.Cols.Count; v++)
-				efGrid1.Cols[v].AllowEditing = true;
+			for (int i = 0; i < efGrid1.Cols.Count; i++)
+				efGrid1.Cols[i].AllowEditing = true;
 				
 			EFMsgInfo = " 你取消了删除！";
 			
@@ -255,8 +255,8 @@ namespace IQ
 			}
 			
 			//取消选择列不可编辑，其他列可编辑
-			for (int v = 0; v < efGrid1.Cols.Count; v++)
-				efGrid1.Cols[v].AllowEditing = true;					
+			for (int i = 0; i < efGrid1.Cols.Count; i++)
+				efGrid1.Cols[i].AllowEditing = true;					
 		}
 
 		#endregion
