@@ -75,11 +75,10 @@ namespace IQ
         //获取当前月份方法
         string getTime()
         {
-            string newTime =System.DateTime.Now.Month.ToString();
-            if (newTime.Length==1)
-                newTime='0'+newTime;
-            string time=System.DateTime.Now.Year.ToString()+newTime;
-            return time;
+            string month =System.DateTime.Now.Month.ToString();
+            if (month.Length==1)
+                month='0'+month;
+            return System.DateTime.Now.Year.ToString()+month;
         }
  #endregion 
  
@@ -633,7 +632,7 @@ namespace IQ
             this.efLabelText2.EFEname = "";
             this.efLabelText2.EFEnterText = "";
             this.efLabelText2.EFLeaveExpression = ".*";
-            this.efLabelText2.EFLen = System.Int16.MaxValue;
+            this.efLabelText2.EFLen = 32767;
             this.efLabelText2.EFType = EF.ValueType.String;
             this.efLabelText2.EFUpperCase = false;
             this.efLabelText2.Location = new System.Drawing.Point(193, 37);
@@ -673,7 +672,7 @@ namespace IQ
             this.efLabelText1.EFEname = null;
             this.efLabelText1.EFEnterText = "";
             this.efLabelText1.EFLeaveExpression = ".*";
-            this.efLabelText1.EFLen = System.Int16.MaxValue;
+            this.efLabelText1.EFLen = 32767;
             this.efLabelText1.EFType = EF.ValueType.String;
             this.efLabelText1.EFUpperCase = false;
             this.efLabelText1.Location = new System.Drawing.Point(18, 37);

@@ -155,14 +155,14 @@ namespace IQ
             EIInfo info = new EIInfo();
             info.SetColName(1, 6, "stat_mon");
             info.SetColVal(1, 1, "stat_mon", queryString);
-            EIInfo eo = EITuxedo.CallService("iqsa06_inq", info);
-            if (eo.sys_info.sqlcode != 0)
+            EIInfo outInfo = EITuxedo.CallService("iqsa06_inq", info);
+            if (outInfo.sys_info.sqlcode != 0)
             {
-                EFMsgInfo = eo.sys_info.msg;
+                EFMsgInfo = outInfo.sys_info.msg;
                 efGrid1.Rows.Count = 1;
                 return;
             }
-            if (eo.blk_info[0].Row == 0)
+            if (outInfo.blk_info[0].Row == 0)
             {
                 EFMsgInfo = "查询成功,没有查询到记录！";
                 efGrid1.Rows.Count = 1;
@@ -170,7 +170,7 @@ namespace IQ
             }
             else
             {
-                eo.GetBlockVal(efGrid1);
+                outInfo.GetBlockVal(efGrid1);
                 return;
             }
         }
@@ -196,8 +196,8 @@ namespace IQ
             string month=DateTime.Now.Month.ToString();
             if (month.Length==1)
                 month='0'+month;
-            string dd=DateTime.Now.Year.ToString()+month;
-            efGrid1[efGrid1.EFUserRows, "stat_mon"] =dd;          
+            string statMon=DateTime.Now.Year.ToString()+month;
+            efGrid1[efGrid1.EFUserRows, "stat_mon"] =statMon;          
         }
 
         private void FormIQSA06_EF_CANCEL_DO_F3(object sender, EF_Args e)
@@ -214,7 +214,7 @@ namespace IQ
             if (efGrid1.GetDataDisplay(efGrid1.EFUserRows, "order_no").Trim().Length == 0)
             {
                 EFMsgInfo = "合同号不能为空";
-                ef_args.buttonStatusHold= true; ;
+                ef_args.buttonStatusHold= true;
             }
             else
                    
@@ -226,13 +226,13 @@ namespace IQ
                 
             else
             {
-                EIInfo eo = EITuxedo.CallService("iqsa06_ins", info);
-                if (eo.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqsa06_ins", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     query(efGrid1.GetDataDisplay(efGrid1.Row, 2));
                     EFMsgInfo = "新增成功！";
                 }
-                else if (eo.sys_info.sqlcode == -1)
+                else if (outInfo.sys_info.sqlcode == -1)
                 {
                     EFMsgInfo = "新增失败！违反唯一性原则！";
                     ef_args.buttonStatusHold= true; 
@@ -274,8 +274,8 @@ namespace IQ
                     return;
                 }
                 info.SetBlockVal(efGrid1);
-                EIInfo eo = EITuxedo.CallService("iqsa06_upd", info);
-                if (eo.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqsa06_upd", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     EFMsgInfo = "修改成功！";
                     query(efGrid1.GetDataDisplay(efGrid1.Row, 2));
@@ -283,7 +283,7 @@ namespace IQ
                 else
                 {
                     EFMsgInfo = "修改失败！";
-                    EFMsgInfo = eo.sys_info.msg;
+                    EFMsgInfo = outInfo.sys_info.msg;
                     ef_args.buttonStatusHold = true;
                     return;
                 }
@@ -317,8 +317,8 @@ namespace IQ
                 EIInfo info = new EIInfo();
                 info.SetBlockVal(efGrid1);
                
-                EIInfo eo = EITuxedo.CallService("iqsa06_del", info);
-                if (eo.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqsa06_del", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     EFMsgInfo = "删除成功！";
                     query(efGrid1.GetDataDisplay(efGrid1.Row, 2));
@@ -326,7 +326,7 @@ namespace IQ
                 else
                 {
                     EFMsgInfo = "删除失败！";
-                    EFMsgInfo = eo.sys_info.msg;
+                    EFMsgInfo = outInfo.sys_info.msg;
                 }
                 efGrid1.AllowEditing = false;
             }
@@ -347,10 +347,10 @@ namespace IQ
                     return;
                 }
 
-                int colPos = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 15, new object[] { "order_no" });
-                if (colPos != -1)
+                int subRow = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 15, "order_no");
+                if (subRow != -1)
                 {
-                    efGrid1[e.Row, "order_no"] = eo_out.GetColVal(colPos, "order_no");
+                    efGrid1[e.Row, "order_no"] = eo_out.GetColVal(subRow, "order_no");
                 }
             }
             if (efGrid1.Cols[e.Col].Name == "heat_no")
@@ -371,10 +371,10 @@ namespace IQ
                     return;
                 }
 
-                int colPos = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 30, new object[] { "heat_no" });
-                if (colPos != -1)
+                int subRow = eo_out.GetDropDownChoice(EFFunction.EFGetRectangle(efGrid1, e.Row, e.Col), 30, "heat_no");
+                if (subRow != -1)
                 {
-                    efGrid1[e.Row, "heat_no"] = eo_out.GetColVal(colPos, "heat_no");
+                    efGrid1[e.Row, "heat_no"] = eo_out.GetColVal(subRow, "heat_no");
                 }
             }
         }
