@@ -161,7 +161,7 @@ namespace IQ
             string month;
             string year=System.DateTime.Now.Year.ToString();
             month = System.DateTime.Now.Month.ToString();
-            if (month.ToString().Length == 1) month = '0' + month;
+            if (month.Length == 1) month = '0' + month;
             string  stat_mon=year+ month;  
             return stat_mon;
         }
