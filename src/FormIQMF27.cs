@@ -162,8 +162,7 @@ namespace IQ
             string year=System.DateTime.Now.Year.ToString();
             month = System.DateTime.Now.Month.ToString();
             if (month.Length == 1) month = '0' + month;
-            string  stat_mon=year+ month;  
-            return stat_mon;
+            return year+ month;
         }
 
         public void query(string queryString)
