@@ -40,15 +40,15 @@ namespace IQ
 			EI.EIInfo ei_info =new EI.EIInfo();
 			ei_info.SetColName(1,"item_code");//输入变量
 			ei_info.SetColVal(1,1,efLabelText1.EFEnterText);
-			EI.EIInfo Rtn_Info2=EI.EITuxedo.CallService("iqmf28_inq",ei_info); 
-			if (Rtn_Info2.sys_info.sqlcode!=0)//交易服务报错
+			EI.EIInfo Rtn_Info=EI.EITuxedo.CallService("iqmf28_inq",ei_info); 
+			if (Rtn_Info.sys_info.sqlcode!=0)//交易服务报错
 			{
-				this.EFMsgInfo=Rtn_Info2.sys_info.msg;
+				this.EFMsgInfo=Rtn_Info.sys_info.msg;
 				efGrid1.Rows.Count = 1;
 			}
 			else
 			{
-				if (Rtn_Info2.blk_info[0].Row==0)//交易服务执行成功后查询结果集的行数为0
+				if (Rtn_Info.blk_info[0].Row==0)//交易服务执行成功后查询结果集的行数为0
 				{
 					this.EFMsgInfo ="查询成功,没有查询到记录！";
 					efGrid1.Rows.Count = 1;
@@ -56,7 +56,7 @@ namespace IQ
 				else
 				{	
 					//从查询结果集中返回到EFGrid中
-					Rtn_Info2.GetBlockVal(efGrid1);  	
+					Rtn_Info.GetBlockVal(efGrid1);  	
 				}
 			}  
 		}
@@ -88,7 +88,7 @@ namespace IQ
 			EI.EIInfo Input_Info=new  EI.EIInfo();	
 			Input_Info.SetBlockVal(efGrid1);
 				
-			EI.EIInfo  Rtn_Info2;//检查是否已存在该项目的代码
+			EI.EIInfo  Rtn_Info;//检查是否已存在该项目的代码
 			//由此可见，EFGrid UserData只能输入用户输入数据的控件，不能放日期等，显示出来的值不一定是用户所输入的值，所以用GetDataDisplay取显示的值
 			if (efGrid1.GetDataDisplay(efGrid1.EFUserRows,"item_code").Trim().Length==0)
 			{
@@ -97,15 +97,15 @@ namespace IQ
 			}
 			else
 			{
-				Rtn_Info2=EI.EITuxedo.CallService("iqmf28_ins",Input_Info);
-				if (Rtn_Info2.sys_info.sqlcode==0)//交易服务执行成功
+				Rtn_Info=EI.EITuxedo.CallService("iqmf28_ins",Input_Info);
+				if (Rtn_Info.sys_info.sqlcode==0)//交易服务执行成功
 				{
 					query();
 					this.EFMsgInfo = "新增成功！";
 				}
 				else
 				{   
-					if (Rtn_Info2.sys_info.sqlcode==-1)
+					if (Rtn_Info.sys_info.sqlcode==-1)
 					{
 						this.EFMsgInfo = "新增失败！违反唯一性原则！";
 						ef_args.buttonStatusHold=true;	//程序保持原样状态
@@ -145,8 +145,8 @@ namespace IQ
 				return;
 			}
 			Input_Info.SetBlockVal(efGrid1);
-			EI.EIInfo Rtn_Info2=EI.EITuxedo.CallService("iqmf28_upd",Input_Info); 				
-			if (Rtn_Info2.sys_info.sqlcode==0)//交易服务执行成功
+			EI.EIInfo Rtn_Info=EI.EITuxedo.CallService("iqmf28_upd",Input_Info); 				
+			if (Rtn_Info.sys_info.sqlcode==0)//交易服务执行成功
 			{				
 				this.EFMsgInfo ="修改成功！";
 				query();				
@@ -154,7 +154,7 @@ namespace IQ
 			else	
 			{
 				this.EFMsgInfo = "修改失败！";
-				this.EFMsgInfo =Rtn_Info2.sys_info.msg;
+				this.EFMsgInfo =Rtn_Info.sys_info.msg;
 				ef_args.buttonStatusHold = true;
 				return;
 			}
@@ -184,8 +184,8 @@ namespace IQ
 			}
 			EI.EIInfo Input_Info=new  EI.EIInfo();
 			Input_Info.SetBlockVal(efGrid1);					
-			EI.EIInfo Rtn_Info2=EI.EITuxedo.CallService("iqmf28_del",Input_Info); 				
-			if (Rtn_Info2.sys_info.sqlcode==0)//交易服务执行成功
+			EI.EIInfo Rtn_Info=EI.EITuxedo.CallService("iqmf28_del",Input_Info); 				
+			if (Rtn_Info.sys_info.sqlcode==0)//交易服务执行成功
 			{
 				this.EFMsgInfo ="删除成功！";
 				query();
@@ -193,7 +193,7 @@ namespace IQ
 			else
 			{   
 				this.EFMsgInfo ="删除失败！";
-				this.EFMsgInfo =Rtn_Info2.sys_info.msg;
+				this.EFMsgInfo =Rtn_Info.sys_info.msg;
 			}
 			efGrid1.AllowEditing =false;				
 		}
