@@ -213,11 +213,11 @@ namespace IQ
 				ef_args.buttonStatusHold=true;
 				return;
 			}
-			EIInfo col_list = new EIInfo();		
+			EIInfo del_args = new EIInfo();		
 
-			col_list.SetBlockVal(efGrid1);
+			del_args.SetBlockVal(efGrid1);
 
-			EIInfo funcRes = EITuxedo.CallService("iqqu01_del",col_list);
+			EIInfo funcRes = EITuxedo.CallService("iqqu01_del",del_args);
 
 			if (funcRes.sys_info.sqlcode == 0)
 			{
