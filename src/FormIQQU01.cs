@@ -30,7 +30,7 @@ namespace IQ
             string month;
             string year=DateTime.Now.Year.ToString();
             month = DateTime.Now.Month.ToString();
-            if (month.ToString().Length==1)
+            if (month.Length==1)
                 month = '0' + month;
             string queryString=year+month;
             return queryString;
