@@ -32,8 +32,7 @@ namespace IQ
             month = DateTime.Now.Month.ToString();
             if (month.Length==1)
                 month = '0' + month;
-            string queryString=year+month;
-            return queryString;
+            return year+month;
         }
         #region//InitializeComponentUserData
 
