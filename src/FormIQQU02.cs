@@ -280,8 +280,7 @@ namespace IQ
                     //F4-预修
 				case 3:
 					// 处理用户无权修改的字段
-					bool flag1 = Convert.ToInt32(efGrid1.Cols[e.Col].UserData) == 2;
-					if (!flag1)
+					if (Convert.ToInt32(efGrid1.Cols[e.Col].UserData) != 2)
 					{
 						e.Cancel = false;
 					}
@@ -294,9 +293,7 @@ namespace IQ
 
 					//F5-预删
 				case 4:
-					bool flag2;
-					flag2 = efGrid1.Cols[e.Col].Name=="check_option";
-					if (flag2)
+					if (efGrid1.Cols[e.Col].Name=="check_option")
 					{
 						e.Cancel = false;
 					}
