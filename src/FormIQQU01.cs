@@ -30,10 +30,9 @@ namespace IQ
             string month;
             string year=DateTime.Now.Year.ToString();
             month = DateTime.Now.Month.ToString();
-            if (month.ToString().Length==1)
+            if (month.Length==1)
                 month = '0' + month;
-            string queryString=year+month;
-            return queryString;
+            return year+month;
         }
         #region//InitializeComponentUserData
 
@@ -213,11 +212,11 @@ namespace IQ
 				ef_args.buttonStatusHold=true;
 				return;
 			}
-			EIInfo col_list = new EIInfo();		
+			EIInfo del_args = new EIInfo();		
 
-			col_list.SetBlockVal(efGrid1);
+			del_args.SetBlockVal(efGrid1);
 
-			EIInfo funcRes = EITuxedo.CallService("iqqu01_del",col_list);
+			EIInfo funcRes = EITuxedo.CallService("iqqu01_del",del_args);
 
 			if (funcRes.sys_info.sqlcode == 0)
 			{
