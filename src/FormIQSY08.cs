@@ -144,23 +144,23 @@ namespace IQ
 
 			info.SetColVal(1,1,queryString);
 
-			EIInfo yo = EITuxedo.CallService("iqsy08_inq",info);
+			EIInfo outInfo = EITuxedo.CallService("iqsy08_inq",info);
 		
-			if(yo.sys_info.sqlcode != 0)
+			if(outInfo.sys_info.sqlcode != 0)
 			{
-				EFMsgInfo = yo.sys_info.msg ;
+				EFMsgInfo = outInfo.sys_info.msg ;
 				this.efGrid1.Rows.Count = 1;
 			}
 			else
 			{
-				if(yo.blk_info[0].Row == 0)
+				if(outInfo.blk_info[0].Row == 0)
 				{
 					EFMsgInfo = "查询成功,没有查询到记录！";
 					this.efGrid1.Rows.Count = 1;
 				}
 				else
 				{   
-					yo.GetBlockVal(this.efGrid1);
+					outInfo.GetBlockVal(this.efGrid1);
 				}
 			}
 		}
@@ -227,16 +227,16 @@ namespace IQ
 			else
 			{
 
-				EIInfo yo = EITuxedo.CallService("iqsy08_ins",info);
+				EIInfo outInfo = EITuxedo.CallService("iqsy08_ins",info);
 			
-				if(yo.sys_info.sqlcode == 0)
+				if(outInfo.sys_info.sqlcode == 0)
 				{
 					query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
 					EFMsgInfo = "新增成功！";
 				}
 				else
 				{
-					if(yo.sys_info.sqlcode == -1)
+					if(outInfo.sys_info.sqlcode == -1)
 					{
 
 						EFMsgInfo = "新增失败！违反唯一性原则！" ;
@@ -285,9 +285,9 @@ namespace IQ
 
 			info.SetBlockVal(this.efGrid1);
 			 
-			EIInfo yo = EITuxedo.CallService("iqsy08_upd",info);
+			EIInfo outInfo = EITuxedo.CallService("iqsy08_upd",info);
 							
-			if(yo.sys_info.sqlcode == 0)
+			if(outInfo.sys_info.sqlcode == 0)
 			{
 				EFMsgInfo = "修改成功！";
 				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
@@ -295,7 +295,7 @@ namespace IQ
 			else
 			{
 				EFMsgInfo = "修改失败！" ;
-				EFMsgInfo = yo.sys_info.msg;
+				EFMsgInfo = outInfo.sys_info.msg;
 				ef_args.buttonStatusHold = true;
 				return ;
 			}
@@ -331,9 +331,9 @@ namespace IQ
 			}
 			EIInfo info = new EIInfo();
 			info.SetBlockVal(this.efGrid1);
-			EIInfo yo = EITuxedo.CallService("iqsy08_del",info);
+			EIInfo outInfo = EITuxedo.CallService("iqsy08_del",info);
 			
-			if(yo.sys_info.sqlcode == 0)
+			if(outInfo.sys_info.sqlcode == 0)
 			{
 				EFMsgInfo = "删除成功！";
 				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
@@ -341,7 +341,7 @@ namespace IQ
 			else
 			{
 				EFMsgInfo = "删除失败！";
-				EFMsgInfo = yo.sys_info.msg;
+				EFMsgInfo = outInfo.sys_info.msg;
 			}
 			for(int i=0;i<this.efGrid1.Cols.Count;i++)
 			{
