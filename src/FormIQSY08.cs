@@ -181,10 +181,10 @@ namespace IQ
 
 				this.efGrid1[this.efGrid1.EFUserRows, "check_option"] = true;
 				this.efGrid1.Enabled = true;
-				string number = System.DateTime.Now.Month.ToString();
-				if (number.Length == 1)
-					number=('0')+number ;
-				string systime = System.DateTime.Now.Year.ToString()+number;
+				string month = System.DateTime.Now.Month.ToString();
+				if (month.Length == 1)
+					month=('0')+month ;
+				string systime = System.DateTime.Now.Year.ToString()+month;
 				this.efGrid1[this.efGrid1.EFUserRows, "stat_mon"]  = systime;
 				this.efGrid1.Cols["stat_mon"].AllowEditing = true;
 				this.efGrid1.Cols["PROJECT_NAME"].AllowEditing = true;
