@@ -183,7 +183,7 @@ namespace IQ
 				this.efGrid1.Enabled = true;
 				string month = System.DateTime.Now.Month.ToString();
 				if (month.Length == 1)
-					month=('0')+month ;
+					month='0'+month ;
 				string systime = System.DateTime.Now.Year.ToString()+month;
 				this.efGrid1[this.efGrid1.EFUserRows, "stat_mon"]  = systime;
 				this.efGrid1.Cols["stat_mon"].AllowEditing = true;
