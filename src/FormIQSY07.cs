@@ -43,10 +43,10 @@ namespace IQ
 
 		public void query(string queryString)
 		{
-			EI.EIInfo rev_info=new EI.EIInfo();
-			rev_info.SetColName(1,"STAT_DATA");                   //自己表中字段
-			rev_info.SetColVal(1,1,queryString);
-			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_inq",rev_info);
+			EI.EIInfo inInfo=new EI.EIInfo();
+			inInfo.SetColName(1,"STAT_DATA");                   //自己表中字段
+			inInfo.SetColVal(1,1,queryString);
+			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_inq",inInfo);
 			if(infoRequest.sys_info.sqlcode!=0)
 			{
 				this.EFMsgInfo=infoRequest.sys_info.msg;
@@ -99,8 +99,8 @@ namespace IQ
 
 		private void FormIQSY07_EF_DO_F3(object sender, EF.EF_Args e)
 		{
-			EI.EIInfo RevInfo=new EI.EIInfo();
-			RevInfo.SetBlockVal(this.efGrid1);
+			EI.EIInfo inInfo=new EI.EIInfo();
+			inInfo.SetBlockVal(this.efGrid1);
 			
 			if (this.efGrid1.GetDataDisplay(this.efGrid1.EFUserRows,"SECU_ITEM").Trim().Length==0)
 			{
@@ -108,13 +108,13 @@ namespace IQ
 				ef_args.buttonStatusHold=true;
 				return;
 			}
-			if (RevInfo.GetColVal(1,"STAT_DATA").ToString().Length!=8)
+			if (inInfo.GetColVal(1,"STAT_DATA").ToString().Length!=8)
 			{
 				this.EFMsgInfo="统计日期应为8位！";
 				ef_args.buttonStatusHold=true;
 				return;
 			}
-			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_ins",RevInfo);
+			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_ins",inInfo);
 			if(infoRequest.sys_info.sqlcode == 0)//insert成功后系统给sql码赋值0
 			{
 				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
@@ -156,7 +156,7 @@ namespace IQ
 
 		private void FormIQSY07_EF_DO_F4(object sender, EF.EF_Args e)
 		{
-			EI.EIInfo RevInfo=new EI.EIInfo();
+			EI.EIInfo inInfo=new EI.EIInfo();
 			this.EFMsgInfo="";
 			if (this.efGrid1.EFChoiceCount==0)//检查选择记录数不为0
 			{
@@ -165,7 +165,7 @@ namespace IQ
 				return;
 			}
 
-			RevInfo.SetBlockVal(this.efGrid1);
+			inInfo.SetBlockVal(this.efGrid1);
 			for (int row=1;row<this.efGrid1.Rows.Count;row++)
 			{
 				if (this.efGrid1[row,"check_option"].Equals(true))
@@ -179,7 +179,7 @@ namespace IQ
 				}
 			}
 
-			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_upd",RevInfo);
+			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_upd",inInfo);
 			if(infoRequest.sys_info.sqlcode == 0)
 			{
 				this.EFMsgInfo="修改成功！";
@@ -225,9 +225,9 @@ namespace IQ
 			}
 			else
 			{
-				EI.EIInfo RevInfo=new EI.EIInfo();
-				RevInfo.SetBlockVal(this.efGrid1);
-				EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_del",RevInfo);			
+				EI.EIInfo inInfo=new EI.EIInfo();
+				inInfo.SetBlockVal(this.efGrid1);
+				EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_del",inInfo);			
 				if(infoRequest.sys_info.sqlcode == 0)
 				{
 					this.EFMsgInfo="删除成功！";
