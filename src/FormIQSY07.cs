@@ -46,20 +46,20 @@ namespace IQ
 			EI.EIInfo inInfo=new EI.EIInfo();
 			inInfo.SetColName(1,"STAT_DATA");                   //自己表中字段
 			inInfo.SetColVal(1,1,queryString);
-			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_inq",inInfo);
-			if(infoRequest.sys_info.sqlcode!=0)
+			EI.EIInfo outInfo=EI.EITuxedo.CallService("iqsy07_inq",inInfo);
+			if(outInfo.sys_info.sqlcode!=0)
 			{
-				this.EFMsgInfo=infoRequest.sys_info.msg;
+				this.EFMsgInfo=outInfo.sys_info.msg;
 				this.efGrid1.Rows.Count=1;
 				return ;
 			}
-			if(infoRequest.blk_info[0].Row==0)
+			if(outInfo.blk_info[0].Row==0)
 			{
 				this.EFMsgInfo="查询成功,没有查询到记录！";
 				this.efGrid1.Rows.Count=1;
 				return;
 			}
-			infoRequest.GetBlockVal(this.efGrid1);
+			outInfo.GetBlockVal(this.efGrid1);
 			this.efGrid1.AutoSizeCols();
 		}
 
@@ -114,13 +114,13 @@ namespace IQ
 				ef_args.buttonStatusHold=true;
 				return;
 			}
-			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_ins",inInfo);
-			if(infoRequest.sys_info.sqlcode == 0)//insert成功后系统给sql码赋值0
+			EI.EIInfo outInfo=EI.EITuxedo.CallService("iqsy07_ins",inInfo);
+			if(outInfo.sys_info.sqlcode == 0)//insert成功后系统给sql码赋值0
 			{
 				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
 				this.EFMsgInfo="新增成功！";
 			}
-			else if(infoRequest.sys_info.sqlcode==-1)//重复插入新纪录，数据库报错
+			else if(outInfo.sys_info.sqlcode==-1)//重复插入新纪录，数据库报错
 			{
 				this.EFMsgInfo="新增失败！违反唯一性原则！";
 				ef_args.buttonStatusHold=true;
@@ -179,8 +179,8 @@ namespace IQ
 				}
 			}
 
-			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_upd",inInfo);
-			if(infoRequest.sys_info.sqlcode == 0)
+			EI.EIInfo outInfo=EI.EITuxedo.CallService("iqsy07_upd",inInfo);
+			if(outInfo.sys_info.sqlcode == 0)
 			{
 				this.EFMsgInfo="修改成功！";
 				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
@@ -188,7 +188,7 @@ namespace IQ
 			else
 			{
 				this.EFMsgInfo="修改失败！";
-				this.EFMsgInfo=infoRequest.sys_info.msg;
+				this.EFMsgInfo=outInfo.sys_info.msg;
 				ef_args.buttonStatusHold = true;
 			}				
 		}
@@ -227,8 +227,8 @@ namespace IQ
 			{
 				EI.EIInfo inInfo=new EI.EIInfo();
 				inInfo.SetBlockVal(this.efGrid1);
-				EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_del",inInfo);			
-				if(infoRequest.sys_info.sqlcode == 0)
+				EI.EIInfo outInfo=EI.EITuxedo.CallService("iqsy07_del",inInfo);			
+				if(outInfo.sys_info.sqlcode == 0)
 				{
 					this.EFMsgInfo="删除成功！";
 					query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
@@ -236,7 +236,7 @@ namespace IQ
 				else
 				{
 					this.EFMsgInfo="删除失败！";
-					this.EFMsgInfo=infoRequest.sys_info.msg;
+					this.EFMsgInfo=outInfo.sys_info.msg;
 				}					
 				for(int i=0;i<this.efGrid1.Cols.Count;i++)
 				{
