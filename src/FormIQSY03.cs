@@ -20,7 +20,7 @@ namespace IQ
             string time;
             string year = DateTime.Now.Year.ToString();
             time = DateTime.Now.Month.ToString();
-            if (time.ToString().Length == 1)
+            if (time.Length == 1)
                 time = '0' + time;
             string dateTime = year + time;
             return dateTime;

@@ -35,7 +35,7 @@ namespace IQ
 		{
 			string year=System.DateTime.Now.Year.ToString();   //2003
 			string month= System.DateTime.Now.Month.ToString();
-			if (month.ToString().Length==1)
+			if (month.Length==1)
 				month='0'+ month;                         //09
 			string yearmonth=year+month;		          // 200309
 			return yearmonth;

@@ -38,7 +38,7 @@ namespace IQ
 			string month;
 			string year=System.DateTime.Now.Year.ToString();
 			month =System.DateTime.Now.Month.ToString();
-			if(month.ToString().Length==1) month='0'+month;
+			if(month.Length==1) month='0'+month;
 			
 			string result=year+month;
 			return result;
