@@ -114,8 +114,8 @@ namespace IQ
 			string dateString=System.DateTime.Now.Year.ToString()+month+day; 
 
 			efGrid1[efGrid1.EFUserRows,"stat_data"]=dateString;
-			((C1.Win.C1FlexGrid.RowCol)this.efGrid1.Cols["stat_data"]).AllowEditing = true;
-			((C1.Win.C1FlexGrid.RowCol)this.efGrid1.Cols["CONTRACT_CODE"]).AllowEditing = true;
+			this.efGrid1.Cols["stat_data"].AllowEditing = true;
+			this.efGrid1.Cols["CONTRACT_CODE"].AllowEditing = true;
 		}
 		//取消
 		private void FormIQSY09_EF_CANCEL_DO_F3(object sender, EF.EF_Args e)
@@ -176,9 +176,9 @@ namespace IQ
 			{
 				if(efGrid1.Cols[i].Name=="STAT_DATA" ||
 					efGrid1.Cols[i].Name=="CONTRACT_CODE" )
-					((C1.Win.C1FlexGrid.RowCol)this.efGrid1.Cols[i]).AllowEditing = false;
+					this.efGrid1.Cols[i].AllowEditing = false;
 				else
-					((C1.Win.C1FlexGrid.RowCol)this.efGrid1.Cols[i]).AllowEditing = true;
+					this.efGrid1.Cols[i].AllowEditing = true;
 
 			}
 		}
@@ -246,9 +246,9 @@ namespace IQ
 			for(int i=0;i<this.efGrid1.Cols.Count;i++)
 			{
 				if(efGrid1.Cols[i].Caption=="选择")
-					((C1.Win.C1FlexGrid.RowCol)this.efGrid1.Cols[i]).AllowEditing = true;
+					this.efGrid1.Cols[i].AllowEditing = true;
 				else
-					((C1.Win.C1FlexGrid.RowCol)this.efGrid1.Cols[i]).AllowEditing = false;
+					this.efGrid1.Cols[i].AllowEditing = false;
 
 			}
 
@@ -262,7 +262,7 @@ namespace IQ
 		{
 			for(int i=0;i<efGrid1.Cols.Count;i++)
 			{
-				((C1.Win.C1FlexGrid.RowCol)this.efGrid1.Cols[i]).AllowEditing = true;
+				this.efGrid1.Cols[i].AllowEditing = true;
 			}
 			query(efGrid1.GetDataDisplay(efGrid1.Row,2));
 			this.EFMsgInfo = " 你取消了删除！";
@@ -300,7 +300,7 @@ namespace IQ
 
 			for(int i=0;i<efGrid1.Cols.Count;i++)
 			{
-				((C1.Win.C1FlexGrid.RowCol)this.efGrid1.Cols[i]).AllowEditing = true;
+				this.efGrid1.Cols[i].AllowEditing = true;
 			}
 		}
 		#endregion 
