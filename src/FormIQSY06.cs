@@ -99,15 +99,15 @@ namespace IQ
 				this.ef_args.buttonStatusHold=true;
 				return;
 			}
-			EI.EIInfo inInfo=EI.EITuxedo.CallService("iqsy06_ins",info);
+			EI.EIInfo outInfo=EI.EITuxedo.CallService("iqsy06_ins",info);
 
-			if(inInfo.sys_info.sqlcode==0)
+			if(outInfo.sys_info.sqlcode==0)
 			{
 				this.query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
 				this.EFMsgInfo="新增成功！";
 			}
 			else
-				if(inInfo.sys_info.sqlcode==-1)
+				if(outInfo.sys_info.sqlcode==-1)
 			{
 				this.EFMsgInfo="新增失败！违反唯一性原则！";
 				this.ef_args.buttonStatusHold=true;
@@ -279,7 +279,7 @@ namespace IQ
 		{
 			EI.EIInfo info=new EI.EIInfo();
 			info.SetBlockVal(this.efGrid1);
-			EI.EIInfo inInfo;
+			EI.EIInfo outInfo;
 			int i=this.efGrid1.EFUserRows-info.blk_info[0].Row+1;
 			while(i<=this.efGrid1.EFUserRows)
 			{
@@ -297,15 +297,15 @@ namespace IQ
 				}
 				i++;
 			}
-			inInfo=EI.EITuxedo.CallService("iqsy06_ins",info);
+			outInfo=EI.EITuxedo.CallService("iqsy06_ins",info);
 
-			if(inInfo.sys_info.sqlcode==0)
+			if(outInfo.sys_info.sqlcode==0)
 			{
 				this.query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
 				this.EFMsgInfo="新增成功！";
 			}
 			else
-				if(inInfo.sys_info.sqlcode==-1)
+				if(outInfo.sys_info.sqlcode==-1)
 			{
 				this.EFMsgInfo="新增失败！违反唯一性原则！";
 				this.ef_args.buttonStatusHold=true;
