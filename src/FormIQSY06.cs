@@ -24,9 +24,9 @@ namespace IQ
 		}
 		public string getTime()
 		{
-			string cmp=DateTime.Now.Month.ToString();
-			if(cmp.Length==1)cmp='0'+cmp;
-			string tempTime=System.DateTime.Now.Year.ToString()+cmp; 
+			string month=DateTime.Now.Month.ToString();
+			if(month.Length==1)month='0'+month;
+			string tempTime=System.DateTime.Now.Year.ToString()+month; 
 			return tempTime;	
 		}
 
@@ -69,9 +69,9 @@ namespace IQ
 			this.efGrid1.Rows.Add();
 			this.efGrid1[this.efGrid1.EFUserRows,"check_option"]=true;
 			this.efGrid1.Enabled=true;
-			string cmp=DateTime.Now.Month.ToString();
-			if(cmp.Length==1)cmp='0'+cmp;
-			string tempTime=System.DateTime.Now.Year.ToString()+cmp; 
+			string month=DateTime.Now.Month.ToString();
+			if(month.Length==1)month='0'+month;
+			string tempTime=System.DateTime.Now.Year.ToString()+month; 
 			this.efGrid1[this.efGrid1.EFUserRows,"stat_mon"]=tempTime;
 			this.efGrid1.Cols["stat_mon"].AllowEditing=true;
 			this.efGrid1.Cols["dept_l1_name"].AllowEditing=true;
