@@ -367,13 +367,13 @@ namespace IQ
 			// efLabelText1
 			// 
 			this.efLabelText1.BackColor = System.Drawing.Color.Transparent;
-			this.efLabelText1.EFArrange = ((EF.ArrangeMode)(0));
+			this.efLabelText1.EFArrange = EF.ArrangeMode.Horizontal;
 			this.efLabelText1.EFCname = "统计月份";
 			this.efLabelText1.EFEname = null;
 			this.efLabelText1.EFEnterText = "";
 			this.efLabelText1.EFLeaveExpression = ".*";
 			this.efLabelText1.EFLen = 32767;
-			this.efLabelText1.EFType = ((EF.ValueType)(0));
+			this.efLabelText1.EFType = EF.ValueType.String;
 			this.efLabelText1.EFUpperCase = false;
 			this.efLabelText1.Location = new System.Drawing.Point(18, 37);
 			this.efLabelText1.Name = "efLabelText1";
