@@ -27,8 +27,7 @@ namespace IQ
             string time=DateTime.Now.Month.ToString();
             if(time.Length==1)
                     time='0'+time;
-            string t=DateTime.Now.Year.ToString()+time;
-            return t;
+            return DateTime.Now.Year.ToString()+time;
         }
         public void query(string queryString)
         {
