@@ -26,8 +26,7 @@ namespace IQ
 		{
 			string month=DateTime.Now.Month.ToString();
 			if(month.Length==1)month='0'+month;
-			string tempTime=System.DateTime.Now.Year.ToString()+month; 
-			return tempTime;	
+			return System.DateTime.Now.Year.ToString()+month;	
 		}
 
 		public void query(string queryString)
