@@ -28,29 +28,29 @@ namespace IQ
         {
             if ((this.result.Cols[e.Col].Name == "dept_l2_name") || (this.result.Cols[e.Col].Name == "dept_l2_code"))
             {
-                EIInfo info2 = new EIInfo();
-                info2.SetColName(1, "dept_l2_name");
-                info2.SetColVal(1, 1, " ");
-                EIInfo info = EITuxedo.CallService("iqfi08_inq", info2);
-                if (info.blk_info[0].Row == 0 && info.sys_info.sqlcode == 0)
+                EIInfo info = new EIInfo();
+                info.SetColName(1, "dept_l2_name");
+                info.SetColVal(1, 1, " ");
+                EIInfo iBufInfo = EITuxedo.CallService("iqfi08_inq", info);
+                if (iBufInfo.blk_info[0].Row == 0 && iBufInfo.sys_info.sqlcode == 0)
                 {
                     MessageBox.Show("部门代码表中还没有数据", "提示信息");
                 }
-                else if (info.sys_info.sqlcode != 0)
+                else if (iBufInfo.sys_info.sqlcode != 0)
                 {
-                    MessageBox.Show(info.sys_info.msg.ToString(), "查询出错!");
+                    MessageBox.Show(iBufInfo.sys_info.msg.ToString(), "查询出错!");
                 }
                 else
                 {
-                    EIInfo info3 = info;
+                    EIInfo info3 = iBufInfo;
                     Rectangle rect = EFFunction.EFGetRectangle(this.result, e.Row, e.Col);
                     int width = 15;
                     object[] args = new object[] { "dept_l2_name", "dept_l2_code" };
                     int num2 = info3.GetDropDownChoice(rect, width, args);
                     if (num2 != -1)
                     {
-                        this.result[e.Row, "dept_l2_name"] = info.GetColVal(num2, "dept_l2_name");
-                        this.result[e.Row, "dept_l2_code"] = info.GetColVal(num2, "dept_l2_code");
+                        this.result[e.Row, "dept_l2_name"] = iBufInfo.GetColVal(num2, "dept_l2_name");
+                        this.result[e.Row, "dept_l2_code"] = iBufInfo.GetColVal(num2, "dept_l2_code");
                     }
                 }
             }
