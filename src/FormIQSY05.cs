@@ -42,11 +42,10 @@ namespace IQ
                 }
                 else
                 {
-                    EIInfo info3 = iBufInfo;
                     Rectangle rect = EFFunction.EFGetRectangle(this.result, e.Row, e.Col);
                     int width = 15;
                     object[] args = new object[] { "dept_l2_name", "dept_l2_code" };
-                    int num2 = info3.GetDropDownChoice(rect, width, args);
+                    int num2 = iBufInfo.GetDropDownChoice(rect, width, args);
                     if (num2 != -1)
                     {
                         this.result[e.Row, "dept_l2_name"] = iBufInfo.GetColVal(num2, "dept_l2_name");
