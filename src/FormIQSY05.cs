@@ -45,11 +45,11 @@ namespace IQ
                     Rectangle rect = EFFunction.EFGetRectangle(this.result, e.Row, e.Col);
                     int width = 15;
                     object[] args = new object[] { "dept_l2_name", "dept_l2_code" };
-                    int num2 = iBufInfo.GetDropDownChoice(rect, width, args);
-                    if (num2 != -1)
+                    int index = iBufInfo.GetDropDownChoice(rect, width, args);
+                    if (index != -1)
                     {
-                        this.result[e.Row, "dept_l2_name"] = iBufInfo.GetColVal(num2, "dept_l2_name");
-                        this.result[e.Row, "dept_l2_code"] = iBufInfo.GetColVal(num2, "dept_l2_code");
+                        this.result[e.Row, "dept_l2_name"] = iBufInfo.GetColVal(index, "dept_l2_name");
+                        this.result[e.Row, "dept_l2_code"] = iBufInfo.GetColVal(index, "dept_l2_code");
                     }
                 }
             }
