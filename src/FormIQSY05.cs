@@ -204,7 +204,7 @@ namespace IQ
 
         private void FormIQSY05_EF_DO_F8(object sender, EF_Args e)
         {
-            base.EFCallForm("IQFI08", new object[0]);
+            base.EFCallForm("IQFI08");
         }
 
         private void FormIQSY05_EF_DO_F9(object sender, EF_Args e)
