@@ -33,20 +33,20 @@ namespace IQ
             info.SetColName(1, "stat_data");
             info.SetColVal(1, 1, queryString);
            
-            EIInfo info2 = EITuxedo.CallService("iqsy03_inq", info);
-            if (info2.sys_info.sqlcode != 0)
+            EIInfo outInfo = EITuxedo.CallService("iqsy03_inq", info);
+            if (outInfo.sys_info.sqlcode != 0)
             {
-                EFMsgInfo = info2.sys_info.msg;
+                EFMsgInfo = outInfo.sys_info.msg;
                 efGrid1.Rows.Count = 1;
             }
-            else if (info2.blk_info[0].Row == 0)
+            else if (outInfo.blk_info[0].Row == 0)
             {
                 EFMsgInfo = "查询成功,没有查询到记录！";
                 efGrid1.Rows.Count = 1;
             }
             else
             {
-                info2.GetBlockVal(efGrid1);
+                outInfo.GetBlockVal(efGrid1);
                 efGrid1.AutoSizeCols();
             }
         }
@@ -108,13 +108,13 @@ namespace IQ
             else
             {
                 //远程调用服务器上的相关模块(方法)：
-                EIInfo info2 = EITuxedo.CallService("iqsy03_ins", info);
-                if (info2.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqsy03_ins", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     query(efGrid1.GetDataDisplay(efGrid1.Row, 2));
                     EFMsgInfo = "新增成功！";
                 }
-                else if (info2.sys_info.sqlcode == -1)
+                else if (outInfo.sys_info.sqlcode == -1)
                 {
                     EFMsgInfo = "新增失败！违反唯一性原则！";
                     ef_args.buttonStatusHold = true;
