@@ -73,10 +73,10 @@ namespace IQ
             efGrid1[efGrid1.EFUserRows, "check_option"] = true;
             efGrid1.Enabled = true;
             string time;
-            string date = DateTime.Now.Month.ToString(), day = DateTime.Now.Day.ToString();
-            if (date.Length == 1) date = '0' + date;
+            string month = DateTime.Now.Month.ToString(), day = DateTime.Now.Day.ToString();
+            if (month.Length == 1) month = '0' + month;
             if (day.Length == 1) day = '0' + day;
-            time = DateTime.Now.Year.ToString() + date + day;
+            time = DateTime.Now.Year.ToString() + month + day;
             efGrid1[efGrid1.EFUserRows, "stat_data"] = time;
             efGrid1.Cols["stat_data"].AllowEditing = true;
             efGrid1.Cols["inspect_date"].AllowEditing = true;
