@@ -34,25 +34,25 @@ namespace IQ
 
 		public void query(string queryString)
 		{
-			EIInfo epack=new EIInfo();
-			epack.SetColName(1,"stat_mon");
-			epack.SetColVal(1,1,queryString);
-			EIInfo outepack=EITuxedo.CallService("iqsy04_inq",epack);
-			if(outepack.sys_info.sqlcode!=0)
+			EIInfo inInfo=new EIInfo();
+			inInfo.SetColName(1,"stat_mon");
+			inInfo.SetColVal(1,1,queryString);
+			EIInfo outInfo=EITuxedo.CallService("iqsy04_inq",inInfo);
+			if(outInfo.sys_info.sqlcode!=0)
 			{
-				this.EFMsgInfo = outepack.sys_info.msg;
+				this.EFMsgInfo = outInfo.sys_info.msg;
 				efGrid1.Rows.Count=1;
 			}
 			else
 			{
-				if(outepack.blk_info[0].Row==0)
+				if(outInfo.blk_info[0].Row==0)
 				{
 					this.EFMsgInfo="查询成功,没有查询到记录！";
 					efGrid1.Rows.Count=1;
 				}
 				else
 				{
-					outepack.GetBlockVal(efGrid1);
+					outInfo.GetBlockVal(efGrid1);
 					efGrid1.AutoSizeCols();
 				}
 			}
@@ -98,8 +98,8 @@ namespace IQ
 		private void FormIQSY04_EF_DO_F3(object sender, EF.EF_Args e)
 		{
 			// 插入记录
-			EIInfo epack=new EIInfo();
-			epack.SetBlockVal(efGrid1);
+			EIInfo inInfo=new EIInfo();
+			inInfo.SetBlockVal(efGrid1);
 
 			if(efGrid1.GetDataDisplay(efGrid1.EFUserRows,"seq_id").Trim().Length==0)
 			{
@@ -109,7 +109,7 @@ namespace IQ
 			}
 
 			//客户端时简单检测统计月是否为六位，年月信息存放时要求六位，如2006年正确的应为200601
-			if(epack.GetColVal(1,"stat_mon").ToString().Length!=6)
+			if(inInfo.GetColVal(1,"stat_mon").ToString().Length!=6)
 			{
 				this.EFMsgInfo="统计月份应为六位！";
 				ef_args.buttonStatusHold=true;
@@ -117,8 +117,8 @@ namespace IQ
 			}
 
 			// 调用通讯接口	
-			EIInfo outepack=EITuxedo.CallService("iqsy04_ins",epack);
-			if(outepack.sys_info.sqlcode==0)
+			EIInfo outInfo=EITuxedo.CallService("iqsy04_ins",inInfo);
+			if(outInfo.sys_info.sqlcode==0)
 			{
 				//重新查询
 				query(efGrid1.GetDataDisplay(efGrid1.Row,2));
@@ -127,7 +127,7 @@ namespace IQ
 			else
 			{
 			//数据保存到数据库已有主健值
-				if(outepack.sys_info.sqlcode==-1)
+				if(outInfo.sys_info.sqlcode==-1)
 				{
 					this.EFMsgInfo="新增失败！违反唯一性原则！";
 					ef_args.buttonStatusHold=true;
@@ -170,8 +170,8 @@ namespace IQ
 
 		private void FormIQSY04_EF_DO_F4(object sender, EF.EF_Args e)
 		{
-			EIInfo epack=new EIInfo();
-			EIInfo outepack;
+			EIInfo inInfo=new EIInfo();
+			EIInfo outInfo;
 			this.EFMsgInfo="";
 			if(efGrid1.EFChoiceCount==0)
 			{
@@ -181,10 +181,10 @@ namespace IQ
 			else
 			{
 				// 数据修改 
-				epack.SetBlockVal(efGrid1);
+				inInfo.SetBlockVal(efGrid1);
 				// 调用通讯接口		
-				outepack = EITuxedo.CallService("iqsy04_upd",epack);
-				if (outepack.sys_info.sqlcode ==0)
+				outInfo = EITuxedo.CallService("iqsy04_upd",inInfo);
+				if (outInfo.sys_info.sqlcode ==0)
 				{
 					this.EFMsgInfo="修改成功！";
 					//重新查询
@@ -194,7 +194,7 @@ namespace IQ
 				{
 					this.EFMsgInfo="修改失败！";
 					// 打印错误信息
-					this.EFMsgInfo=outepack.sys_info.msg;	
+					this.EFMsgInfo=outInfo.sys_info.msg;	
 					ef_args.buttonStatusHold = true;
 				}
 			}
@@ -235,11 +235,11 @@ namespace IQ
 			}
 			else
 			{
-				EIInfo epack=new EIInfo();
+				EIInfo inInfo=new EIInfo();
 				// 数据删除
-				epack.SetBlockVal(efGrid1);
-				EIInfo outepack=EITuxedo.CallService("iqsy04_del",epack);
-				if(outepack.sys_info.sqlcode==0)
+				inInfo.SetBlockVal(efGrid1);
+				EIInfo outInfo=EITuxedo.CallService("iqsy04_del",inInfo);
+				if(outInfo.sys_info.sqlcode==0)
 				{
 					this.EFMsgInfo="删除成功！";
 					//重新查询
@@ -249,7 +249,7 @@ namespace IQ
 				{
 					this.EFMsgInfo="删除失败！";
 					//打印错误信息
-					this.EFMsgInfo=outepack.sys_info.msg;	
+					this.EFMsgInfo=outInfo.sys_info.msg;	
 				}
 				for(int i=0;i<efGrid1.Cols.Count;i++)
 				{
