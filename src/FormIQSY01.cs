@@ -24,10 +24,10 @@ namespace IQ
         }
         public string getTime()
         {
-            string time=DateTime.Now.Month.ToString();
-            if(time.Length==1)
-                    time='0'+time;
-            return DateTime.Now.Year.ToString()+time;
+            string month=DateTime.Now.Month.ToString();
+            if(month.Length==1)
+                    month='0'+month;
+            return DateTime.Now.Year.ToString()+month;
         }
         public void query(string queryString)
         {
