@@ -17,12 +17,12 @@ namespace IQ
 
         public string getTime()
         {
-            string time;
+            string month;
             string year = DateTime.Now.Year.ToString();
-            time = DateTime.Now.Month.ToString();
-            if (time.Length == 1)
-                time = '0' + time;
-            string dateTime = year + time;
+            month = DateTime.Now.Month.ToString();
+            if (month.Length == 1)
+                month = '0' + month;
+            string dateTime = year + month;
             return dateTime;
 
         }
