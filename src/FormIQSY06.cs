@@ -24,10 +24,9 @@ namespace IQ
 		}
 		public string getTime()
 		{
-			string cmp=DateTime.Now.Month.ToString();
-			if(cmp.Length==1)cmp='0'+cmp;
-			string tempTime=System.DateTime.Now.Year.ToString()+cmp; 
-			return tempTime;	
+			string month=DateTime.Now.Month.ToString();
+			if(month.Length==1)month='0'+month;
+			return System.DateTime.Now.Year.ToString()+month;	
 		}
 
 		public void query(string queryString)
@@ -69,9 +68,9 @@ namespace IQ
 			this.efGrid1.Rows.Add();
 			this.efGrid1[this.efGrid1.EFUserRows,"check_option"]=true;
 			this.efGrid1.Enabled=true;
-			string cmp=DateTime.Now.Month.ToString();
-			if(cmp.Length==1)cmp='0'+cmp;
-			string tempTime=System.DateTime.Now.Year.ToString()+cmp; 
+			string month=DateTime.Now.Month.ToString();
+			if(month.Length==1)month='0'+month;
+			string tempTime=System.DateTime.Now.Year.ToString()+month; 
 			this.efGrid1[this.efGrid1.EFUserRows,"stat_mon"]=tempTime;
 			this.efGrid1.Cols["stat_mon"].AllowEditing=true;
 			this.efGrid1.Cols["dept_l1_name"].AllowEditing=true;
@@ -99,15 +98,15 @@ namespace IQ
 				this.ef_args.buttonStatusHold=true;
 				return;
 			}
-			EI.EIInfo inInfo=EI.EITuxedo.CallService("iqsy06_ins",info);
+			EI.EIInfo outInfo=EI.EITuxedo.CallService("iqsy06_ins",info);
 
-			if(inInfo.sys_info.sqlcode==0)
+			if(outInfo.sys_info.sqlcode==0)
 			{
 				this.query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
 				this.EFMsgInfo="新增成功！";
 			}
 			else
-				if(inInfo.sys_info.sqlcode==-1)
+				if(outInfo.sys_info.sqlcode==-1)
 			{
 				this.EFMsgInfo="新增失败！违反唯一性原则！";
 				this.ef_args.buttonStatusHold=true;
@@ -279,7 +278,7 @@ namespace IQ
 		{
 			EI.EIInfo info=new EI.EIInfo();
 			info.SetBlockVal(this.efGrid1);
-			EI.EIInfo inInfo;
+			EI.EIInfo outInfo;
 			int i=this.efGrid1.EFUserRows-info.blk_info[0].Row+1;
 			while(i<=this.efGrid1.EFUserRows)
 			{
@@ -297,15 +296,15 @@ namespace IQ
 				}
 				i++;
 			}
-			inInfo=EI.EITuxedo.CallService("iqsy06_ins",info);
+			outInfo=EI.EITuxedo.CallService("iqsy06_ins",info);
 
-			if(inInfo.sys_info.sqlcode==0)
+			if(outInfo.sys_info.sqlcode==0)
 			{
 				this.query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
 				this.EFMsgInfo="新增成功！";
 			}
 			else
-				if(inInfo.sys_info.sqlcode==-1)
+				if(outInfo.sys_info.sqlcode==-1)
 			{
 				this.EFMsgInfo="新增失败！违反唯一性原则！";
 				this.ef_args.buttonStatusHold=true;
@@ -367,13 +366,13 @@ namespace IQ
 			// efLabelText1
 			// 
 			this.efLabelText1.BackColor = System.Drawing.Color.Transparent;
-			this.efLabelText1.EFArrange = ((EF.ArrangeMode)(0));
+			this.efLabelText1.EFArrange = EF.ArrangeMode.Horizontal;
 			this.efLabelText1.EFCname = "统计月份";
 			this.efLabelText1.EFEname = null;
 			this.efLabelText1.EFEnterText = "";
 			this.efLabelText1.EFLeaveExpression = ".*";
 			this.efLabelText1.EFLen = 32767;
-			this.efLabelText1.EFType = ((EF.ValueType)(0));
+			this.efLabelText1.EFType = EF.ValueType.String;
 			this.efLabelText1.EFUpperCase = false;
 			this.efLabelText1.Location = new System.Drawing.Point(18, 37);
 			this.efLabelText1.Name = "efLabelText1";

@@ -28,29 +28,28 @@ namespace IQ
         {
             if ((this.result.Cols[e.Col].Name == "dept_l2_name") || (this.result.Cols[e.Col].Name == "dept_l2_code"))
             {
-                EIInfo info2 = new EIInfo();
-                info2.SetColName(1, "dept_l2_name");
-                info2.SetColVal(1, 1, " ");
-                EIInfo info = EITuxedo.CallService("iqfi08_inq", info2);
-                if (info.blk_info[0].Row == 0 && info.sys_info.sqlcode == 0)
+                EIInfo info = new EIInfo();
+                info.SetColName(1, "dept_l2_name");
+                info.SetColVal(1, 1, " ");
+                EIInfo iBufInfo = EITuxedo.CallService("iqfi08_inq", info);
+                if (iBufInfo.blk_info[0].Row == 0 && iBufInfo.sys_info.sqlcode == 0)
                 {
                     MessageBox.Show("部门代码表中还没有数据", "提示信息");
                 }
-                else if (info.sys_info.sqlcode != 0)
+                else if (iBufInfo.sys_info.sqlcode != 0)
                 {
-                    MessageBox.Show(info.sys_info.msg.ToString(), "查询出错!");
+                    MessageBox.Show(iBufInfo.sys_info.msg.ToString(), "查询出错!");
                 }
                 else
                 {
-                    EIInfo info3 = info;
                     Rectangle rect = EFFunction.EFGetRectangle(this.result, e.Row, e.Col);
                     int width = 15;
                     object[] args = new object[] { "dept_l2_name", "dept_l2_code" };
-                    int num2 = info3.GetDropDownChoice(rect, width, args);
-                    if (num2 != -1)
+                    int index = iBufInfo.GetDropDownChoice(rect, width, args);
+                    if (index != -1)
                     {
-                        this.result[e.Row, "dept_l2_name"] = info.GetColVal(num2, "dept_l2_name");
-                        this.result[e.Row, "dept_l2_code"] = info.GetColVal(num2, "dept_l2_code");
+                        this.result[e.Row, "dept_l2_name"] = iBufInfo.GetColVal(index, "dept_l2_name");
+                        this.result[e.Row, "dept_l2_code"] = iBufInfo.GetColVal(index, "dept_l2_code");
                     }
                 }
             }
@@ -205,7 +204,7 @@ namespace IQ
 
         private void FormIQSY05_EF_DO_F8(object sender, EF_Args e)
         {
-            base.EFCallForm("IQFI08", new object[0]);
+            base.EFCallForm("IQFI08");
         }
 
         private void FormIQSY05_EF_DO_F9(object sender, EF_Args e)
@@ -326,10 +325,10 @@ namespace IQ
             base.SuspendLayout();
             this.groupBox_inq.BackColor = SystemColors.Control;
             this.groupBox_inq.Controls.Add(this.statmonth);
-            this.groupBox_inq.Location = new Point(0x1c, 0x42);
+            this.groupBox_inq.Location = new Point(28, 66);
             this.groupBox_inq.Name = "efGroupBox2";
-            this.groupBox_inq.Padding = new Padding(2, 0x16, 2, 2);
-            this.groupBox_inq.Size = new Size(0x3c4, 0x53);
+            this.groupBox_inq.Padding = new Padding(2, 22, 2, 2);
+            this.groupBox_inq.Size = new Size(964, 83);
             this.groupBox_inq.TabIndex = 9;
             this.groupBox_inq.Text = "查询条件区";
             this.statmonth.BackColor = Color.Transparent;
@@ -338,19 +337,19 @@ namespace IQ
             this.statmonth.EFEname = null;
             this.statmonth.EFEnterText = "";
             this.statmonth.EFLeaveExpression = ".*";
-            this.statmonth.EFLen = 0x7fff;
+            this.statmonth.EFLen = 32767;
             this.statmonth.EFType = global::EF.ValueType.String;
             this.statmonth.EFUpperCase = false;
-            this.statmonth.Location = new Point(0x12, 0x25);
+            this.statmonth.Location = new Point(18, 37);
             this.statmonth.Name = "efLabelText1";
-            this.statmonth.Size = new Size(0xa9, 0x15);
+            this.statmonth.Size = new Size(169, 21);
             this.statmonth.TabIndex = 0;
             this.resultbox.BackColor = SystemColors.Control;
             this.resultbox.Controls.Add(this.result);
             this.resultbox.Location = new Point(30, 150);
             this.resultbox.Name = "efGroupBox1";
-            this.resultbox.Padding = new Padding(2, 0x16, 2, 2);
-            this.resultbox.Size = new Size(0x3c4, 0x1d4);
+            this.resultbox.Padding = new Padding(2, 22, 2, 2);
+            this.resultbox.Size = new Size(964, 468);
             this.resultbox.TabIndex = 10;
             this.resultbox.Text = "多记录区";
             this.result.ColumnInfo = manager.GetString("efGrid1.ColumnInfo");
@@ -365,15 +364,15 @@ namespace IQ
             this.result.EFRows = 2;
             this.result.EFUserCols = 6;
             this.result.EFUserRows = 1;
-            this.result.Location = new Point(0, 0x19);
+            this.result.Location = new Point(0, 25);
             this.result.Name = "efGrid1";
             this.result.Rows.Count = 2;
-            this.result.Rows.DefaultSize = 0x12;
+            this.result.Rows.DefaultSize = 18;
             this.result.ShowCursor = true;
-            this.result.Size = new Size(0x3bf, 0x1bb);
+            this.result.Size = new Size(959, 443);
             this.result.TabIndex = 6;
             this.result.CellButtonClick += new RowColEventHandler(this.efGrid1_CellButtonClick);
-            base.ClientSize = new Size(0x400, 0x300);
+            base.ClientSize = new Size(1024, 768);
             base.Controls.Add(this.resultbox);
             base.Controls.Add(this.groupBox_inq);
             base.Name = "FormIQSY05";

@@ -35,7 +35,7 @@ namespace IQ
 		{
 			string year=System.DateTime.Now.Year.ToString();   //2003
 			string month= System.DateTime.Now.Month.ToString();
-			if (month.ToString().Length==1)
+			if (month.Length==1)
 				month='0'+ month;                         //09
 			string yearmonth=year+month;		          // 200309
 			return yearmonth;
@@ -43,23 +43,23 @@ namespace IQ
 
 		public void query(string queryString)
 		{
-			EI.EIInfo rev_info=new EI.EIInfo();
-			rev_info.SetColName(1,"STAT_DATA");                   //自己表中字段
-			rev_info.SetColVal(1,1,queryString);
-			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_inq",rev_info);
-			if(infoRequest.sys_info.sqlcode!=0)
+			EI.EIInfo inInfo=new EI.EIInfo();
+			inInfo.SetColName(1,"STAT_DATA");                   //自己表中字段
+			inInfo.SetColVal(1,1,queryString);
+			EI.EIInfo outInfo=EI.EITuxedo.CallService("iqsy07_inq",inInfo);
+			if(outInfo.sys_info.sqlcode!=0)
 			{
-				this.EFMsgInfo=infoRequest.sys_info.msg;
+				this.EFMsgInfo=outInfo.sys_info.msg;
 				this.efGrid1.Rows.Count=1;
 				return ;
 			}
-			if(infoRequest.blk_info[0].Row==0)
+			if(outInfo.blk_info[0].Row==0)
 			{
 				this.EFMsgInfo="查询成功,没有查询到记录！";
 				this.efGrid1.Rows.Count=1;
 				return;
 			}
-			infoRequest.GetBlockVal(this.efGrid1);
+			outInfo.GetBlockVal(this.efGrid1);
 			this.efGrid1.AutoSizeCols();
 		}
 
@@ -99,8 +99,8 @@ namespace IQ
 
 		private void FormIQSY07_EF_DO_F3(object sender, EF.EF_Args e)
 		{
-			EI.EIInfo RevInfo=new EI.EIInfo();
-			RevInfo.SetBlockVal(this.efGrid1);
+			EI.EIInfo inInfo=new EI.EIInfo();
+			inInfo.SetBlockVal(this.efGrid1);
 			
 			if (this.efGrid1.GetDataDisplay(this.efGrid1.EFUserRows,"SECU_ITEM").Trim().Length==0)
 			{
@@ -108,19 +108,19 @@ namespace IQ
 				ef_args.buttonStatusHold=true;
 				return;
 			}
-			if (RevInfo.GetColVal(1,"STAT_DATA").ToString().Length!=8)
+			if (inInfo.GetColVal(1,"STAT_DATA").ToString().Length!=8)
 			{
 				this.EFMsgInfo="统计日期应为8位！";
 				ef_args.buttonStatusHold=true;
 				return;
 			}
-			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_ins",RevInfo);
-			if(infoRequest.sys_info.sqlcode == 0)//insert成功后系统给sql码赋值0
+			EI.EIInfo outInfo=EI.EITuxedo.CallService("iqsy07_ins",inInfo);
+			if(outInfo.sys_info.sqlcode == 0)//insert成功后系统给sql码赋值0
 			{
 				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
 				this.EFMsgInfo="新增成功！";
 			}
-			else if(infoRequest.sys_info.sqlcode==-1)//重复插入新纪录，数据库报错
+			else if(outInfo.sys_info.sqlcode==-1)//重复插入新纪录，数据库报错
 			{
 				this.EFMsgInfo="新增失败！违反唯一性原则！";
 				ef_args.buttonStatusHold=true;
@@ -156,7 +156,7 @@ namespace IQ
 
 		private void FormIQSY07_EF_DO_F4(object sender, EF.EF_Args e)
 		{
-			EI.EIInfo RevInfo=new EI.EIInfo();
+			EI.EIInfo inInfo=new EI.EIInfo();
 			this.EFMsgInfo="";
 			if (this.efGrid1.EFChoiceCount==0)//检查选择记录数不为0
 			{
@@ -165,7 +165,7 @@ namespace IQ
 				return;
 			}
 
-			RevInfo.SetBlockVal(this.efGrid1);
+			inInfo.SetBlockVal(this.efGrid1);
 			for (int row=1;row<this.efGrid1.Rows.Count;row++)
 			{
 				if (this.efGrid1[row,"check_option"].Equals(true))
@@ -179,8 +179,8 @@ namespace IQ
 				}
 			}
 
-			EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_upd",RevInfo);
-			if(infoRequest.sys_info.sqlcode == 0)
+			EI.EIInfo outInfo=EI.EITuxedo.CallService("iqsy07_upd",inInfo);
+			if(outInfo.sys_info.sqlcode == 0)
 			{
 				this.EFMsgInfo="修改成功！";
 				query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
@@ -188,7 +188,7 @@ namespace IQ
 			else
 			{
 				this.EFMsgInfo="修改失败！";
-				this.EFMsgInfo=infoRequest.sys_info.msg;
+				this.EFMsgInfo=outInfo.sys_info.msg;
 				ef_args.buttonStatusHold = true;
 			}				
 		}
@@ -225,10 +225,10 @@ namespace IQ
 			}
 			else
 			{
-				EI.EIInfo RevInfo=new EI.EIInfo();
-				RevInfo.SetBlockVal(this.efGrid1);
-				EI.EIInfo infoRequest=EI.EITuxedo.CallService("iqsy07_del",RevInfo);			
-				if(infoRequest.sys_info.sqlcode == 0)
+				EI.EIInfo inInfo=new EI.EIInfo();
+				inInfo.SetBlockVal(this.efGrid1);
+				EI.EIInfo outInfo=EI.EITuxedo.CallService("iqsy07_del",inInfo);			
+				if(outInfo.sys_info.sqlcode == 0)
 				{
 					this.EFMsgInfo="删除成功！";
 					query(this.efGrid1.GetDataDisplay(this.efGrid1.Row,2));
@@ -236,7 +236,7 @@ namespace IQ
 				else
 				{
 					this.EFMsgInfo="删除失败！";
-					this.EFMsgInfo=infoRequest.sys_info.msg;
+					this.EFMsgInfo=outInfo.sys_info.msg;
 				}					
 				for(int i=0;i<this.efGrid1.Cols.Count;i++)
 				{
