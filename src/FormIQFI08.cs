@@ -110,7 +110,7 @@ namespace IQ
     //           "sender" 為觸發此專案 FUNCTION 的物件。
     //           "ef_args" 為 EF 架構套裝程式的內定引數。
     //---------------------------------------------------
-    private void FormIQFI07_EF_DO_F2(object sender, EF_Args e)
+    private void FormIQFI08_EF_DO_F2(object sender, EF_Args e)
     {
       query();
     }
@@ -121,7 +121,7 @@ namespace IQ
     //           "sender" 為觸發此專案 FUNCTION 的物件。
     //           "ef_args" 為 EF 架構套裝程式的內定引數。
     //---------------------------------------------------
-    private void FormIQFI07_EF_PRE_DO_F3(object sender, EF_Args e)
+    private void FormIQFI08_EF_PRE_DO_F3(object sender, EF_Args e)
     {
       //--------------------------------
       //--   打開新增一筆的功能
@@ -138,7 +138,7 @@ namespace IQ
     //           "sender" 為觸發此專案 FUNCTION 的物件。
     //           "ef_args" 為 EF 架構套裝程式的內定引數。
     //---------------------------------------------------
-    private void FormIQFI07_EF_CANCEL_DO_F3(object sender, EF_Args e)
+    private void FormIQFI08_EF_CANCEL_DO_F3(object sender, EF_Args e)
     {
       //--------------------------------
       //--   移掉新增的紀錄
@@ -153,7 +153,7 @@ namespace IQ
     //           "sender" 為觸發此專案 FUNCTION 的物件。
     //           "ef_args" 為 EF 架構套裝程式的內定引數。
     //---------------------------------------------------
-    private void FormIQFI07_EF_DO_F3(object sender, EF_Args e)
+    private void FormIQFI08_EF_DO_F3(object sender, EF_Args e)
     {
       EIInfo inInfo = new EIInfo();
 
@@ -212,7 +212,7 @@ namespace IQ
     //           "sender" 為觸發此專案 FUNCTION 的物件。
     //           "ef_args" 為 EF 架構套裝程式的內定引數。
     //---------------------------------------------------
-    private void FormIQFI07_EF_PRE_DO_F4(object sender, EF_Args e)
+    private void FormIQFI08_EF_PRE_DO_F4(object sender, EF_Args e)
     {
       efGrid1.AllowEditing = true;
     }
@@ -223,7 +223,7 @@ namespace IQ
     //           "sender" 為觸發此專案 FUNCTION 的物件。
     //           "ef_args" 為 EF 架構套裝程式的內定引數。
     //---------------------------------------------------
-    private void FormIQFI07_EF_CANCEL_DO_F4(object sender, EF_Args e)
+    private void FormIQFI08_EF_CANCEL_DO_F4(object sender, EF_Args e)
     {
       efGrid1.AllowEditing = false;
       query();  //重選刷新畫面
@@ -235,7 +235,7 @@ namespace IQ
     //           "sender" 為觸發此專案 FUNCTION 的物件。
     //           "ef_args" 為 EF 架構套裝程式的內定引數。
     //---------------------------------------------------
-    private void FormIQFI07_EF_DO_F4(object sender, EF_Args e)
+    private void FormIQFI08_EF_DO_F4(object sender, EF_Args e)
     {
       EIInfo inInfo = new EIInfo();
 
@@ -305,7 +305,7 @@ namespace IQ
     //           "sender" 為觸發此專案 FUNCTION 的物件。
     //           "ef_args" 為 EF 架構套裝程式的內定引數。
     //---------------------------------------------------
-    private void FormIQFI07_EF_PRE_DO_F5(object sender, EF_Args e)
+    private void FormIQFI08_EF_PRE_DO_F5(object sender, EF_Args e)
     {
       //--------------------------------
       //--   開放勾選要刪除的紀錄
@@ -319,7 +319,7 @@ namespace IQ
     //           "sender" 為觸發此專案 FUNCTION 的物件。
     //           "ef_args" 為 EF 架構套裝程式的內定引數。
     //---------------------------------------------------
-    private void FormIQFI07_EF_CANCEL_DO_F5(object sender, EF_Args e)
+    private void FormIQFI08_EF_CANCEL_DO_F5(object sender, EF_Args e)
     {
       //--------------------------------
       //--   不刪除
@@ -337,7 +337,7 @@ namespace IQ
     //           "sender" 為觸發此專案 FUNCTION 的物件。
     //           "ef_args" 為 EF 架構套裝程式的內定引數。
     //---------------------------------------------------
-    private void FormIQFI07_EF_DO_F5(object sender, EF_Args e)
+    private void FormIQFI08_EF_DO_F5(object sender, EF_Args e)
     {
       //===================================================
       //   依需求設定 this.EFMsgInfo 為某些狀態下之提示訊息。
@@ -603,16 +603,16 @@ namespace IQ
       this.Controls.Add(this.efGroupBox1);
       this.Controls.Add(this.efGroupBox2);
       this.Name = "FormIQFI08";
-      this.EF_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI07_EF_DO_F5);
-      this.EF_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI07_EF_DO_F3);
-      this.EF_PRE_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI07_EF_PRE_DO_F5);
-      this.EF_PRE_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI07_EF_PRE_DO_F3);
-      this.EF_CANCEL_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI07_EF_CANCEL_DO_F5);
-      this.EF_CANCEL_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI07_EF_CANCEL_DO_F3);
-      this.EF_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI07_EF_DO_F4);
-      this.EF_PRE_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI07_EF_PRE_DO_F4);
-      this.EF_CANCEL_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI07_EF_CANCEL_DO_F4);
-      this.EF_DO_F2 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI07_EF_DO_F2);
+      this.EF_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI08_EF_DO_F5);
+      this.EF_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI08_EF_DO_F3);
+      this.EF_PRE_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI08_EF_PRE_DO_F5);
+      this.EF_PRE_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI08_EF_PRE_DO_F3);
+      this.EF_CANCEL_DO_F5 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI08_EF_CANCEL_DO_F5);
+      this.EF_CANCEL_DO_F3 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI08_EF_CANCEL_DO_F3);
+      this.EF_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI08_EF_DO_F4);
+      this.EF_PRE_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI08_EF_PRE_DO_F4);
+      this.EF_CANCEL_DO_F4 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI08_EF_CANCEL_DO_F4);
+      this.EF_DO_F2 += new EF.EFButtonBar.EFDoFnEventHandler(this.FormIQFI08_EF_DO_F2);
       this.Controls.SetChildIndex(this.efGroupBox2, 0);
       this.Controls.SetChildIndex(this.efGroupBox1, 0);
       this.efGroupBox2.ResumeLayout(false);
