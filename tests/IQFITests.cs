@@ -11,7 +11,7 @@ namespace IQ.Tests
 {
     /// <summary>Screens IQFI01-05 and IQFI08 (project and department figures and their code tables), and the
     /// framework rules their jobs rest on: the drop-down pick, EFCallForm's formENameNow, DataMap display.</summary>
-    public class Issue3Tests
+    public class IQFITests
     {
         const string Projects = "insert into tiqfi02 (item_code, project_name) values ('XM01', '烧结矿'), ('XM02', '球团矿');"
             + "insert into tiqfi04 (item_code, project_name) values ('XM01', '烧结矿'), ('XM02', '球团矿');";

@@ -10,7 +10,7 @@ using static IQ.Tests.Kit;
 namespace IQ.Tests
 {
     /// <summary>Screens IQMF01-06 (daily figures and the code tables they pick from) and the rules their jobs rest on.</summary>
-    public class Issue8Tests
+    public class IQMF01To06Tests
     {
         const string Old = "20250105";
         static readonly string Masters =

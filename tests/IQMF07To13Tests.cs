@@ -12,7 +12,7 @@ namespace IQ.Tests
 {
     /// <summary>Screens IQMF07 to IQMF13 (daily energy media, monthly figures per department or unit) and the rules
     /// their jobs rest on.</summary>
-    public class Issue7Tests
+    public class IQMF07To13Tests
     {
         const string Old = "201912", Empty = "202001";
 

@@ -10,8 +10,8 @@ using static IQ.Tests.Kit;
 
 namespace IQ.Tests
 {
-    /// <summary>Screens IQMF14-18, IQMF24 and IQMF25 (issue 5) and the rules their jobs rest on.</summary>
-    public class Issue5Tests
+    /// <summary>Screens IQMF14-18, IQMF24 and IQMF25 and the rules their jobs rest on.</summary>
+    public class IQMF14To25Tests
     {
         static string LastMonth => DateTime.Now.AddMonths(-1).ToString("yyyyMM");
 

@@ -10,8 +10,8 @@ using static IQ.Tests.Kit;
 
 namespace IQ.Tests
 {
-    /// <summary>Screens IQMF26-29, IQQU01 and IQQU02 (issue 6) and the rules their jobs rest on.</summary>
-    public class Issue6Tests
+    /// <summary>Screens IQMF26-29, IQQU01 and IQQU02 and the rules their jobs rest on.</summary>
+    public class IQMF26To29AndIQQUTests
     {
         const string Items = "insert into tiqqu02 (rma_no, project_name) values ('Q01', '交货期延误'), ('Q02', '表面裂纹');";
 

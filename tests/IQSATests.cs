@@ -12,7 +12,7 @@ namespace IQ.Tests
 {
     /// <summary>Screens IQSA01-06, IQSA05A, IQSA05B (sales code tables, notices, forecast prices, weights, tonnage
     /// rates) and Class1_sm's lookups, through the screens' own keys, grid cells and cell buttons.</summary>
-    public class Issue9Tests
+    public class IQSATests
     {
         static string NextMonth => DateTime.Now.AddMonths(1).ToString("yyyyMM");
 

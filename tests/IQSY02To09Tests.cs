@@ -6,8 +6,8 @@ using static IQ.Tests.Kit;
 
 namespace IQ.Tests
 {
-    /// <summary>Screens IQSY02-IQSY09 (issue 4): each job through the screen's own keys, and the rules they rest on.</summary>
-    public class Issue4Tests
+    /// <summary>Screens IQSY02-IQSY09: each job through the screen's own keys, and the rules they rest on.</summary>
+    public class IQSY02To09Tests
     {
         // IQSY02: one record per month
 

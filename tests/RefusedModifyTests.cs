@@ -4,8 +4,8 @@ using static IQ.Tests.Kit;
 
 namespace IQ.Tests
 {
-    /// <summary>Issues 18-24: a modify the server refuses, on every screen that modifies.</summary>
-    public class Issue18Tests
+    /// <summary>A modify the server refuses, on every screen that modifies.</summary>
+    public class RefusedModifyTests
     {
         /// <summary>The server refuses the modify with an error other than a duplicate key: the screen shows the
         /// server's message and keeps the modify open, grid editable, for the user to mend or cancel.
