@@ -226,19 +226,19 @@ namespace IQ
 			info.SetColName(1,"STAT_MON");
 			info.SetColVal(1,1,queryString);
 			
-			EIInfo reseve_info = EITuxedo.CallService(service, info);
-			if( reseve_info.sys_info.sqlcode != 0 )
+			EIInfo outInfo = EITuxedo.CallService(service, info);
+			if( outInfo.sys_info.sqlcode != 0 )
 			{
-				EFMsgInfo = reseve_info.sys_info.msg;
+				EFMsgInfo = outInfo.sys_info.msg;
 				grid.Rows.Count = 1;
 			}
-			else if( reseve_info.blk_info[0].Row == 0 )
+			else if( outInfo.blk_info[0].Row == 0 )
 			{
 				EFMsgInfo = "查询成功,没有查询到记录！";
 				grid.Rows.Count = 1;
 			}
 			else
-				reseve_info.GetBlockVal(grid);
+				outInfo.GetBlockVal(grid);
 		}
 
 
@@ -312,7 +312,7 @@ namespace IQ
 		private void FormIQMF14_EF_DO_F3(object sender, EF_Args e)
 		{
 			EIInfo info = new EIInfo();
-			EIInfo reseve_info;
+			EIInfo outInfo;
 			if(efTabControl1.SelectedTab == tabPage1)
 			{
 				info.SetBlockVal(efGrid1);
@@ -330,13 +330,13 @@ namespace IQ
 					ef_args.buttonStatusHold = true;
 					return;
 				}
-				reseve_info = EITuxedo.CallService("iqmf14_ins",info);
-				if (reseve_info.sys_info.sqlcode == 0)
+				outInfo = EITuxedo.CallService("iqmf14_ins",info);
+				if (outInfo.sys_info.sqlcode == 0)
 				{
 					query("iqmf14_inq",efGrid1,efGrid1.GetDataDisplay(efGrid1.Row,2));
 					EFMsgInfo = "新增成功！";
 				}
-				else if (reseve_info.sys_info.sqlcode == -1)
+				else if (outInfo.sys_info.sqlcode == -1)
 				{
 					EFMsgInfo = "新增失败！违反唯一性原则！";
 					ef_args.buttonStatusHold = true;
@@ -366,13 +366,13 @@ namespace IQ
 					ef_args.buttonStatusHold = true;
 					return;
 				}
-				reseve_info = EITuxedo.CallService("iqmf23_ins",info);
-				if (reseve_info.sys_info.sqlcode == 0)
+				outInfo = EITuxedo.CallService("iqmf23_ins",info);
+				if (outInfo.sys_info.sqlcode == 0)
 				{
 					EFMsgInfo = "新增成功！";
 					query("iqmf23_inq",efGrid2,efGrid2.GetDataDisplay(efGrid2.Row,2));
 				}
-				else if (reseve_info.sys_info.sqlcode == -1)
+				else if (outInfo.sys_info.sqlcode == -1)
 				{
 					EFMsgInfo = "新增失败！违反唯一性原则！";
 					ef_args.buttonStatusHold = true;
@@ -434,7 +434,7 @@ namespace IQ
 		private void FormIQMF14_EF_DO_F4(object sender, EF_Args e)
 		{
 			EIInfo info = new EIInfo();
-			EIInfo reseve_info;
+			EIInfo outInfo;
 			
 			//如果没选中，提示
 			EFMsgInfo = "";
@@ -465,8 +465,8 @@ namespace IQ
 					}
 				}
 				
-				reseve_info = EITuxedo.CallService("iqmf14_upd",info);
-				EFMsgInfo = reseve_info.sys_info.msg;
+				outInfo = EITuxedo.CallService("iqmf14_upd",info);
+				EFMsgInfo = outInfo.sys_info.msg;
 				query("iqmf14_inq",efGrid1,efGrid1.GetDataDisplay(efGrid1.Row,2));
 				for(int i = 0; i < efGrid1.Cols.Count; i++)
 				{
@@ -500,8 +500,8 @@ namespace IQ
 						}
 					}
 					
-					reseve_info = EITuxedo.CallService("iqmf23_upd",info);
-					EFMsgInfo = reseve_info.sys_info.msg;
+					outInfo = EITuxedo.CallService("iqmf23_upd",info);
+					EFMsgInfo = outInfo.sys_info.msg;
 					query("iqmf23_inq",efGrid2,efGrid2.GetDataDisplay(efGrid2.Row,2));
 					for(int i = 0; i < efGrid2.Cols.Count; i++)
 					{
@@ -559,7 +559,7 @@ namespace IQ
 			EFMsgInfo = "";
 			int i;
 			EIInfo info = new EIInfo();
-			EIInfo reseve_info;
+			EIInfo outInfo;
 			
 			if(efTabControl1.SelectedTab == tabPage1)
 			{
@@ -571,8 +571,8 @@ namespace IQ
 				}
 				info.SetBlockVal(efGrid1);
 				
-				reseve_info = EITuxedo.CallService("iqmf14_del",info);
-				EFMsgInfo = reseve_info.sys_info.msg;
+				outInfo = EITuxedo.CallService("iqmf14_del",info);
+				EFMsgInfo = outInfo.sys_info.msg;
 				
 				query("iqmf14_inq",efGrid1,efGrid1.GetDataDisplay(efGrid1.Row,2));
 			
@@ -589,8 +589,8 @@ namespace IQ
 				}
 				info.SetBlockVal(efGrid2);
 				
-				reseve_info = EITuxedo.CallService("iqmf23_del",info);
-				EFMsgInfo = reseve_info.sys_info.msg;
+				outInfo = EITuxedo.CallService("iqmf23_del",info);
+				EFMsgInfo = outInfo.sys_info.msg;
 				query("iqmf23_inq",efGrid2,efGrid2.GetDataDisplay(efGrid2.Row,2));
 				
 			}
@@ -613,24 +613,24 @@ namespace IQ
 				info.SetColVal(1,1," ");
 		
 				
-				EIInfo reseve_info = EITuxedo.CallService("iqmf26_inq",info);
+				EIInfo outInfo = EITuxedo.CallService("iqmf26_inq",info);
 				
-				if(reseve_info.sys_info.flag < 0)
+				if(outInfo.sys_info.flag < 0)
 				{
-					MessageBox.Show(reseve_info.sys_info.msg.ToString(), "查询出错!");
+					MessageBox.Show(outInfo.sys_info.msg.ToString(), "查询出错!");
 					return;
 				}
 				else
 				{
 					int rc;
 				
-					rc=reseve_info.GetDropDownChoice(EF.EFFunction.EFGetRectangle(efGrid2,e.Row,e.Col),
+					rc=outInfo.GetDropDownChoice(EF.EFFunction.EFGetRectangle(efGrid2,e.Row,e.Col),
 						30,
-						reseve_info.blk_info[0].colname[5],
-						reseve_info.blk_info[0].colname[6]);
+						outInfo.blk_info[0].colname[5],
+						outInfo.blk_info[0].colname[6]);
 					if( rc != -1 )
 					{
-						efGrid2[e.Row, "project_name"] = reseve_info.GetColVal(rc,reseve_info.blk_info[0].colname[6]);
+						efGrid2[e.Row, "project_name"] = outInfo.GetColVal(rc,outInfo.blk_info[0].colname[6]);
 					}
 									
 				}
