@@ -218,10 +218,8 @@ namespace IQ
 		}
 		
 		//点击查询刷新ｇｒｉｄ控件
-		public void query(string dyn_service,EFGrid efgrid,string queryString)
+		public void query(string service,EFGrid grid,string queryString)
 		{
-			EFGrid grid = efgrid;
-			string service = dyn_service;
 			EIInfo info = new EIInfo();
 			info.SetColName(1,"STAT_MON");
 			info.SetColVal(1,1,queryString);
