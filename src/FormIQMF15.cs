@@ -38,7 +38,7 @@ namespace IQ
 			string month;
 			string res=System.DateTime.Now.Year.ToString();
 			month=System.DateTime.Now.Month.ToString();   	
-			if(month.ToString().Length==1)
+			if(month.Length==1)
 				month='0'+month;
 			res+=month;
 			return res;
@@ -203,7 +203,7 @@ namespace IQ
 			for(int i=1;i<efGrid1.Rows.Count;i++)
 			{
 				//如果被选中
-				if(((object)efGrid1[i,"check_option"]).Equals(true)) 
+				if(efGrid1[i,"check_option"].Equals(true)) 
 				{
 					//判断要修改的统计月份是不是当月
 					if((efGrid1[i,"STAT_MON"]).ToString().Equals(getTime())==false)
