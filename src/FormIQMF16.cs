@@ -30,11 +30,11 @@ namespace IQ
 		public string getTime()
 		{
 			string str_m;
-			string tms = System.DateTime.Now.Year.ToString();
+			string str_y = System.DateTime.Now.Year.ToString();
 			str_m = System.DateTime.Now.Month.ToString();
 			if(str_m.ToString().Length == 1)
 				str_m = '0' +str_m;
-			string ts =  tms + str_m;
+			string ts =  str_y + str_m;
 			return ts;
 		}
 
