@@ -32,10 +32,9 @@ namespace IQ
 			string str_m;
 			string str_y = System.DateTime.Now.Year.ToString();
 			str_m = System.DateTime.Now.Month.ToString();
-			if(str_m.ToString().Length == 1)
+			if(str_m.Length == 1)
 				str_m = '0' +str_m;
-			string ts =  str_y + str_m;
-			return ts;
+			return str_y + str_m;
 		}
 
 		public void query(string queryString)
