@@ -32,10 +32,9 @@ namespace IQ
 			string montemp;
 			string yeartemp = System.DateTime.Now.Year.ToString();
 			montemp = System.DateTime.Now.Month.ToString();
-			if (montemp.ToString().Length == 1)
+			if (montemp.Length == 1)
 				montemp = '0' + montemp;
-			string timetemp = yeartemp + montemp;
-			return timetemp;
+			return yeartemp + montemp;
 		}
 
 		/// <summary>
