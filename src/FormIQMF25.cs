@@ -30,20 +30,20 @@ namespace IQ
             info.SetColVal(1, 1, this.efLabelText1.EFEnterText);
             info.SetColName(2, "factory_code");
             info.SetColVal(1, 2, this.efLabelText2.EFEnterText);
-            EIInfo info2 = EITuxedo.CallService("iqmf25_inq", info);
-            if (info2.sys_info.sqlcode != 0)
+            EIInfo outInfo = EITuxedo.CallService("iqmf25_inq", info);
+            if (outInfo.sys_info.sqlcode != 0)
             {
-                base.EFMsgInfo = info2.sys_info.msg;
+                base.EFMsgInfo = outInfo.sys_info.msg;
                 this.efGrid1.Rows.Count = 1;
             }
-            else if (info2.blk_info[0].Row == 0)
+            else if (outInfo.blk_info[0].Row == 0)
             {
                 base.EFMsgInfo = "查询成功,没有查询到记录！";
                 this.efGrid1.Rows.Count = 1;
             }
             else
             {
-                info2.GetBlockVal(this.efGrid1);
+                outInfo.GetBlockVal(this.efGrid1);
             }
         }
 
@@ -84,13 +84,13 @@ namespace IQ
             }
             else
             {
-                EIInfo info2 = EITuxedo.CallService("iqmf25_ins", info);
-                if (info2.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqmf25_ins", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     this.query();
                     base.EFMsgInfo = "新增成功！";
                 }
-                else if (info2.sys_info.sqlcode == -1)
+                else if (outInfo.sys_info.sqlcode == -1)
                 {
                     base.EFMsgInfo = "新增失败！违反唯一性原则！";
                     ef_args.buttonStatusHold = true;
@@ -119,8 +119,8 @@ namespace IQ
             else
             {
                 info.SetBlockVal(this.efGrid1);
-                EIInfo info2 = EITuxedo.CallService("iqmf25_upd", info);
-                if (info2.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqmf25_upd", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     base.EFMsgInfo = "修改成功！";
                     this.query();
@@ -128,7 +128,7 @@ namespace IQ
                 else
                 {
                     base.EFMsgInfo = "修改失败！";
-                    base.EFMsgInfo = info2.sys_info.msg;
+                    base.EFMsgInfo = outInfo.sys_info.msg;
                     ef_args.buttonStatusHold = true;
                 }
             }
@@ -146,8 +146,8 @@ namespace IQ
             {
                 EIInfo info = new EIInfo();
                 info.SetBlockVal(this.efGrid1);
-                EIInfo info2 = EITuxedo.CallService("iqmf25_del", info);
-                if (info2.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqmf25_del", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     base.EFMsgInfo = "删除成功！";
                     this.query();
@@ -155,7 +155,7 @@ namespace IQ
                 else
                 {
                     base.EFMsgInfo = "删除失败！";
-                    base.EFMsgInfo = info2.sys_info.msg;
+                    base.EFMsgInfo = outInfo.sys_info.msg;
                 }
                 for (int i = 0; i < this.efGrid1.Cols.Count; i++)
                 {
