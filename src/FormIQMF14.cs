@@ -213,8 +213,7 @@ namespace IQ
 			if(strMonth.Length == 1)
 				strMonth = '0' + strMonth;
 			
-			string strTime = System.DateTime.Now.Year.ToString() + strMonth;
-			return strTime;
+			return System.DateTime.Now.Year.ToString() + strMonth;
 		}
 		
 		//点击查询刷新ｇｒｉｄ控件
