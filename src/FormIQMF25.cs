@@ -30,20 +30,20 @@ namespace IQ
             info.SetColVal(1, 1, this.efLabelText1.EFEnterText);
             info.SetColName(2, "factory_code");
             info.SetColVal(1, 2, this.efLabelText2.EFEnterText);
-            EIInfo info2 = EITuxedo.CallService("iqmf25_inq", info);
-            if (info2.sys_info.sqlcode != 0)
+            EIInfo outInfo = EITuxedo.CallService("iqmf25_inq", info);
+            if (outInfo.sys_info.sqlcode != 0)
             {
-                base.EFMsgInfo = info2.sys_info.msg;
+                base.EFMsgInfo = outInfo.sys_info.msg;
                 this.efGrid1.Rows.Count = 1;
             }
-            else if (info2.blk_info[0].Row == 0)
+            else if (outInfo.blk_info[0].Row == 0)
             {
                 base.EFMsgInfo = "查询成功,没有查询到记录！";
                 this.efGrid1.Rows.Count = 1;
             }
             else
             {
-                info2.GetBlockVal(this.efGrid1);
+                outInfo.GetBlockVal(this.efGrid1);
             }
         }
 
@@ -84,13 +84,13 @@ namespace IQ
             }
             else
             {
-                EIInfo info2 = EITuxedo.CallService("iqmf25_ins", info);
-                if (info2.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqmf25_ins", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     this.query();
                     base.EFMsgInfo = "新增成功！";
                 }
-                else if (info2.sys_info.sqlcode == -1)
+                else if (outInfo.sys_info.sqlcode == -1)
                 {
                     base.EFMsgInfo = "新增失败！违反唯一性原则！";
                     ef_args.buttonStatusHold = true;
@@ -119,8 +119,8 @@ namespace IQ
             else
             {
                 info.SetBlockVal(this.efGrid1);
-                EIInfo info2 = EITuxedo.CallService("iqmf25_upd", info);
-                if (info2.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqmf25_upd", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     base.EFMsgInfo = "修改成功！";
                     this.query();
@@ -128,7 +128,7 @@ namespace IQ
                 else
                 {
                     base.EFMsgInfo = "修改失败！";
-                    base.EFMsgInfo = info2.sys_info.msg;
+                    base.EFMsgInfo = outInfo.sys_info.msg;
                     ef_args.buttonStatusHold = true;
                 }
             }
@@ -146,8 +146,8 @@ namespace IQ
             {
                 EIInfo info = new EIInfo();
                 info.SetBlockVal(this.efGrid1);
-                EIInfo info2 = EITuxedo.CallService("iqmf25_del", info);
-                if (info2.sys_info.sqlcode == 0)
+                EIInfo outInfo = EITuxedo.CallService("iqmf25_del", info);
+                if (outInfo.sys_info.sqlcode == 0)
                 {
                     base.EFMsgInfo = "删除成功！";
                     this.query();
@@ -155,7 +155,7 @@ namespace IQ
                 else
                 {
                     base.EFMsgInfo = "删除失败！";
-                    base.EFMsgInfo = info2.sys_info.msg;
+                    base.EFMsgInfo = outInfo.sys_info.msg;
                 }
                 for (int i = 0; i < this.efGrid1.Cols.Count; i++)
                 {
@@ -239,28 +239,28 @@ namespace IQ
             this.efGrid1.EFRows = 2;
             this.efGrid1.EFUserCols = 6;
             this.efGrid1.EFUserRows = 1;
-            this.efGrid1.Location = new Point(0, 0x19);
+            this.efGrid1.Location = new Point(0, 25);
             this.efGrid1.Name = "efGrid1";
             this.efGrid1.Rows.Count = 2;
-            this.efGrid1.Rows.DefaultSize = 0x12;
+            this.efGrid1.Rows.DefaultSize = 18;
             this.efGrid1.ShowCursor = true;
-            this.efGrid1.Size = new Size(0x3bf, 0x1bb);
+            this.efGrid1.Size = new Size(959, 443);
             this.efGrid1.TabIndex = 6;
             this.efGroupBox1.BackColor = SystemColors.Control;
             this.efGroupBox1.Controls.Add(this.efGrid1);
-            this.efGroupBox1.Location = new Point(0x1c, 0x91);
+            this.efGroupBox1.Location = new Point(28, 145);
             this.efGroupBox1.Name = "efGroupBox1";
-            this.efGroupBox1.Padding = new Padding(2, 0x16, 2, 2);
-            this.efGroupBox1.Size = new Size(0x3c4, 0x1d4);
+            this.efGroupBox1.Padding = new Padding(2, 22, 2, 2);
+            this.efGroupBox1.Size = new Size(964, 468);
             this.efGroupBox1.TabIndex = 7;
             this.efGroupBox1.Text = "多记录区";
             this.efGroupBox2.BackColor = SystemColors.Control;
             this.efGroupBox2.Controls.Add(this.efLabelText2);
             this.efGroupBox2.Controls.Add(this.efLabelText1);
-            this.efGroupBox2.Location = new Point(0x1c, 0x38);
+            this.efGroupBox2.Location = new Point(28, 56);
             this.efGroupBox2.Name = "efGroupBox2";
-            this.efGroupBox2.Padding = new Padding(2, 0x16, 2, 2);
-            this.efGroupBox2.Size = new Size(0x3c4, 0x53);
+            this.efGroupBox2.Padding = new Padding(2, 22, 2, 2);
+            this.efGroupBox2.Size = new Size(964, 83);
             this.efGroupBox2.TabIndex = 8;
             this.efGroupBox2.Text = "查询条件区";
             this.efLabelText1.BackColor = Color.Transparent;
@@ -269,12 +269,12 @@ namespace IQ
             this.efLabelText1.EFEname = null;
             this.efLabelText1.EFEnterText = "";
             this.efLabelText1.EFLeaveExpression = ".*";
-            this.efLabelText1.EFLen = 0x7fff;
+            this.efLabelText1.EFLen = 32767;
             this.efLabelText1.EFType = EF.ValueType.Char;
             this.efLabelText1.EFUpperCase = false;
-            this.efLabelText1.Location = new Point(0x12, 0x25);
+            this.efLabelText1.Location = new Point(18, 37);
             this.efLabelText1.Name = "efLabelText1";
-            this.efLabelText1.Size = new Size(0xa9, 0x15);
+            this.efLabelText1.Size = new Size(169, 21);
             this.efLabelText1.TabIndex = 0;
             this.efLabelText2.BackColor = Color.Transparent;
             this.efLabelText2.EFArrange = ArrangeMode.Horizontal;
@@ -282,14 +282,14 @@ namespace IQ
             this.efLabelText2.EFEname = null;
             this.efLabelText2.EFEnterText = "";
             this.efLabelText2.EFLeaveExpression = ".*";
-            this.efLabelText2.EFLen = 0x7fff;
+            this.efLabelText2.EFLen = 32767;
             this.efLabelText2.EFType = EF.ValueType.Char;
             this.efLabelText2.EFUpperCase = false;
-            this.efLabelText2.Location = new Point(0xf3, 0x25);
+            this.efLabelText2.Location = new Point(243, 37);
             this.efLabelText2.Name = "efLabelText2";
-            this.efLabelText2.Size = new Size(0xb8, 0x15);
+            this.efLabelText2.Size = new Size(184, 21);
             this.efLabelText2.TabIndex = 1;
-            base.ClientSize = new Size(0x400, 0x300);
+            base.ClientSize = new Size(1024, 768);
             base.Controls.Add(this.efGroupBox2);
             base.Controls.Add(this.efGroupBox1);
             base.Name = "FormIQMF25";
