@@ -49,19 +49,14 @@ namespace C1.Win.C1FlexGrid
         }
     }
 
-    public abstract class RowColCollection
-    {
-        public abstract int Count { get; set; }
-    }
-
-    public class RowCollection : RowColCollection
+    public class RowCollection
     {
         readonly C1FlexGrid grid;
         internal readonly List<Row> List = new List<Row> { new Row() };
         internal RowCollection(C1FlexGrid grid) { this.grid = grid; }
         public int DefaultSize { get; set; } = 20;
         public Row this[int index] => List[index];
-        public override int Count
+        public int Count
         {
             get => List.Count;
             set
@@ -75,7 +70,7 @@ namespace C1.Win.C1FlexGrid
         public void Remove(int index) { List.RemoveAt(index); grid.Changed(); }
     }
 
-    public class ColumnCollection : RowColCollection
+    public class ColumnCollection
     {
         readonly C1FlexGrid grid;
         internal readonly List<Column> List = new List<Column>();
@@ -83,7 +78,7 @@ namespace C1.Win.C1FlexGrid
         public Column this[int index] => List[index];
         public Column this[string name] => List.Find(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase));
         public int IndexOf(Column col) => List.IndexOf(col);
-        public override int Count
+        public int Count
         {
             get => List.Count;
             set
