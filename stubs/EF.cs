@@ -68,7 +68,7 @@ namespace EF
         string ScreenName => Name.StartsWith("Form") ? Name.Substring(4) : Name;
 
         /// <summary>Opens the screen of that name in its own window.</summary>
-        public void EFCallForm(string name, params object[] args)
+        public void EFCallForm(string name)
         {
             EF_Args.formENameNow = ScreenName;
             Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("IQ.Form" + name)).FirstOrDefault(t => t != null);
