@@ -863,8 +863,7 @@ namespace IQ
         /// <param name="e"></param>
         private void FormIQMF03_EF_CANCEL_DO_F6(object sender, EF_Args e)
         {
-            for(int i=this.efGrid1.EFUserRows;i>rowsBeforeF6;i--)
-                this.efGrid1.Rows.Remove(this.efGrid1.EFUserRows); 
+            this.efGrid1.EFUserRows = rowsBeforeF6;
             this.efGrid1.Enabled = true;            
             this.efGrid1.AllowEditing = false;           
         }

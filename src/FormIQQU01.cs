@@ -391,10 +391,7 @@ namespace IQ
 
 		private void FormIQQU01_EF_CANCEL_DO_F6(object sender, EF_Args e)
 		{
-			for (int i=efGrid1.EFUserRows;i>rowsBeforeF6;i--) 
-			{
-				efGrid1.Rows.Remove(efGrid1.EFUserRows);
-			}
+			efGrid1.EFUserRows = rowsBeforeF6;
 			efGrid1.Enabled =true;
 			efGrid1.AllowEditing=false;
 		}

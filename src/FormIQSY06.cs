@@ -323,10 +323,7 @@ namespace IQ
 
 		private void FormIQSY06_EF_CANCEL_DO_F6(object sender, EF.EF_Args e)
 		{
-			for(int i=this.efGrid1.EFUserRows;i>this.rowsBeforeF6;i--)
-			{
-				this.efGrid1.Rows.Remove(this.efGrid1.EFUserRows);
-			}
+			this.efGrid1.EFUserRows = this.rowsBeforeF6;
 			this.efGrid1.Enabled=true;
 		}
 
