@@ -130,7 +130,7 @@ namespace IQ
 		private void FormIQMF26_EF_CANCEL_DO_F4(object sender, EF.EF_Args e)
 		{
 			//设定不可编辑
-			efGrid1.AllowEditing = false;
+			efGrid1.Enabled = false;
 			query();
 		}
 

@@ -1,8 +1,6 @@
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using C1.Win.C1FlexGrid;
 using EF;
 using EI;
 using Xunit;
@@ -14,19 +12,6 @@ namespace IQ.Tests
     public class IQMF26To29AndIQQUTests
     {
         const string Items = "insert into tiqqu02 (rma_no, project_name) values ('Q01', '交货期延误'), ('Q02', '表面裂纹');";
-
-        /// <summary>Types text into a cell as the user does (the grid asks AllowEditing and BeforeEdit; a space ticks 选择);
-        /// answers whether it took it.</summary>
-        static bool Edit(EFGrid grid, int row, string col, string text)
-        {
-            grid.Select(row, grid.Cols[col].Index, false);
-            typeof(C1FlexGrid).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyPressEventArgs(text[0]) });
-            if (grid.Cols[col].Name == "check_option") return true.Equals(grid[row, col]);
-            if (grid.Editor == null) return false;
-            grid.Editor.Text = text;
-            grid.FinishEditing(false);
-            return true;
-        }
 
         // ---- IQMF26: the project list by serial number ----
 
@@ -87,7 +72,7 @@ namespace IQ.Tests
         });
 
         [Fact]
-        public void Mf26CancellingF4LeavesTheGridAliveAndClosed() => Ui(() =>
+        public void Mf26CancellingF4ClosesTheGridUntilF3AddsAgain() => Ui(() =>
         {
             Sql(Projects);
             EFForm form = Open("IQMF26");
@@ -96,13 +81,13 @@ namespace IQ.Tests
             Press(form, "F4");
             Assert.True(Edit(grid, 1, "project_name", "改了又取消"));
             Press(form, "Cancel");
-            Assert.True(grid.Enabled);
+            Assert.False(grid.Enabled);
             Assert.Equal("办公楼", grid.GetDataDisplay(1, "project_name"));
-            Assert.False(Edit(grid, 1, "project_name", "x"));
-            Press(form, "F5");
-            Assert.True(Edit(grid, 1, "check_option", " "));
-            Press(form, "F5");
-            Assert.Equal(new[] { "002", "003" }, Sql("select serial_no from tiqmf26 order by serial_no"));
+            Press(form, "F3");
+            Assert.True(Edit(grid, 4, "serial_no", "004"));
+            Press(form, "F3");
+            Assert.Equal("新增成功！", form.EFMsgInfo);
+            Assert.Equal(new[] { "001", "002", "003", "004" }, Sql("select serial_no from tiqmf26 order by serial_no"));
         });
 
         [Fact]

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using EF;
 using MySqlConnector;
 
@@ -136,6 +137,19 @@ namespace IQ.Tests
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 4, cell.Top + cell.Height / 2, 0) });
             Application.DoEvents();
+        }
+
+        /// <summary>Types text into a cell as the user does (the grid asks AllowEditing and BeforeEdit; a space ticks 选择);
+        /// answers whether it took it.</summary>
+        public static bool Edit(EFGrid grid, int row, string col, string text)
+        {
+            grid.Select(row, grid.Cols[col].Index, false);
+            typeof(C1FlexGrid).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyPressEventArgs(text[0]) });
+            if (grid.Cols[col].Name == "check_option") return true.Equals(grid[row, col]);
+            if (grid.Editor == null) return false;
+            grid.Editor.Text = text;
+            grid.FinishEditing(false);
+            return true;
         }
 
         public static void Type(EFForm form, string labelText, string text) => Find<EFLabelText>(form, labelText).EFEnterText = text;
