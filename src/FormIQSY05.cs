@@ -251,6 +251,7 @@ namespace IQ
             this.result.Rows.Add();
             this.result[this.result.EFUserRows, "check_option"] = true;
             this.result.Enabled = true;
+            this.result.AllowEditing = true;
             this.result[this.result.EFUserRows, "stat_mon"] = this.getTime();
             this.result.Cols["stat_mon"].AllowEditing = true;
             this.result.Cols["dept_l2_name"].AllowEditing = true;
@@ -294,6 +295,7 @@ namespace IQ
         {
             string strCmd = "select to_char(sysdate,'yyyyMM') stat_mon,dept_l2_code,dept_l2_name from tiqfi09";
             Class1_sm.getGrid(strCmd, this.result);
+            this.result.AllowEditing = true;
             for (int j = 1; j <= this.result.EFUserRows; j++)
             {
                 this.result.SetData(j, "check_option", true);

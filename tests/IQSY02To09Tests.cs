@@ -311,6 +311,27 @@ namespace IQ.Tests
         });
 
         [Fact]
+        public void SY05CancellingF9LeavesF9AndF3RowsOpenToTyping() => Ui(() =>
+        {
+            Sql("insert into tiqfi09 values ('0101', '炼铁一车间'), ('0201', '炼钢一车间');");
+            Sql(Departments);
+            EFForm form = Open("IQSY05");
+            EFGrid grid = Grid(form);
+            Press(form, "F9");
+            Press(form, "Cancel");
+            Press(form, "F9");
+            Assert.True(Edit(grid, 1, "stat_value", "7"));
+            Press(form, "Cancel");
+            Press(form, "F3");
+            Assert.True(Edit(grid, 1, "stat_value", "12"));
+            Pick(1);
+            ClickCellButton(grid, 1, "dept_l2_name");
+            Press(form, "F3");
+            Assert.Equal("新增成功！", form.EFMsgInfo);
+            Assert.Equal(new[] { ThisMonth + " 0101 12" }, Sql("select concat_ws(' ', stat_mon, dept_l2_code, stat_value) from tiqsy05"));
+        });
+
+        [Fact]
         public void SY05F9WithNoDepartmentsLeavesNoStaleRows() => Ui(() =>
         {
             Sql(SY05Seed);
