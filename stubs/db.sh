@@ -9,7 +9,7 @@ if ! mysqladmin ping > /dev/null 2>&1; then
   (mysqld_safe > /dev/null 2>&1 &)
   for i in $(seq 60); do mysqladmin ping > /dev/null 2>&1 && break; sleep 1; done
 fi
-mysql -e "create user if not exists iq@localhost identified by 'iq'; grant all on \`iq%\`.* to iq@localhost;"
+mysql -e "create user if not exists iq@localhost identified by 'iq'; grant all on \`iq%\`.* to iq@localhost; grant all on \`$db\`.* to iq@localhost;"
 if [ "$2" = fresh ] || [ -z "$(mysql -Nse "show databases like '$db'")" ]; then
   mysql -e "drop database if exists \`$db\`; create database \`$db\` character set utf8mb4;"
   mysql "$db" < "$(dirname "$0")/schema.sql"
