@@ -19,17 +19,6 @@ namespace IQ.Tests
         static void Call(Control control, string method, EventArgs e) =>
             control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
 
-        /// <summary>Types into a cell as a user would (select it, type a key); false when the grid refuses the edit.</summary>
-        static bool TypeInto(EFGrid grid, int row, string col, string text)
-        {
-            grid.Select(row, grid.Cols[col].Index, false);
-            Call(grid, "OnKeyPress", new KeyPressEventArgs(text[0]));
-            if (grid.Editor == null) return false;
-            grid.Editor.Text = text;
-            grid.FinishEditing(false);
-            return true;
-        }
-
         static int CursorCol(EFGrid grid) => (int)typeof(C1.Win.C1FlexGrid.C1FlexGrid).GetField("col", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
 
         // ---- IQSA01-03: code tables by serial_no, AREA_CODE, FNUC_CODE (query by the box, "" = all)
@@ -73,7 +62,7 @@ namespace IQ.Tests
             Press(form, "F3");
             Press(form, "F3");
             Assert.Equal(CodeRequired[screen], form.EFMsgInfo);
-            Assert.True(TypeInto(grid, 1, key, "A1"));
+            Assert.True(Edit(grid, 1, key, "A1"));
             Press(form, "F3");
             Assert.Equal("新增失败！违反唯一性原则！", form.EFMsgInfo);
             grid[1, key] = "C1";
@@ -91,8 +80,8 @@ namespace IQ.Tests
             EFGrid grid = Grid(form);
             Press(form, "F2");
             Press(form, "F4");
-            Assert.False(TypeInto(grid, 2, key, "X"));
-            Assert.True(TypeInto(grid, 2, other, "贰"));
+            Assert.False(Edit(grid, 2, key, "X"));
+            Assert.True(Edit(grid, 2, other, "贰"));
             grid[2, "check_option"] = true;
             Press(form, "F4");
             Assert.Equal("修改成功！", form.EFMsgInfo);
@@ -107,7 +96,7 @@ namespace IQ.Tests
             EFGrid grid = Grid(form);
             Press(form, "F2");
             Press(form, "F5");
-            Assert.False(TypeInto(grid, 1, other, "X"));
+            Assert.False(Edit(grid, 1, other, "X"));
             grid[1, "check_option"] = true;
             Press(form, "F5");
             Assert.Equal("删除成功！", form.EFMsgInfo);
@@ -123,7 +112,7 @@ namespace IQ.Tests
             foreach (string code in new[] { "A01", "A02" })
             {
                 Press(form, "F3");
-                Assert.True(TypeInto(grid, grid.EFUserRows, "AREA_CODE", code));
+                Assert.True(Edit(grid, grid.EFUserRows, "AREA_CODE", code));
                 Press(form, "F3");
                 Assert.Equal("新增成功！", form.EFMsgInfo);
             }
@@ -142,7 +131,7 @@ namespace IQ.Tests
             Press(form, "F4");
             Press(form, "Cancel");
             Press(form, "F3");
-            Assert.True(TypeInto(grid, grid.EFUserRows, key, "C1"));
+            Assert.True(Edit(grid, grid.EFUserRows, key, "C1"));
             Press(form, "F3");
             Assert.Equal("新增成功！", form.EFMsgInfo);
             Assert.Equal(new[] { "A1", "C1" }, Sql($"select {key} from {table} order by 1"));
@@ -177,7 +166,7 @@ namespace IQ.Tests
             Assert.Equal(Today, grid[1, "stat_data"]);
             Press(form, "F3");
             Assert.Equal("通知单号不能为空", form.EFMsgInfo);
-            Assert.True(TypeInto(grid, 1, "notify_no", "N1"));
+            Assert.True(Edit(grid, 1, "notify_no", "N1"));
             grid[1, "stat_data"] = "2026121";
             Press(form, "F3");
             Assert.Equal("统计日期应为八位！", form.EFMsgInfo);
@@ -205,8 +194,8 @@ namespace IQ.Tests
             Type(form, "efLabelText1", Today);
             Press(form, "F2");
             Press(form, "F4");
-            Assert.False(TypeInto(grid, 2, "notify_no", "X"));
-            Assert.True(TypeInto(grid, 2, "cust_name", "丁"));
+            Assert.False(Edit(grid, 2, "notify_no", "X"));
+            Assert.True(Edit(grid, 2, "cust_name", "丁"));
             grid[2, "check_option"] = true;
             Press(form, "F4");
             Assert.Equal("修改成功！", form.EFMsgInfo);
@@ -308,9 +297,9 @@ namespace IQ.Tests
             EFForm form = QuerySa05();
             EFGrid grid = Grid(form);
             Press(form, "F4");
-            Assert.False(TypeInto(grid, 3, "sg_code", "X"));
+            Assert.False(Edit(grid, 3, "sg_code", "X"));
             Assert.Equal("此列不允许修改!", form.EFMsgInfo);
-            Assert.True(TypeInto(grid, 3, "pricen2", "3999"));
+            Assert.True(Edit(grid, 3, "pricen2", "3999"));
             grid[3, "check_option"] = true;
             Press(form, "F4");
             Assert.Equal("修改成功！", form.EFMsgInfo);
@@ -426,8 +415,8 @@ namespace IQ.Tests
             EFGrid grid = Grid(form);
             Press(form, "F2");
             Press(form, "F4");
-            Assert.False(TypeInto(grid, 2, "ccode", "X"));
-            Assert.True(TypeInto(grid, 2, "weight", "0.4"));
+            Assert.False(Edit(grid, 2, "ccode", "X"));
+            Assert.True(Edit(grid, 2, "weight", "0.4"));
             grid[2, "check_option"] = true;
             Press(form, "F4");
             Assert.Equal("修改成功！", form.EFMsgInfo);
@@ -499,10 +488,10 @@ namespace IQ.Tests
             EFGrid grid = Grid(form);
             Press(form, "F2");
             Press(form, "F4");
-            Assert.False(TypeInto(grid, 3, "ccode", "X"));
+            Assert.False(Edit(grid, 3, "ccode", "X"));
             Assert.Equal("此列不允许修改!", form.EFMsgInfo);
-            Assert.False(TypeInto(grid, 3, "sg_code", "X"));
-            Assert.True(TypeInto(grid, 3, "sg_sign", "Q345B低合金钢"));
+            Assert.False(Edit(grid, 3, "sg_code", "X"));
+            Assert.True(Edit(grid, 3, "sg_sign", "Q345B低合金钢"));
             grid[3, "check_option"] = true;
             Press(form, "F4");
             Assert.Equal("修改成功！", form.EFMsgInfo);
@@ -517,7 +506,7 @@ namespace IQ.Tests
             EFGrid grid = Grid(form);
             Press(form, "F2");
             Press(form, "F5");
-            Assert.False(TypeInto(grid, 1, "sg_sign", "X"));
+            Assert.False(Edit(grid, 1, "sg_sign", "X"));
             grid[1, "check_option"] = true;
             Press(form, "F5");
             Assert.Equal("删除成功！", form.EFMsgInfo);
@@ -631,8 +620,8 @@ namespace IQ.Tests
             EFForm form = Query("IQSA06", ThisMonth);
             EFGrid grid = Grid(form);
             Press(form, "F4");
-            Assert.False(TypeInto(grid, 2, "heat_no", "X"));
-            Assert.True(TypeInto(grid, 2, "ton_rate", "1.05"));
+            Assert.False(Edit(grid, 2, "heat_no", "X"));
+            Assert.True(Edit(grid, 2, "ton_rate", "1.05"));
             grid[2, "check_option"] = true;
             Press(form, "F4");
             Assert.Equal("修改成功！", form.EFMsgInfo);
